@@ -1,0 +1,5 @@
+using Lorneno.Common;
+
+namespace Lorneno.Client.Base
+{
+}

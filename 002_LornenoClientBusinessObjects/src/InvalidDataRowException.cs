@@ -1,0 +1,45 @@
+using System;
+using Lorneno.Common;
+
+namespace Lorneno.Client.BusinessObjects
+{
+	/// <summary>
+	/// Summary description for InvalidDataRowException.
+	/// </summary>
+	public class InvalidDataRowException : BaseApplicationException
+	{
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public InvalidDataRowException()
+		{
+		}
+
+		/// <summary>
+		/// Construtor with message
+		/// </summary>
+		/// <param name="message"></param>
+		public InvalidDataRowException(string message) : base(message)
+		{
+		}
+
+		/// <summary>
+		/// Constructor with message and inner exception
+		/// </summary>
+		/// <param name="message"></param>
+		/// <param name="ex"></param>
+		public InvalidDataRowException(string message, Exception ex) : base(message, ex)
+		{
+		}
+
+		/// <summary>
+		/// Constructor with message, inner list and remaining parameters
+		/// </summary>
+		public InvalidDataRowException(string message, Exception ex, string errorCode,
+			string exceptionSeverity, bool IsRecoverable, string resolution)
+			: base(message, ex, errorCode, exceptionSeverity, IsRecoverable, resolution)
+		{
+		}
+
+    }
+}

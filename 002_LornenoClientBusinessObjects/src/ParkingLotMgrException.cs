@@ -1,0 +1,44 @@
+using System;
+using Lorneno.Common;
+
+namespace Lorneno.Client.BusinessObjects
+{
+	/// <summary>
+	/// Summary description for ParkingLotMgrException.
+	/// </summary>
+	public class ParkingLotMgrException : BaseApplicationException
+	{
+		/// <summary>
+		/// Default constructor
+		/// </summary>
+		public ParkingLotMgrException()
+		{
+		}
+
+		/// <summary>
+		/// Construtor with message
+		/// </summary>
+		/// <param name="message"></param>
+		public ParkingLotMgrException(string message) : base(message)
+		{
+		}
+
+		/// <summary>
+		/// Constructor with message and inner exception
+		/// </summary>
+		/// <param name="message"></param>
+		/// <param name="ex"></param>
+		public ParkingLotMgrException(string message, Exception ex) : base(message, ex)
+		{
+		}
+
+		/// <summary>
+		/// Constructor with message, inner list and remaining parameters
+		/// </summary>
+		public ParkingLotMgrException(string message, Exception ex, string errorCode,
+			string exceptionSeverity, bool IsRecoverable, string resolution)
+			: base(message, ex, errorCode, exceptionSeverity, IsRecoverable, resolution)
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
+{
+    /// <summary>
+    /// Has no members beyond a public empty constructor.
+    /// </summary>
+    public class Templatizer
+    {
+        public Templatizer ( )
+        {
+        }
+    }
+}

@@ -1,0 +1,1133 @@
+namespace Lorneno.Client.Resources
+{
+    public partial class FormStrings
+    {
+        #region KeyList
+        public partial class Keys
+        {
+            /// <summary>
+            /// Each key's value is the same as its constant name, so a key found in a resource file
+            /// can be traced straight back to the constant that fetches it, and the reverse.
+            /// </summary>
+            public const string AboutPanel_btnOK = "AboutPanel_btnOK";
+            public const string AboutPanel_Description = "AboutPanel_Description";
+            public const string AboutPanel_gbLicense = "AboutPanel_gbLicense";
+            public const string AboutPanel_Header = "AboutPanel_Header";
+            public const string AboutPanel_Help = "AboutPanel_Help";
+            public const string AboutPanel_lblCopyrightInformation = "AboutPanel_lblCopyrightInformation";
+            public const string AboutPanel_lblHeader = "AboutPanel_lblHeader";
+            public const string AboutPanel_lblMachineName = "AboutPanel_lblMachineName";
+            public const string AboutPanel_lblProductName = "AboutPanel_lblProductName";
+            public const string AboutPanel_lblSoftwareLicense = "AboutPanel_lblSoftwareLicense";
+            public const string AboutPanel_lblUserName = "AboutPanel_lblUserName";
+            public const string AboutPanel_lnkEULA = "AboutPanel_lnkEULA";
+            public const string AboutPanel_Text = "AboutPanel_Text";
+            public const string Accessed = "Accessed";
+            /// <summary>
+            /// Keys are named after the form, then the area or control, then the entry. That keeps
+            /// keys for similarly named controls on different forms apart, such as
+            /// AccountSummary_Lorneno_Index and AccountSummary_Archive_Index.
+            /// </summary>
+            public const string AccountSummary_Lorneno_ArbussedData = "AccountSummary_Lorneno_ArbussedData";
+            public const string AccountSummary_Lorneno_Index = "AccountSummary_Lorneno_Index";
+            public const string AccountSummary_Lorneno_IndexGroupHeader = "AccountSummary_Lorneno_IndexGroupHeader";
+            public const string AccountSummary_Lorneno_InformationHeader = "AccountSummary_Lorneno_InformationHeader";
+            public const string AccountSummary_Lorneno_ServiceStatusHeader = "AccountSummary_Lorneno_ServiceStatusHeader";
+            public const string AccountSummary_Lorneno_StorageIndex = "AccountSummary_Lorneno_StorageIndex";
+            public const string AccountSummary_Lorneno_TotalSpace = "AccountSummary_Lorneno_TotalSpace";
+            public const string AccountSummary_Lorneno_UnArbussedData = "AccountSummary_Lorneno_UnArbussedData";
+            public const string AccountSummary_Lorneno_UnusedSpace = "AccountSummary_Lorneno_UnusedSpace";
+            public const string AccountSummary_Lorneno_UsedSpace = "AccountSummary_Lorneno_UsedSpace";
+            public const string AccountSummary_Lorneno_ValidUntil = "AccountSummary_Lorneno_ValidUntil";
+            public const string AccountSummary_Lorneno_WatchedData = "AccountSummary_Lorneno_WatchedData";
+            public const string AccountSummary_Archive_ArchivedData = "AccountSummary_Archive_ArchivedData";
+            public const string AccountSummary_Archive_Index = "AccountSummary_Archive_Index";
+            public const string AccountSummary_Archive_IndexGroupHeader = "AccountSummary_Archive_IndexGroupHeader";
+            public const string AccountSummary_Archive_InformationHeader = "AccountSummary_Archive_InformationHeader";
+            public const string AccountSummary_Archive_LastFullArchive = "AccountSummary_Archive_LastFullArchive";
+            public const string AccountSummary_Archive_LastIncrementalArchive = "AccountSummary_Archive_LastIncrementalArchive";
+            public const string AccountSummary_Archive_NextScheduledFullArchive = "AccountSummary_Archive_NextScheduledFullArchive";
+            public const string AccountSummary_Archive_NextScheduledIncrementalArchive = "AccountSummary_Archive_NextScheduledIncrementalArchive";
+            /// <summary>
+            /// The "No..." keys sit next to the keys for the values they stand in for, so the
+            /// summary has its own text to show when no archival has happened or none is scheduled.
+            /// </summary>
+            public const string AccountSummary_Archive_NoFullArchival = "AccountSummary_Archive_NoFullArchival";
+            public const string AccountSummary_Archive_NoIncrementalArchival = "AccountSummary_Archive_NoIncrementalArchival";
+            public const string AccountSummary_Archive_NoLastFullArchival = "AccountSummary_Archive_NoLastFullArchival";
+            public const string AccountSummary_Archive_NoLastIncrementalArchival = "AccountSummary_Archive_NoLastIncrementalArchival";
+            public const string AccountSummary_Archive_StatusHeader = "AccountSummary_Archive_StatusHeader";
+            public const string AccountSummary_Archive_UnArchivedData = "AccountSummary_Archive_UnArchivedData";
+            public const string AccountSummary_Archive_WatchedData = "AccountSummary_Archive_WatchedData";
+            public const string AccountSummary_Close = "AccountSummary_Close";
+            public const string AccountSummary_Description = "AccountSummary_Description";
+            /// <summary>
+            /// These two keys name a percentage entry for the summary. Any number is filled in by
+            /// the code that reads the text, not by this key.
+            /// </summary>
+            public const string AccountSummary_GetArbussedPercentage = "AccountSummary_GetArbussedPercentage";
+            public const string AccountSummary_GetArchivedPercentage = "AccountSummary_GetArchivedPercentage";
+            public const string AccountSummary_Header = "AccountSummary_Header";
+            public const string AccountSummary_Help = "AccountSummary_Help";
+            public const string AccountSummary_Text = "AccountSummary_Text";
+            public const string AccountSummary_tpgLornenoInformation = "AccountSummary_tpgLornenoInformation";
+            public const string AccountSummary_tpgArchiveInformation = "AccountSummary_tpgArchiveInformation";
+            public const string AddFiltersPanel_btnCancel = "AddFiltersPanel_btnCancel";
+            public const string AddFiltersPanel_btnNext = "AddFiltersPanel_btnNext";
+            public const string AddFiltersPanel_colFileTypes = "AddFiltersPanel_colFileTypes";
+            public const string AddFiltersPanel_lblDescription = "AddFiltersPanel_lblDescription";
+            public const string AddFiltersPanel_lblHeading = "AddFiltersPanel_lblHeading";
+            public const string AddFiltersPanel_lblMessage = "AddFiltersPanel_lblMessage";
+            public const string AddFiltersPanel_Text = "AddFiltersPanel_Text";
+            public const string ApplicationName = "ApplicationName";
+            public const string Lorneno = "Lorneno";
+            public const string LornenoAdvancedOptions_btnCancel = "LornenoAdvancedOptions_btnCancel";
+            public const string LornenoAdvancedOptions_btnOkay = "LornenoAdvancedOptions_btnOkay";
+            public const string LornenoAdvancedOptions_btnReset = "LornenoAdvancedOptions_btnReset";
+            public const string LornenoAdvancedOptions_chkAuthentication = "LornenoAdvancedOptions_chkAuthentication";
+            public const string LornenoAdvancedOptions_chkProxySettings = "LornenoAdvancedOptions_chkProxySettings";
+            public const string LornenoAdvancedOptions_gbProxyDetails = "LornenoAdvancedOptions_gbProxyDetails";
+            public const string LornenoAdvancedOptions_lblDomainName = "LornenoAdvancedOptions_lblDomainName";
+            public const string LornenoAdvancedOptions_lblPassword = "LornenoAdvancedOptions_lblPassword";
+            public const string LornenoAdvancedOptions_lblProxyServerName = "LornenoAdvancedOptions_lblProxyServerName";
+            public const string LornenoAdvancedOptions_lblServerPort = "LornenoAdvancedOptions_lblServerPort";
+            public const string LornenoAdvancedOptions_lblUserName = "LornenoAdvancedOptions_lblUserName";
+            public const string LornenoAdvancedOptions_Text = "LornenoAdvancedOptions_Text";
+            public const string LornenoAdvancedOptions_txtDomainName = "LornenoAdvancedOptions_txtDomainName";
+            public const string LornenoAdvancedOptions_txtPassword = "LornenoAdvancedOptions_txtPassword";
+            public const string LornenoAdvancedOptions_txtProxyServerName = "LornenoAdvancedOptions_txtProxyServerName";
+            public const string LornenoAdvancedOptions_txtServerPort = "LornenoAdvancedOptions_txtServerPort";
+            public const string LornenoAdvancedOptions_txtUserName = "LornenoAdvancedOptions_txtUserName";
+            public const string LornenoAgent_lblMessage = "LornenoAgent_lblMessage";
+            public const string LornenoAgent_mnuAboutLorneno = "LornenoAgent_mnuAboutLorneno";
+            public const string LornenoAgent_mnuExit = "LornenoAgent_mnuExit";
+            public const string LornenoAgent_mnuSupport = "LornenoAgent_mnuSupport";
+            public const string LornenoAgent_mnuShowLorneno = "LornenoAgent_mnuShowLorneno";
+            /// <summary>
+            /// The two notify-icon keys differ only in their last word. Each is matched in full, so
+            /// neither can stand in for the other.
+            /// </summary>
+            public const string LornenoAgent_niLorneno = "LornenoAgent_niLorneno";
+            public const string LornenoAgent_niLornenoAgent = "LornenoAgent_niLornenoAgent";
+            public const string LornenoFileProperties_btnClose = "LornenoFileProperties_btnClose";
+            public const string LornenoFileProperties_chkArbussed = "LornenoFileProperties_chkArbussed";
+            public const string LornenoFileProperties_chkPrivate = "LornenoFileProperties_chkPrivate";
+            public const string LornenoFileProperties_chkPublished = "LornenoFileProperties_chkPublished";
+            public const string LornenoFileProperties_chkShared = "LornenoFileProperties_chkShared";
+            public const string LornenoFileProperties_chkUnArbussed = "LornenoFileProperties_chkUnArbussed";
+            public const string LornenoFileProperties_gbLornenoStatus = "LornenoFileProperties_gbLornenoStatus";
+            public const string LornenoFileProperties_gbFileProperties = "LornenoFileProperties_gbFileProperties";
+            public const string LornenoFileProperties_lblDesc = "LornenoFileProperties_lblDesc";
+            public const string LornenoFileProperties_lblFileName = "LornenoFileProperties_lblFileName";
+            public const string LornenoFileProperties_lblKeywords = "LornenoFileProperties_lblKeywords";
+            public const string LornenoFileProperties_lblLocation = "LornenoFileProperties_lblLocation";
+            public const string LornenoFileProperties_lnkEditDesc = "LornenoFileProperties_lnkEditDesc";
+            public const string LornenoFileProperties_lnkEditKeywords = "LornenoFileProperties_lnkEditKeywords";
+            public const string LornenoFileProperties_lnkOpenFile = "LornenoFileProperties_lnkOpenFile";
+            public const string LornenoFileProperties_Text = "LornenoFileProperties_Text";
+            public const string LornenoFileProperties_txtDescription = "LornenoFileProperties_txtDescription";
+            public const string LornenoFileProperties_txtFileName = "LornenoFileProperties_txtFileName";
+            public const string LornenoFileProperties_txtFileSize = "LornenoFileProperties_txtFileSize";
+            public const string LornenoFileProperties_txtKeywords = "LornenoFileProperties_txtKeywords";
+            public const string LornenoFileProperties_txtLocation = "LornenoFileProperties_txtLocation";
+            public const string LornenoFileProperties_lblFileSize = "LornenoFileProperties_lblFileSize";
+            public const string LornenoKeywords_btnCancel = "LornenoKeywords_btnCancel";
+            public const string LornenoKeywords_btnDone = "LornenoKeywords_btnDone";
+            public const string LornenoKeywords_lblDesc = "LornenoKeywords_lblDesc";
+            public const string LornenoKeywords_lblFileName = "LornenoKeywords_lblFileName";
+            public const string LornenoKeywords_lblKeywords = "LornenoKeywords_lblKeywords";
+            public const string LornenoKeywords_Text = "LornenoKeywords_Text";
+            public const string LornenoKeywords_txtDescription = "LornenoKeywords_txtDescription";
+            public const string LornenoKeywords_txtKeywords = "LornenoKeywords_txtKeywords";
+            public const string LornenoKeywords_txtName = "LornenoKeywords_txtName";
+            /// <summary>
+            /// Short keys with no form prefix, like this one and Archive, Archived and Modified,
+            /// are shared text that any form may fetch.
+            /// </summary>
+            public const string Arbussing = "Arbussing";
+            public const string LornenoWizard_btnBack = "LornenoWizard_btnBack";
+            public const string LornenoWizard_btnCancel = "LornenoWizard_btnCancel";
+            public const string LornenoWizard_btnNext = "LornenoWizard_btnNext";
+            public const string LornenoWizard_btnRefresh = "LornenoWizard_btnRefresh";
+            public const string LornenoWizard_btnReset = "LornenoWizard_btnReset";
+            public const string LornenoWizard_chkAuthentication = "LornenoWizard_chkAuthentication";
+            public const string LornenoWizard_chkEnterProxy = "LornenoWizard_chkEnterProxy";
+            public const string LornenoWizard_chkProxySettings = "LornenoWizard_chkProxySettings";
+            public const string LornenoWizard_chkRememberMe = "LornenoWizard_chkRememberMe";
+            public const string LornenoWizard_chkSecure1 = "LornenoWizard_chkSecure1";
+            public const string LornenoWizard_clmDesc = "LornenoWizard_clmDesc";
+            public const string LornenoWizard_clmIP = "LornenoWizard_clmIP";
+            public const string LornenoWizard_clmName = "LornenoWizard_clmName";
+            /// <summary>
+            /// Keys ending in a control's default designer name, such as columnHeader1 or
+            /// groupBox2, are tied to that control name. Renaming the control without renaming the
+            /// key separates the two.
+            /// </summary>
+            public const string LornenoWizard_columnHeader1 = "LornenoWizard_columnHeader1";
+            public const string LornenoWizard_gpbProxyDetails = "LornenoWizard_gpbProxyDetails";
+            public const string LornenoWizard_gpbServerDetails = "LornenoWizard_gpbServerDetails";
+            public const string LornenoWizard_groupBox2 = "LornenoWizard_groupBox2";
+            public const string LornenoWizard_lblAccountInfo = "LornenoWizard_lblAccountInfo";
+            public const string LornenoWizard_lblAlreadyAddedDesc = "LornenoWizard_lblAlreadyAddedDesc";
+            public const string LornenoWizard_lblAlreadyAddeddevice = "LornenoWizard_lblAlreadyAddeddevice";
+            public const string LornenoWizard_lblAlreadyAddedName = "LornenoWizard_lblAlreadyAddedName";
+            public const string LornenoWizard_lblCongrats = "LornenoWizard_lblCongrats";
+            public const string LornenoWizard_lblDeviceDesc = "LornenoWizard_lblDeviceDesc";
+            public const string LornenoWizard_lblDeviceName = "LornenoWizard_lblDeviceName";
+            public const string LornenoWizard_lblDomainName = "LornenoWizard_lblDomainName";
+            public const string LornenoWizard_lblEmailID = "LornenoWizard_lblEmailID";
+            public const string LornenoWizard_lblEx = "LornenoWizard_lblEx";
+            public const string LornenoWizard_lblInfoEmailID = "LornenoWizard_lblInfoEmailID";
+            public const string LornenoWizard_lblInfoPwd = "LornenoWizard_lblInfoPwd";
+            public const string LornenoWizard_lblInfoSpaceAvail = "LornenoWizard_lblInfoSpaceAvail";
+            public const string LornenoWizard_lblInfoValidUpto = "LornenoWizard_lblInfoValidUpto";
+            public const string LornenoWizard_lblLogin = "LornenoWizard_lblLogin";
+            public const string LornenoWizard_lblLoginDetails = "LornenoWizard_lblLoginDetails";
+            public const string LornenoWizard_lbNewUserDetails = "LornenoWizard_lbNewUserDetails";
+            public const string LornenoWizard_lblLoginInfo = "LornenoWizard_lblLoginInfo";
+            public const string LornenoWizard_lblNewDevice = "LornenoWizard_lblNewDevice";
+            public const string LornenoWizard_lblNewUsertext = "LornenoWizard_lblNewUsertext";
+            public const string LornenoWizard_lblPassword = "LornenoWizard_lblPassword";
+            public const string LornenoWizard_lblProxyServerName = "LornenoWizard_lblProxyServerName";
+            public const string LornenoWizard_lblPwd = "LornenoWizard_lblPwd";
+            public const string LornenoWizard_lblRegConfirm = "LornenoWizard_lblRegConfirm";
+            public const string LornenoWizard_lblRegEmail = "LornenoWizard_lblRegEmail";
+            public const string LornenoWizard_lblRegFirstName = "LornenoWizard_lblRegFirstName";
+            public const string LornenoWizard_lblRegister = "LornenoWizard_lblRegister";
+            public const string LornenoWizard_lblRegLastName = "LornenoWizard_lblRegLastName";
+            public const string LornenoWizard_lblRegPassword = "LornenoWizard_lblRegPassword";
+            public const string LornenoWizard_lblSelectLornenoServer = "LornenoWizard_lblSelectLornenoServer";
+            public const string LornenoWizard_lblServerName = "LornenoWizard_lblServerName";
+            public const string LornenoWizard_lblServerPort = "LornenoWizard_lblServerPort";
+            public const string LornenoWizard_lblService = "LornenoWizard_lblService";
+            public const string LornenoWizard_lblSteps1 = "LornenoWizard_lblSteps1";
+            public const string LornenoWizard_lblSteps2 = "LornenoWizard_lblSteps2";
+            public const string LornenoWizard_lblSteps3 = "LornenoWizard_lblSteps3";
+            public const string LornenoWizard_lblUserName = "LornenoWizard_lblUserName";
+            public const string LornenoWizard_lnkCreateAccount = "LornenoWizard_lnkCreateAccount";
+            public const string LornenoWizard_lnkLogin = "LornenoWizard_lnkLogin";
+            public const string LornenoWizard_lnkProxy = "LornenoWizard_lnkProxy";
+            public const string LornenoWizard_rdbAddNewDevice = "LornenoWizard_rdbAddNewDevice";
+            public const string LornenoWizard_rdbAddProxyAutomatically = "LornenoWizard_rdbAddProxyAutomatically";
+            public const string LornenoWizard_rdbAddProxyManually = "LornenoWizard_rdbAddProxyManually";
+            public const string LornenoWizard_rdbAlreadyAddedDevice = "LornenoWizard_rdbAlreadyAddedDevice";
+            public const string LornenoWizard_Text = "LornenoWizard_Text";
+            public const string LornenoWizard_txtAlreadyAddedDesc = "LornenoWizard_txtAlreadyAddedDesc";
+            public const string LornenoWizard_txtDeviceDescription = "LornenoWizard_txtDeviceDescription";
+            public const string LornenoWizard_txtDeviceName = "LornenoWizard_txtDeviceName";
+            public const string LornenoWizard_txtEmailID = "LornenoWizard_txtEmailID";
+            public const string LornenoWizard_txtPassword = "LornenoWizard_txtPassword";
+            public const string LornenoWizard_txtProxyServerName = "LornenoWizard_txtProxyServerName";
+            public const string LornenoWizard_txtPwd = "LornenoWizard_txtPwd";
+            public const string LornenoWizard_txtRegConfirmPassword = "LornenoWizard_txtRegConfirmPassword";
+            public const string LornenoWizard_txtRegEmail = "LornenoWizard_txtRegEmail";
+            public const string LornenoWizard_txtRegFirstName = "LornenoWizard_txtRegFirstName";
+            public const string LornenoWizard_txtRegLastName = "LornenoWizard_txtRegLastName";
+            public const string LornenoWizard_txtRegPassword = "LornenoWizard_txtRegPassword";
+            public const string LornenoWizard_txtServerName = "LornenoWizard_txtServerName";
+            public const string LornenoWizard_txtServerPort = "LornenoWizard_txtServerPort";
+            public const string LornenoWizard_txtService = "LornenoWizard_txtService";
+            public const string LornenoWizard_txtUserName = "LornenoWizard_txtUserName";
+            public const string ArchivalAdvancedOptions_btnCancel = "ArchivalAdvancedOptions_btnCancel";
+            public const string ArchivalAdvancedOptions_btnOk = "ArchivalAdvancedOptions_btnOk";
+            public const string ArchivalAdvancedOptions_chkSelectCompression = "ArchivalAdvancedOptions_chkSelectCompression";
+            public const string ArchivalAdvancedOptions_chkSelectEncryption = "ArchivalAdvancedOptions_chkSelectEncryption";
+            public const string ArchivalAdvancedOptions_gbAdvancedOptions = "ArchivalAdvancedOptions_gbAdvancedOptions";
+            public const string ArchivalAdvancedOptions_lblHeading = "ArchivalAdvancedOptions_lblHeading";
+            public const string ArchivalReminder_btnDismiss = "ArchivalReminder_btnDismiss";
+            public const string ArchivalReminder_btnSnooze = "ArchivalReminder_btnSnooze";
+            public const string ArchivalReminder_btnStartArchive = "ArchivalReminder_btnStartArchive";
+            public const string ArchivalReminder_gbReminder = "ArchivalReminder_gbReminder";
+            public const string ArchivalReminder_gbSnooze = "ArchivalReminder_gbSnooze";
+            public const string ArchivalReminder_lblFor = "ArchivalReminder_lblFor";
+            public const string ArchivalReminder_rdbFullArchive = "ArchivalReminder_rdbFullArchive";
+            public const string ArchivalReminder_rdbIncrementalArchive = "ArchivalReminder_rdbIncrementalArchive";
+            public const string ArchivalReminder_Text = "ArchivalReminder_Text";
+            public const string Archive = "Archive";
+            public const string Archived = "Archived";
+            public const string ArchiveFileProperties_btnClose = "ArchiveFileProperties_btnClose";
+            public const string ArchiveFileProperties_cbArchived = "ArchiveFileProperties_cbArchived";
+            public const string ArchiveFileProperties_cbUnarchived = "ArchiveFileProperties_cbUnarchived";
+            public const string ArchiveFileProperties_gbFileProperties = "ArchiveFileProperties_gbFileProperties";
+            public const string ArchiveFileProperties_lblFileName = "ArchiveFileProperties_lblFileName";
+            public const string ArchiveFileProperties_lblLocation = "ArchiveFileProperties_lblLocation";
+            public const string ArchiveFileProperties_lblStatus = "ArchiveFileProperties_lblStatus";
+            public const string ArchiveFileProperties_lblFileSize = "ArchiveFileProperties_lblFileSize";
+            public const string ArchiveFileProperties_lnkOpenFile = "ArchiveFileProperties_lnkOpenFile";
+            public const string ArchiveFileProperties_Text = "ArchiveFileProperties_Text";
+            public const string ArchiveFileProperties_txtFileName = "ArchiveFileProperties_txtFileName";
+            public const string ArchiveFileProperties_txtFileSize = "ArchiveFileProperties_txtFileSize";
+            public const string Archiving = "Archiving";
+            public const string AskNetworkPassword_btnCancel = "AskNetworkPassword_btnCancel";
+            public const string AskNetworkPassword_btnOK = "AskNetworkPassword_btnOK";
+            public const string AskNetworkPassword_gbNetworkCredentials = "AskNetworkPassword_gbNetworkCredentials";
+            public const string AskNetworkPassword_lblDomain = "AskNetworkPassword_lblDomain";
+            public const string AskNetworkPassword_lblExample = "AskNetworkPassword_lblExample";
+            public const string AskNetworkPassword_lblNote = "AskNetworkPassword_lblNote";
+            public const string AskNetworkPassword_lblPassword = "AskNetworkPassword_lblPassword";
+            public const string AskNetworkPassword_lblUsername = "AskNetworkPassword_lblUsername";
+            public const string AskNetworkPassword_Text = "AskNetworkPassword_Text";
+            public const string AskNetworkPassword_txtDomain = "AskNetworkPassword_txtDomain";
+            public const string AskNetworkPassword_txtPassword = "AskNetworkPassword_txtPassword";
+            public const string AskNetworkPassword_txtUserName = "AskNetworkPassword_txtUserName";
+            public const string ConfirmArchival_btnCancel = "ConfirmArchival_btnCancel";
+            public const string ConfirmArchival_btnContinue = "ConfirmArchival_btnContinue";
+            public const string ConfirmArchival_lblArchivalLocationDisplay = "ConfirmArchival_lblArchivalLocationDisplay";
+            public const string ConfirmArchival_lblCompressionDisplay = "ConfirmArchival_lblCompressionDisplay";
+            public const string ConfirmArchival_lblDescription = "ConfirmArchival_lblDescription";
+            public const string ConfirmArchival_lblDestinationSizeDisplay = "ConfirmArchival_lblDestinationSizeDisplay";
+            public const string ConfirmArchival_lblEncryptionDisplay = "ConfirmArchival_lblEncryptionDisplay";
+            public const string ConfirmArchival_lblHeader = "ConfirmArchival_lblHeader";
+            public const string ConfirmArchival_lblMediaRequiredDisplay = "ConfirmArchival_lblMediaRequiredDisplay";
+            public const string ConfirmArchival_lblNote = "ConfirmArchival_lblNote";
+            public const string ConfirmArchival_lblTotalSizeDisplay = "ConfirmArchival_lblTotalSizeDisplay";
+            public const string ConfirmArchival_lblWarning = "ConfirmArchival_lblWarning";
+            public const string ConfirmArchival_Text = "ConfirmArchival_Text";
+            public const string ConflictPanel_btnCancel = "ConflictPanel_btnCancel";
+            public const string ConflictPanel_btnDone = "ConflictPanel_btnDone";
+            public const string ConflictPanel_colAction = "ConflictPanel_colAction";
+            public const string ConflictPanel_colLornenoFileID = "ConflictPanel_colLornenoFileID";
+            public const string ConflictPanel_colFileName = "ConflictPanel_colFileName";
+            public const string ConflictPanel_colRetrievalLocation = "ConflictPanel_colRetrievalLocation";
+            public const string ConflictPanel_colType = "ConflictPanel_colType";
+            public const string ConflictPanel_columnHeader1 = "ConflictPanel_columnHeader1";
+            public const string ConflictPanel_columnHeader2 = "ConflictPanel_columnHeader2";
+            public const string ConflictPanel_columnHeader3 = "ConflictPanel_columnHeader3";
+            public const string ConflictPanel_columnHeader4 = "ConflictPanel_columnHeader4";
+            public const string ConflictPanel_lblDescription = "ConflictPanel_lblDescription";
+            public const string ConflictPanel_menuItem4 = "ConflictPanel_menuItem4";
+            public const string ConflictPanel_mnuCancel = "ConflictPanel_mnuCancel";
+            public const string ConflictPanel_mnuOverwrite = "ConflictPanel_mnuOverwrite";
+            public const string ConflictPanel_mnuSaveAs = "ConflictPanel_mnuSaveAs";
+            public const string ConflictPanel_mnuSkip = "ConflictPanel_mnuSkip";
+            public const string ConflictPanel_tbtnClearAll = "ConflictPanel_tbtnClearAll";
+            public const string ConflictPanel_tbtnOverwrite = "ConflictPanel_tbtnOverwrite";
+            public const string ConflictPanel_tbtnSaveAs = "ConflictPanel_tbtnSaveAs";
+            public const string ConflictPanel_tbtnSelectAll = "ConflictPanel_tbtnSelectAll";
+            public const string ConflictPanel_tbtnSkip = "ConflictPanel_tbtnSkip";
+            public const string ConflictPanel_Text = "ConflictPanel_Text";
+            public const string Created = "Created";
+            public const string CustomizeSettings_btnLornenoAddCustomFileType = "CustomizeSettings_btnLornenoAddCustomFileType";
+            public const string CustomizeSettings_btnArchiveAddCustomFileType = "CustomizeSettings_btnArchiveAddCustomFileType";
+            public const string CustomizeSettings_btnCalculateSpace = "CustomizeSettings_btnCalculateSpace";
+            public const string CustomizeSettings_btnCancel = "CustomizeSettings_btnCancel";
+            public const string CustomizeSettings_btnSave = "CustomizeSettings_btnSave";
+            public const string CustomizeSettings_cbArchiveOnFriday = "CustomizeSettings_cbArchiveOnFriday";
+            public const string CustomizeSettings_cbArchiveOnMonday = "CustomizeSettings_cbArchiveOnMonday";
+            public const string CustomizeSettings_cbArchiveOnSaturday = "CustomizeSettings_cbArchiveOnSaturday";
+            public const string CustomizeSettings_cbArchiveOnSunday = "CustomizeSettings_cbArchiveOnSunday";
+            /// <summary>
+            /// The day keys must be copied exactly as written. A lookup does not fix the spelling
+            /// of either the key or the resource entry.
+            /// </summary>
+            public const string CustomizeSettings_cbArchiveOnThrusday = "CustomizeSettings_cbArchiveOnThrusday";
+            public const string CustomizeSettings_cbArchiveOnTuesday = "CustomizeSettings_cbArchiveOnTuesday";
+            public const string CustomizeSettings_cbArchiveOnWednesday = "CustomizeSettings_cbArchiveOnWednesday";
+            public const string CustomizeSettings_cbOnlineArchiveAccess = "CustomizeSettings_cbOnlineArchiveAccess";
+            public const string CustomizeSettings_chkAutoSignIn = "CustomizeSettings_chkAutoSignIn";
+            public const string CustomizeSettings_chkRequirePassword = "CustomizeSettings_chkRequirePassword";
+            public const string CustomizeSettings_colLornenoFileTypes = "CustomizeSettings_colLornenoFileTypes";
+            public const string CustomizeSettings_colLornenoSelectedFileTypes = "CustomizeSettings_colLornenoSelectedFileTypes";
+            public const string CustomizeSettings_colArchiveFileTypes = "CustomizeSettings_colArchiveFileTypes";
+            public const string CustomizeSettings_colArchiveSelectedFileTypes = "CustomizeSettings_colArchiveSelectedFileTypes";
+            public const string CustomizeSettings_Description = "CustomizeSettings_Description";
+            public const string CustomizeSettings_gbLornenoDeepWatchLocations = "CustomizeSettings_gbLornenoDeepWatchLocations";
+            public const string CustomizeSettings_gbLornenoExcludedWatchLocations = "CustomizeSettings_gbLornenoExcludedWatchLocations";
+            public const string CustomizeSettings_gbLornenoFileTypes = "CustomizeSettings_gbLornenoFileTypes";
+            public const string CustomizeSettings_gbLornenoSchedule = "CustomizeSettings_gbLornenoSchedule";
+            public const string CustomizeSettings_gbArchiveDeepWatchLocations = "CustomizeSettings_gbArchiveDeepWatchLocations";
+            public const string CustomizeSettings_gbArchiveExcludedWatchLocations = "CustomizeSettings_gbArchiveExcludedWatchLocations";
+            public const string CustomizeSettings_gbArchiveFileTypes = "CustomizeSettings_gbArchiveFileTypes";
+            public const string CustomizeSettings_gbArchiveSchedule = "CustomizeSettings_gbArchiveSchedule";
+            public const string CustomizeSettings_gbArchiveShallowWatchLocations = "CustomizeSettings_gbArchiveShallowWatchLocations";
+            public const string CustomizeSettings_lblFullArchiveHeading = "CustomizeSettings_lblFullArchiveHeading";
+            public const string CustomizeSettings_lblQuickArchiveHeading = "CustomizeSettings_lblQuickArchiveHeading";
+            public const string CustomizeSettings_gbFullArchiveSchedule = "CustomizeSettings_gbFullArchiveSchedule";
+            public const string CustomizeSettings_gbIncrementalArchiveSchedule = "CustomizeSettings_gbIncrementalArchiveSchedule";
+            public const string CustomizeSettings_gpArchiveDestinationLocation = "CustomizeSettings_gpArchiveDestinationLocation";
+            public const string CustomizeSettings_Header = "CustomizeSettings_Header";
+            public const string CustomizeSettings_Help = "CustomizeSettings_Help";
+            public const string CustomizeSettings_lblLornenoCustomFileType = "CustomizeSettings_lblLornenoCustomFileType";
+            public const string CustomizeSettings_lblLornenoScheduler = "CustomizeSettings_lblLornenoScheduler";
+            public const string CustomizeSettings_lblArchivalDateOfMonth = "CustomizeSettings_lblArchivalDateOfMonth";
+            public const string CustomizeSettings_lblArchiveCustomFileType = "CustomizeSettings_lblArchiveCustomFileType";
+            public const string CustomizeSettings_lblArchiveDailyAt = "CustomizeSettings_lblArchiveDailyAt";
+            public const string CustomizeSettings_lblArchiveMonthlyAt = "CustomizeSettings_lblArchiveMonthlyAt";
+            public const string CustomizeSettings_lblArchiveWeeklyAt = "CustomizeSettings_lblArchiveWeeklyAt";
+            public const string CustomizeSettings_lblCalculator = "CustomizeSettings_lblCalculator";
+            public const string CustomizeSettings_lblCurrentSpaceOccupied = "CustomizeSettings_lblCurrentSpaceOccupied";
+            public const string CustomizeSettings_lblFullArchiveDescription = "CustomizeSettings_lblFullArchiveDescription";
+            public const string CustomizeSettings_lblIncrementalArchiveDescription = "CustomizeSettings_lblIncrementalArchiveDescription";
+            public const string CustomizeSettings_lblParkingScheduler = "CustomizeSettings_lblParkingScheduler";
+            public const string CustomizeSettings_lblSpaceOccupiedAfterSelection = "CustomizeSettings_lblSpaceOccupiedAfterSelection";
+            public const string CustomizeSettings_lnkLornenoAddDeepFolderLocation = "CustomizeSettings_lnkLornenoAddDeepFolderLocation";
+            public const string CustomizeSettings_lnkLornenoAddExcludedFolderLocation = "CustomizeSettings_lnkLornenoAddExcludedFolderLocation";
+            public const string CustomizeSettings_lnkLornenoAddShallowFileLocation = "CustomizeSettings_lnkLornenoAddShallowFileLocation";
+            public const string CustomizeSettings_lnkLornenoAddShallowFolderLocation = "CustomizeSettings_lnkLornenoAddShallowFolderLocation";
+            public const string CustomizeSettings_lnkLornenoAdvancedOptions = "CustomizeSettings_lnkLornenoAdvancedOptions";
+            public const string CustomizeSettings_lnkLornenoRemoveDeepLocation = "CustomizeSettings_lnkLornenoRemoveDeepLocation";
+            public const string CustomizeSettings_lnkLornenoRemoveExcludedLocation = "CustomizeSettings_lnkLornenoRemoveExcludedLocation";
+            public const string CustomizeSettings_lnkLornenoRemoveShallowLocation = "CustomizeSettings_lnkLornenoRemoveShallowLocation";
+            public const string CustomizeSettings_lnkArchiveAddDeepFolderLocation = "CustomizeSettings_lnkArchiveAddDeepFolderLocation";
+            public const string CustomizeSettings_lnkArchiveAddExcludedFolderLocation = "CustomizeSettings_lnkArchiveAddExcludedFolderLocation";
+            public const string CustomizeSettings_lnkArchiveAddShallowFileLocation = "CustomizeSettings_lnkArchiveAddShallowFileLocation";
+            public const string CustomizeSettings_lnkArchiveAddShallowFolderLocation = "CustomizeSettings_lnkArchiveAddShallowFolderLocation";
+            public const string CustomizeSettings_lnkArchiveAdvancedOptions = "CustomizeSettings_lnkArchiveAdvancedOptions";
+            public const string CustomizeSettings_lnkArchiveRemoveDeepLocation = "CustomizeSettings_lnkArchiveRemoveDeepLocation";
+            public const string CustomizeSettings_lnkArchiveRemoveExcludedLocation = "CustomizeSettings_lnkArchiveRemoveExcludedLocation";
+            public const string CustomizeSettings_lnkArchiveRemoveShallowLocation = "CustomizeSettings_lnkArchiveRemoveShallowLocation";
+            public const string CustomizeSettings_lnkChangeArchiveMedia = "CustomizeSettings_lnkChangeArchiveMedia";
+            public const string CustomizeSettings_rbArchiveDaily = "CustomizeSettings_rbArchiveDaily";
+            public const string CustomizeSettings_rbArchiveMonthly = "CustomizeSettings_rbArchiveMonthly";
+            public const string CustomizeSettings_rbArchiveWeekly = "CustomizeSettings_rbArchiveWeekly";
+            public const string CustomizeSettings_rbIncrementalArchiveDaily = "CustomizeSettings_rbIncrementalArchiveDaily";
+            public const string CustomizeSettings_rbIncrementalArchiveHourly = "CustomizeSettings_rbIncrementalArchiveHourly";
+            public const string CustomizeSettings_Text = "CustomizeSettings_Text";
+            public const string CustomizeSettings_tpgCustomizeLorneno = "CustomizeSettings_tpgCustomizeLorneno";
+            public const string CustomizeSettings_tpgCustomizeArchive = "CustomizeSettings_tpgCustomizeArchive";
+            public const string CustomizeSettings_lblEncryptionDesc = "CustomizeSettings_lblEncryptionDesc";
+            public const string CustomizeSettings_lblCompressionDesc = "CustomizeSettings_lblCompressionDesc";
+            public const string DestinationMedia_btnCancel = "DestinationMedia_btnCancel";
+            public const string DestinationMedia_btnOK = "DestinationMedia_btnOK";
+            public const string DestinationMedia_gbConnectedMedia = "DestinationMedia_gbConnectedMedia";
+            public const string DestinationMedia_gbNetworkLocation = "DestinationMedia_gbNetworkLocation";
+            public const string DestinationMedia_gbRemovableMedia = "DestinationMedia_gbRemovableMedia";
+            public const string DestinationMedia_lblConnectedMedia = "DestinationMedia_lblConnectedMedia";
+            public const string DestinationMedia_lblHeading = "DestinationMedia_lblHeading";
+            public const string DestinationMedia_lblNetworkLocation = "DestinationMedia_lblNetworkLocation";
+            public const string DestinationMedia_lblRemovableMedia = "DestinationMedia_lblRemovableMedia";
+            public const string DestinationMedia_lblRemovableMediaHeader = "DestinationMedia_lblRemovableMediaHeader";
+            public const string DestinationMedia_lblConnectedMediaHeader = "DestinationMedia_lblConnectedMediaHeader";
+            public const string DestinationMedia_lblNetworkMediaHeader = "DestinationMedia_lblNetworkMediaHeader";
+            public const string DestinationMedia_lblSelectedLocation = "DestinationMedia_lblSelectedLocation";
+            public const string DestinationMedia_lnkConnectedMedia = "DestinationMedia_lnkConnectedMedia";
+            public const string DestinationMedia_lnkNetworkLocation = "DestinationMedia_lnkNetworkLocation";
+            public const string DestinationMedia_lnkQuickArchive = "DestinationMedia_lnkQuickArchive";
+            public const string DestinationMedia_Text = "DestinationMedia_Text";
+            public const string DestinationMedia_txtSelectedLocation = "DestinationMedia_txtSelectedLocation";
+            public const string ErrorHeader_lblHeader = "ErrorHeader_lblHeader";
+            public const string ErrorInformation_btnOK = "ErrorInformation_btnOK";
+            public const string ErrorInformation_lnkShowDetails = "ErrorInformation_lnkShowDetails";
+            public const string ErrorInformation_Text = "ErrorInformation_Text";
+            public const string ErrorInformation_txtDetails = "ErrorInformation_txtDetails";
+            public const string ErrorInformation_txtMessage = "ErrorInformation_txtMessage";
+            public const string Errors_btnOK = "Errors_btnOK";
+            public const string Errors_colDesc = "Errors_colDesc";
+            public const string Errors_colMessage = "Errors_colMessage";
+            public const string Errors_colTitle = "Errors_colTitle";
+            public const string Errors_lblErrorHeader = "Errors_lblErrorHeader";
+            public const string Errors_Text = "Errors_Text";
+            public const string EULA_btnOK = "EULA_btnOK";
+            public const string EULA_btnPrint = "EULA_btnPrint";
+            public const string EULA_Text = "EULA_Text";
+            public const string EULA_txtEULA = "EULA_txtEULA";
+            public const string FindFiles_btnCancel = "FindFiles_btnCancel";
+            public const string FindFiles_btnSearch = "FindFiles_btnSearch";
+            public const string FindFiles_colLornenoFileID = "FindFiles_colLornenoFileID";
+            public const string FindFiles_colArchivalFileID = "FindFiles_colArchivalFileID";
+            public const string FindFiles_colFileState = "FindFiles_colFileState";
+            public const string FindFiles_colLastArbussed = "FindFiles_colLastArbussed";
+            public const string FindFiles_colLastArchived = "FindFiles_colLastArchived";
+            public const string FindFiles_colModified = "FindFiles_colModified";
+            public const string FindFiles_colName = "FindFiles_colName";
+            public const string FindFiles_colPath = "FindFiles_colPath";
+            public const string FindFiles_colSize = "FindFiles_colSize";
+            public const string FindFiles_colType = "FindFiles_colType";
+            public const string FindFiles_lblFrom = "FindFiles_lblFrom";
+            public const string FindFiles_lblHeader = "FindFiles_lblHeader";
+            public const string FindFiles_lblName = "FindFiles_lblName";
+            public const string FindFiles_lblNamePath = "FindFiles_lblNamePath";
+            public const string FindFiles_lblPath = "FindFiles_lblPath";
+            public const string FindFiles_lblSize = "FindFiles_lblSize";
+            public const string FindFiles_lblTime = "FindFiles_lblTime";
+            public const string FindFiles_lblTo = "FindFiles_lblTo";
+            /// <summary>
+            /// The numbered suffixes mark separate entries of one option group. Each number is a
+            /// key of its own, and nothing links one to the next.
+            /// </summary>
+            public const string FindFiles_rdbLornenoTime0 = "FindFiles_rdbLornenoTime0";
+            public const string FindFiles_rdbLornenoTime1 = "FindFiles_rdbLornenoTime1";
+            public const string FindFiles_rdbLornenoTime2 = "FindFiles_rdbLornenoTime2";
+            public const string FindFiles_rdbLornenoTime3 = "FindFiles_rdbLornenoTime3";
+            public const string FindFiles_rdbLornenoTime4 = "FindFiles_rdbLornenoTime4";
+            public const string FindFiles_rdbSize0 = "FindFiles_rdbSize0";
+            public const string FindFiles_rdbSize1 = "FindFiles_rdbSize1";
+            public const string FindFiles_rdbSize2 = "FindFiles_rdbSize2";
+            public const string FindFiles_rdbSize3 = "FindFiles_rdbSize3";
+            public const string FindFiles_rdbSize4 = "FindFiles_rdbSize4";
+            public const string FindFiles_simpleTabPage2 = "FindFiles_simpleTabPage2";
+            public const string FindFiles_simpleTabPage3 = "FindFiles_simpleTabPage3";
+            public const string FindFiles_Text = "FindFiles_Text";
+            public const string FindFiles_txtFileName = "FindFiles_txtFileName";
+            public const string FindFiles_txtFilePath = "FindFiles_txtFilePath";
+            public const string FindFiles_txtSize = "FindFiles_txtSize";
+            public const string LoginPanel_btnCancel = "LoginPanel_btnCancel";
+            public const string LoginPanel_btnOK = "LoginPanel_btnOK";
+            public const string LoginPanel_chkRememberMe = "LoginPanel_chkRememberMe";
+            public const string LoginPanel_lblCreate = "LoginPanel_lblCreate";
+            public const string LoginPanel_lblEmailid = "LoginPanel_lblEmailid";
+            public const string LoginPanel_lblHeading = "LoginPanel_lblHeading";
+            public const string LoginPanel_lblNewUser = "LoginPanel_lblNewUser";
+            public const string LoginPanel_lblPassword = "LoginPanel_lblPassword";
+            public const string LoginPanel_Text = "LoginPanel_Text";
+            public const string LoginPanel_txtEmailID = "LoginPanel_txtEmailID";
+            public const string LoginPanel_txtPassword = "LoginPanel_txtPassword";
+            public const string LoginPanelError_btnForgotPassword = "LoginPanelError_btnForgotPassword";
+            public const string LoginPanelError_btnNewUser = "LoginPanelError_btnNewUser";
+            public const string LoginPanelError_btnRetry = "LoginPanelError_btnRetry";
+            public const string LoginPanelError_Text = "LoginPanelError_Text";
+            /// <summary>
+            /// PCE and PAE split the main panel's keys into the backup side and the archive side.
+            /// The same control name under the two prefixes is two separate keys.
+            /// </summary>
+            public const string MainPanel_tbtnPCEModifiedCheckAll = "MainPanel_tbtnPCEModifiedCheckAll";
+            public const string MainPanel_tbtnPCEModifiedClearAll = "MainPanel_tbtnPCEModifiedClearAll";
+            public const string MainPanel_tbtnPCEMissingCheckAll = "MainPanel_tbtnPCEMissingCheckAll";
+            public const string MainPanel_tbtnPCEMissingClearAll = "MainPanel_tbtnPCEMissingClearAll";
+            public const string MainPanel_tbtnPAEMissingCheckAll = "MainPanel_tbtnPAEMissingCheckAll";
+            public const string MainPanel_tbtnPAEMissingClearAll = "MainPanel_tbtnPAEMissingClearAll";
+            public const string MainPanel_lblLornenoIndex = "MainPanel_lblLornenoIndex";
+            public const string MainPanel_lblArchiveIndex = "MainPanel_lblArchiveIndex";
+            public const string MainPanel_colLornenoFileID = "MainPanel_colLornenoFileID";
+            public const string MainPanel_colLornenoFileName = "MainPanel_colLornenoFileName";
+            public const string MainPanel_colLornenoFilePath = "MainPanel_colLornenoFilePath";
+            public const string MainPanel_colLornenoFileSize = "MainPanel_colLornenoFileSize";
+            public const string MainPanel_colLornenoFileState = "MainPanel_colLornenoFileState";
+            public const string MainPanel_colLornenoFileType = "MainPanel_colLornenoFileType";
+            public const string MainPanel_colLornenoLastArbussed = "MainPanel_colLornenoLastArbussed";
+            public const string MainPanel_colArchivalFileID = "MainPanel_colArchivalFileID";
+            public const string MainPanel_colArchivalFileName = "MainPanel_colArchivalFileName";
+            public const string MainPanel_colArchivalFilePath = "MainPanel_colArchivalFilePath";
+            public const string MainPanel_colArchivalFileSize = "MainPanel_colArchivalFileSize";
+            public const string MainPanel_colArchivalFileState = "MainPanel_colArchivalFileState";
+            public const string MainPanel_colArchivalFileType = "MainPanel_colArchivalFileType";
+            public const string MainPanel_colArchivalLastArchived = "MainPanel_colArchivalLastArchived";
+            public const string MainPanel_colArchivedMissingLornenoFileID = "MainPanel_colArchivedMissingLornenoFileID";
+            public const string MainPanel_colArchivedMissingFileName = "MainPanel_colArchivedMissingFileName";
+            public const string MainPanel_colArchivedMissingFilePath = "MainPanel_colArchivedMissingFilePath";
+            public const string MainPanel_colArchivedMissingFileSize = "MainPanel_colArchivedMissingFileSize";
+            public const string MainPanel_colArchivedMissingFileState = "MainPanel_colArchivedMissingFileState";
+            public const string MainPanel_colArchivedMissingFileType = "MainPanel_colArchivedMissingFileType";
+            public const string MainPanel_colArchivedMissingLastArchived = "MainPanel_colArchivedMissingLastArchived";
+            public const string MainPanel_colCheckBox4 = "MainPanel_colCheckBox4";
+            public const string MainPanel_columnHeader1 = "MainPanel_columnHeader1";
+            public const string MainPanel_columnHeader10 = "MainPanel_columnHeader10";
+            public const string MainPanel_columnHeader11 = "MainPanel_columnHeader11";
+            public const string MainPanel_columnHeader12 = "MainPanel_columnHeader12";
+            public const string MainPanel_columnHeader13 = "MainPanel_columnHeader13";
+            public const string MainPanel_columnHeader14 = "MainPanel_columnHeader14";
+            public const string MainPanel_columnHeader15 = "MainPanel_columnHeader15";
+            public const string MainPanel_columnHeader16 = "MainPanel_columnHeader16";
+            public const string MainPanel_columnHeader17 = "MainPanel_columnHeader17";
+            public const string MainPanel_columnHeader18 = "MainPanel_columnHeader18";
+            public const string MainPanel_columnHeader19 = "MainPanel_columnHeader19";
+            public const string MainPanel_columnHeader2 = "MainPanel_columnHeader2";
+            public const string MainPanel_columnHeader3 = "MainPanel_columnHeader3";
+            public const string MainPanel_columnHeader4 = "MainPanel_columnHeader4";
+            public const string MainPanel_columnHeader5 = "MainPanel_columnHeader5";
+            public const string MainPanel_columnHeader6 = "MainPanel_columnHeader6";
+            public const string MainPanel_columnHeader7 = "MainPanel_columnHeader7";
+            public const string MainPanel_columnHeader8 = "MainPanel_columnHeader8";
+            public const string MainPanel_columnHeader9 = "MainPanel_columnHeader9";
+            public const string MainPanel_EmptyFolderMessage = "MainPanel_EmptyFolderMessage";
+            public const string MainPanel_label1 = "MainPanel_label1";
+            public const string MainPanel_label5 = "MainPanel_label5";
+            public const string MainPanel_lblAction = "MainPanel_lblAction";
+            public const string MainPanel_lblLornenoFilesList = "MainPanel_lblLornenoFilesList";
+            public const string MainPanel_lblArchivalFilesList = "MainPanel_lblArchivalFilesList";
+            public const string MainPanel_lblArchivingTo = "MainPanel_lblArchivingTo";
+            public const string MainPanel_lblFileSizeHeading = "MainPanel_lblFileSizeHeading";
+            public const string MainPanel_lblHeading = "MainPanel_lblHeading";
+            public const string MainPanel_lblMissing = "MainPanel_lblMissing";
+            public const string MainPanel_lblModified = "MainPanel_lblModified";
+            public const string MainPanel_lblNextLornenoHeading = "MainPanel_lblNextLornenoHeading";
+            public const string MainPanel_lblPAEAction = "MainPanel_lblPAEAction";
+            public const string MainPanel_lblPAEMissing = "MainPanel_lblPAEMissing";
+            public const string MainPanel_lblPAENext = "MainPanel_lblPAENext";
+            public const string MainPanel_lblSearch = "MainPanel_lblSearch";
+            public const string MainPanel_lblSeparator = "MainPanel_lblSeparator";
+            public const string MainPanel_lblStorageUsedHeading = "MainPanel_lblStorageUsedHeading";
+            public const string MainPanel_lblYouAre = "MainPanel_lblYouAre";
+            public const string MainPanel_lnkAccountInfo = "MainPanel_lnkAccountInfo";
+            public const string MainPanel_lnkLornenoNow = "MainPanel_lnkLornenoNow";
+            public const string MainPanel_lnkArchiveOffline = "MainPanel_lnkArchiveOffline";
+            public const string MainPanel_lnkCustomize = "MainPanel_lnkCustomize";
+            public const string MainPanel_lnkExit = "MainPanel_lnkExit";
+            public const string MainPanel_lnkGoToLibrary = "MainPanel_lnkGoToLibrary";
+            public const string MainPanel_lnkHelp = "MainPanel_lnkHelp";
+            public const string MainPanel_lnkLogout = "MainPanel_lnkLogout";
+            public const string MainPanel_lnkManageShares = "MainPanel_lnkManageShares";
+            public const string MainPanel_lnkMyDevices = "MainPanel_lnkMyDevices";
+            public const string MainPanel_lnkPAECustomize = "MainPanel_lnkPAECustomize";
+            public const string MainPanel_lnkPAERescan = "MainPanel_lnkPAERescan";
+            public const string MainPanel_lnkPublish = "MainPanel_lnkPublish";
+            public const string MainPanel_lnkQuickArchive = "MainPanel_lnkQuickArchive";
+            public const string MainPanel_lnkRescan = "MainPanel_lnkRescan";
+            public const string MainPanel_lnkShare = "MainPanel_lnkShare";
+            public const string MainPanel_lvwLornenoMissingCheck = "MainPanel_lvwLornenoMissingCheck";
+            public const string MainPanel_lvwLornenoMissingCompressedSize = "MainPanel_lvwLornenoMissingCompressedSize";
+            public const string MainPanel_lvwLornenoMissingCompressionVersion = "MainPanel_lvwLornenoMissingCompressionVersion";
+            public const string MainPanel_lvwLornenoMissingFileID = "MainPanel_lvwLornenoMissingFileID";
+            public const string MainPanel_lvwLornenoMissingFileName = "MainPanel_lvwLornenoMissingFileName";
+            public const string MainPanel_lvwLornenoMissingFilePath = "MainPanel_lvwLornenoMissingFilePath";
+            public const string MainPanel_lvwLornenoMissingFileSize = "MainPanel_lvwLornenoMissingFileSize";
+            public const string MainPanel_lvwLornenoMissingFileState = "MainPanel_lvwLornenoMissingFileState";
+            public const string MainPanel_lvwLornenoMissingFileType = "MainPanel_lvwLornenoMissingFileType";
+            public const string MainPanel_lvwLornenoMissingLastArbussed = "MainPanel_lvwLornenoMissingLastArbussed";
+            public const string MainPanel_lvwLornenoMissingOriginalChecksum = "MainPanel_lvwLornenoMissingOriginalChecksum";
+            public const string MainPanel_lvwLornenoMissingRenderedChecksum = "MainPanel_lvwLornenoMissingRenderedChecksum";
+            /// <summary>
+            /// The Reserved keys are lookup names like any other, so keep them as long as a form
+            /// may fetch them.
+            /// </summary>
+            public const string MainPanel_lvwLornenoMissingReserved0 = "MainPanel_lvwLornenoMissingReserved0";
+            public const string MainPanel_lvwLornenoMissingReserved1 = "MainPanel_lvwLornenoMissingReserved1";
+            public const string MainPanel_lvwLornenoMissingReserved2 = "MainPanel_lvwLornenoMissingReserved2";
+            public const string MainPanel_lvwLornenoMissingReserved3 = "MainPanel_lvwLornenoMissingReserved3";
+            public const string MainPanel_lvwLornenoMissingReserved4 = "MainPanel_lvwLornenoMissingReserved4";
+            public const string MainPanel_lvwLornenoMissingServerLocation = "MainPanel_lvwLornenoMissingServerLocation";
+            public const string MainPanel_lvwLornenoMissingTag = "MainPanel_lvwLornenoMissingTag";
+            public const string MainPanel_lvwLornenoMissingType = "MainPanel_lvwLornenoMissingType";
+            public const string MainPanel_lvwLornenoModifiedCompressionVersion = "MainPanel_lvwLornenoModifiedCompressionVersion";
+            public const string MainPanel_lvwLornenoModifiedFileID = "MainPanel_lvwLornenoModifiedFileID";
+            public const string MainPanel_lvwLornenoModifiedFileName = "MainPanel_lvwLornenoModifiedFileName";
+            public const string MainPanel_lvwLornenoModifiedFilePath = "MainPanel_lvwLornenoModifiedFilePath";
+            public const string MainPanel_lvwLornenoModifiedFileSize = "MainPanel_lvwLornenoModifiedFileSize";
+            public const string MainPanel_lvwLornenoModifiedFileState = "MainPanel_lvwLornenoModifiedFileState";
+            public const string MainPanel_lvwLornenoModifiedFileType = "MainPanel_lvwLornenoModifiedFileType";
+            public const string MainPanel_lvwLornenoModifiedLastArbussed = "MainPanel_lvwLornenoModifiedLastArbussed";
+            public const string MainPanel_lvwLornenoModifiedOriginalChecksum = "MainPanel_lvwLornenoModifiedOriginalChecksum";
+            public const string MainPanel_lvwLornenoModifiedRenderedChecksum = "MainPanel_lvwLornenoModifiedRenderedChecksum";
+            public const string MainPanel_lvwLornenoModifiedReserved0 = "MainPanel_lvwLornenoModifiedReserved0";
+            public const string MainPanel_lvwLornenoModifiedReserved1 = "MainPanel_lvwLornenoModifiedReserved1";
+            public const string MainPanel_lvwLornenoModifiedReserved2 = "MainPanel_lvwLornenoModifiedReserved2";
+            public const string MainPanel_lvwLornenoModifiedReserved3 = "MainPanel_lvwLornenoModifiedReserved3";
+            public const string MainPanel_lvwLornenoModifiedReserved4 = "MainPanel_lvwLornenoModifiedReserved4";
+            public const string MainPanel_lvwLornenoModifiedServerLocation = "MainPanel_lvwLornenoModifiedServerLocation";
+            public const string MainPanel_lvwLornenoModifiedTag = "MainPanel_lvwLornenoModifiedTag";
+            public const string MainPanel_lvwLornenoModifiedType = "MainPanel_lvwLornenoModifiedType";
+            public const string MainPanel_lvwChecked = "MainPanel_lvwChecked";
+            public const string MainPanel_lvwPAEArchivalFileID = "MainPanel_lvwPAEArchivalFileID";
+            public const string MainPanel_lvwPAEArchivalJobID = "MainPanel_lvwPAEArchivalJobID";
+            public const string MainPanel_lvwPAEArchivalSetWriteTime = "MainPanel_lvwPAEArchivalSetWriteTime";
+            public const string MainPanel_lvwPAEClientLocation = "MainPanel_lvwPAEClientLocation";
+            public const string MainPanel_lvwPAEExtension = "MainPanel_lvwPAEExtension";
+            public const string MainPanel_lvwPAEFileState = "MainPanel_lvwPAEFileState";
+            public const string MainPanel_lvwPAEFullArchivalSetWriteTime = "MainPanel_lvwPAEFullArchivalSetWriteTime";
+            public const string MainPanel_lvwPAELastArchived = "MainPanel_lvwPAELastArchived";
+            public const string MainPanel_lvwPAELastArchivedLocation = "MainPanel_lvwPAELastArchivedLocation";
+            public const string MainPanel_lvwPAEName = "MainPanel_lvwPAEName";
+            /// <summary>
+            /// This Reserved series is numbered apart from the other Reserved series, so compare
+            /// entries by their full key, not by their number.
+            /// </summary>
+            public const string MainPanel_lvwPAEReserved0 = "MainPanel_lvwPAEReserved0";
+            public const string MainPanel_lvwPAEReserved1 = "MainPanel_lvwPAEReserved1";
+            public const string MainPanel_lvwPAEReserved2 = "MainPanel_lvwPAEReserved2";
+            public const string MainPanel_lvwPAEReserved4 = "MainPanel_lvwPAEReserved4";
+            public const string MainPanel_lvwPAEReserved5 = "MainPanel_lvwPAEReserved5";
+            public const string MainPanel_lvwPAEServerLocation = "MainPanel_lvwPAEServerLocation";
+            public const string MainPanel_lvwPAESize = "MainPanel_lvwPAESize";
+            public const string MainPanel_lvwPAETag = "MainPanel_lvwPAETag";
+            public const string MainPanel_mnuAddKeywords = "MainPanel_mnuAddKeywords";
+            public const string MainPanel_mnuLorneno = "MainPanel_mnuLorneno";
+            public const string MainPanel_mnuOpenFile = "MainPanel_mnuOpenFile";
+            public const string MainPanel_mnuPAEArchiveNow = "MainPanel_mnuPAEArchiveNow";
+            public const string MainPanel_mnuPAEOpen = "MainPanel_mnuPAEOpen";
+            public const string MainPanel_mnuPAEProperties = "MainPanel_mnuPAEProperties";
+            public const string MainPanel_mnuProperties = "MainPanel_mnuProperties";
+            public const string MainPanel_mnuPublish = "MainPanel_mnuPublish";
+            public const string MainPanel_mnuShare = "MainPanel_mnuShare";
+            public const string MainPanel_NoItemMessage = "MainPanel_NoItemMessage";
+            public const string MainPanel_pgbPAEOperation = "MainPanel_pgbPAEOperation";
+            public const string MainPanel_pgbPCEOperation = "MainPanel_pgbPCEOperation";
+            public const string MainPanel_simpleTabPage1 = "MainPanel_simpleTabPage1";
+            public const string MainPanel_simpleTabPage3 = "MainPanel_simpleTabPage3";
+            public const string MainPanel_simpleTabPage5 = "MainPanel_simpleTabPage5";
+            public const string MainPanel_tabLornenoLot = "MainPanel_tabLornenoLot";
+            public const string MainPanel_tabArchivalLot = "MainPanel_tabArchivalLot";
+            public const string MainPanel_tabpageModified = "MainPanel_tabpageModified";
+            public const string MainPanel_tabpagePAEParked = "MainPanel_tabpagePAEParked";
+            public const string MainPanel_tabpageParked = "MainPanel_tabpageParked";
+            public const string MainPanel_tbtnAll = "MainPanel_tbtnAll";
+            public const string MainPanel_tbtnBrowse = "MainPanel_tbtnBrowse";
+            public const string MainPanel_tbtnClearAllExplorer = "MainPanel_tbtnClearAllExplorer";
+            public const string MainPanel_tbtnDeleteAllModified = "MainPanel_tbtnDeleteAllModified";
+            public const string MainPanel_tbtnDeleteAllParking = "MainPanel_tbtnDeleteAllParking";
+            public const string MainPanel_tbtnDeleteModified = "MainPanel_tbtnDeleteModified";
+            public const string MainPanel_tbtnDeleteParking = "MainPanel_tbtnDeleteParking";
+            public const string MainPanel_tbtnPAEAll = "MainPanel_tbtnPAEAll";
+            public const string MainPanel_tbtnPAEClear = "MainPanel_tbtnPAEClear";
+            public const string MainPanel_tbtnPAEClearAll = "MainPanel_tbtnPAEClearAll";
+            public const string MainPanel_tbtnPAEClearAllExplorer = "MainPanel_tbtnPAEClearAllExplorer";
+            public const string MainPanel_tbtnPAERefresh = "MainPanel_tbtnPAERefresh";
+            public const string MainPanel_tbtnPAERestore = "MainPanel_tbtnPAERestore";
+            public const string MainPanel_tbtnPAERestoreAll = "MainPanel_tbtnPAERestoreAll";
+            public const string MainPanel_tbtnPAESelectAllExplorer = "MainPanel_tbtnPAESelectAllExplorer";
+            public const string MainPanel_tbtnRefreshMissing = "MainPanel_tbtnRefreshMissing";
+            public const string MainPanel_tbtnRefreshModified = "MainPanel_tbtnRefreshModified";
+            public const string MainPanel_tbtnRefreshParking = "MainPanel_tbtnRefreshParking";
+            public const string MainPanel_tbtnRetrieve = "MainPanel_tbtnRetrieve";
+            public const string MainPanel_tbtnRetrieveAll = "MainPanel_tbtnRetrieveAll";
+            public const string MainPanel_tbtnSelectAllExplorer = "MainPanel_tbtnSelectAllExplorer";
+            public const string MainPanel_tbtnSync = "MainPanel_tbtnSync";
+            public const string MainPanel_tbtnSyncAll = "MainPanel_tbtnSyncAll";
+            public const string MainPanel_Text = "MainPanel_Text";
+            /// <summary>
+            /// Toolbar button keys are tied to the designer's numbered control names. The numbers
+            /// identify controls and carry no order or count.
+            /// </summary>
+            public const string MainPanel_toolBarButton1 = "MainPanel_toolBarButton1";
+            public const string MainPanel_toolBarButton10 = "MainPanel_toolBarButton10";
+            public const string MainPanel_toolBarButton11 = "MainPanel_toolBarButton11";
+            public const string MainPanel_toolBarButton13 = "MainPanel_toolBarButton13";
+            public const string MainPanel_toolBarButton14 = "MainPanel_toolBarButton14";
+            public const string MainPanel_toolBarButton16 = "MainPanel_toolBarButton16";
+            public const string MainPanel_toolBarButton17 = "MainPanel_toolBarButton17";
+            public const string MainPanel_toolBarButton19 = "MainPanel_toolBarButton19";
+            public const string MainPanel_toolBarButton2 = "MainPanel_toolBarButton2";
+            public const string MainPanel_toolBarButton22 = "MainPanel_toolBarButton22";
+            public const string MainPanel_toolBarButton23 = "MainPanel_toolBarButton23";
+            public const string MainPanel_toolBarButton25 = "MainPanel_toolBarButton25";
+            public const string MainPanel_toolBarButton26 = "MainPanel_toolBarButton26";
+            public const string MainPanel_toolBarButton27 = "MainPanel_toolBarButton27";
+            public const string MainPanel_toolBarButton28 = "MainPanel_toolBarButton28";
+            public const string MainPanel_toolBarButton31 = "MainPanel_toolBarButton31";
+            public const string MainPanel_toolBarButton32 = "MainPanel_toolBarButton32";
+            public const string MainPanel_toolBarButton35 = "MainPanel_toolBarButton35";
+            public const string MainPanel_toolBarButton5 = "MainPanel_toolBarButton5";
+            public const string MainPanel_toolBarButton6 = "MainPanel_toolBarButton6";
+            public const string MainPanel_toolBarButton8 = "MainPanel_toolBarButton8";
+            public const string MainPanel_toolBarButton9 = "MainPanel_toolBarButton9";
+            public const string MainPanel_tpgLornenoExplorer = "MainPanel_tpgLornenoExplorer";
+            public const string MainPanel_tpgArchivalExplorer = "MainPanel_tpgArchivalExplorer";
+            public const string MainPanel_lnkGetMoreStorage = "MainPanel_lnkGetMoreStorage";
+            public const string Modified = "Modified";
+            public const string MainPanel_txtSearch = "MainPanel_txtSearch";
+            public const string MountWatchLocationPanel_btnCancel = "MountWatchLocationPanel_btnCancel";
+            public const string MountWatchLocationPanel_btnClear = "MountWatchLocationPanel_btnClear";
+            public const string MountWatchLocationPanel_btnMap = "MountWatchLocationPanel_btnMap";
+            public const string MountWatchLocationPanel_btnOK = "MountWatchLocationPanel_btnOK";
+            public const string MountWatchLocationPanel_colInvalidWatchLocation = "MountWatchLocationPanel_colInvalidWatchLocation";
+            public const string MountWatchLocationPanel_colMappedWatchLocation = "MountWatchLocationPanel_colMappedWatchLocation";
+            public const string MountWatchLocationPanel_lblDesc = "MountWatchLocationPanel_lblDesc";
+            public const string MountWatchLocationPanel_lblHeading = "MountWatchLocationPanel_lblHeading";
+            public const string MountWatchLocationPanel_Text = "MountWatchLocationPanel_Text";
+            public const string NetworkShare_btnCancel = "NetworkShare_btnCancel";
+            public const string NetworkShare_btnOK = "NetworkShare_btnOK";
+            public const string NetworkShare_gbNetworkShare = "NetworkShare_gbNetworkShare";
+            public const string NetworkShare_Text = "NetworkShare_Text";
+            public const string OperationSummary_Arbussing_Title = "OperationSummary_Arbussing_Title";
+            /// <summary>
+            /// This value must match its resource entry exactly as spelled. Making it agree with
+            /// the similar key below would break the lookup.
+            /// </summary>
+            public const string OperationSummary_ArbusssedData = "OperationSummary_ArbusssedData";
+            public const string OperationSummary_Archival_Title = "OperationSummary_Archival_Title";
+            public const string OperationSummary_ArchivedData = "OperationSummary_ArchivedData";
+            public const string OperationSummary_btnOK = "OperationSummary_btnOK";
+            public const string OperationSummary_chkRemember = "OperationSummary_chkRemember";
+            public const string OperationSummary_colDescription = "OperationSummary_colDescription";
+            public const string OperationSummary_colMessage = "OperationSummary_colMessage";
+            public const string OperationSummary_colTitle = "OperationSummary_colTitle";
+            public const string OperationSummary_FilesArbussedSuccessfully = "OperationSummary_FilesArbussedSuccessfully";
+            public const string OperationSummary_FilesArchivedSuccessfully = "OperationSummary_FilesArchivedSuccessfully";
+            public const string OperationSummary_FilesRestoredSuccessfully = "OperationSummary_FilesRestoredSuccessfully";
+            public const string OperationSummary_FilesRetrievedSuccessfully = "OperationSummary_FilesRetrievedSuccessfully";
+            public const string OperationSummary_HideDetails = "OperationSummary_HideDetails";
+            public const string OperationSummary_lblErrorHeader = "OperationSummary_lblErrorHeader";
+            public const string OperationSummary_lblTotalData = "OperationSummary_lblTotalData";
+            public const string OperationSummary_lblTotalFiles = "OperationSummary_lblTotalFiles";
+            public const string OperationSummary_Restoration_Title = "OperationSummary_Restoration_Title";
+            public const string OperationSummary_RestoredData = "OperationSummary_RestoredData";
+            public const string OperationSummary_Retrieval_Title = "OperationSummary_Retrieval_Title";
+            public const string OperationSummary_RetrievedData = "OperationSummary_RetrievedData";
+            public const string OperationSummary_ShowDetails = "OperationSummary_ShowDetails";
+            public const string PAEConflictPanel_btnCancel = "PAEConflictPanel_btnCancel";
+            public const string PAEConflictPanel_btnDone = "PAEConflictPanel_btnDone";
+            public const string PAEConflictPanel_columnHeader1 = "PAEConflictPanel_columnHeader1";
+            public const string PAEConflictPanel_columnHeader2 = "PAEConflictPanel_columnHeader2";
+            public const string PAEConflictPanel_columnHeader3 = "PAEConflictPanel_columnHeader3";
+            public const string PAEConflictPanel_columnHeader4 = "PAEConflictPanel_columnHeader4";
+            public const string PAEConflictPanel_columnHeader5 = "PAEConflictPanel_columnHeader5";
+            public const string PAEConflictPanel_columnHeader6 = "PAEConflictPanel_columnHeader6";
+            public const string PAEConflictPanel_columnHeader7 = "PAEConflictPanel_columnHeader7";
+            public const string PAEConflictPanel_columnHeader8 = "PAEConflictPanel_columnHeader8";
+            public const string PAEConflictPanel_columnHeader9 = "PAEConflictPanel_columnHeader9";
+            public const string PAEConflictPanel_lblDescription = "PAEConflictPanel_lblDescription";
+            public const string PAEConflictPanel_menuItem4 = "PAEConflictPanel_menuItem4";
+            public const string PAEConflictPanel_mnuCancel = "PAEConflictPanel_mnuCancel";
+            public const string PAEConflictPanel_mnuOverwrite = "PAEConflictPanel_mnuOverwrite";
+            public const string PAEConflictPanel_mnuSaveAs = "PAEConflictPanel_mnuSaveAs";
+            public const string PAEConflictPanel_mnuSkip = "PAEConflictPanel_mnuSkip";
+            public const string PAEConflictPanel_tbtnClearAll = "PAEConflictPanel_tbtnClearAll";
+            public const string PAEConflictPanel_tbtnOverwrite = "PAEConflictPanel_tbtnOverwrite";
+            public const string PAEConflictPanel_tbtnSaveAs = "PAEConflictPanel_tbtnSaveAs";
+            public const string PAEConflictPanel_tbtnSelectAll = "PAEConflictPanel_tbtnSelectAll";
+            public const string PAEConflictPanel_tbtnSkip = "PAEConflictPanel_tbtnSkip";
+            public const string PAEConflictPanel_Text = "PAEConflictPanel_Text";
+            public const string PAEReadOnlyConflictPanel_btnCancel = "PAEReadOnlyConflictPanel_btnCancel";
+            public const string PAEReadOnlyConflictPanel_btnDone = "PAEReadOnlyConflictPanel_btnDone";
+            public const string PAEReadOnlyConflictPanel_colLornenoFileID = "PAEReadOnlyConflictPanel_colLornenoFileID";
+            public const string PAEReadOnlyConflictPanel_colFileName = "PAEReadOnlyConflictPanel_colFileName";
+            public const string PAEReadOnlyConflictPanel_colRetrievalLocation = "PAEReadOnlyConflictPanel_colRetrievalLocation";
+            public const string PAEReadOnlyConflictPanel_colType = "PAEReadOnlyConflictPanel_colType";
+            public const string PAEReadOnlyConflictPanel_lblDescription = "PAEReadOnlyConflictPanel_lblDescription";
+            public const string PAEReadOnlyConflictPanel_tbtnClearAll = "PAEReadOnlyConflictPanel_tbtnClearAll";
+            public const string PAEReadOnlyConflictPanel_tbtnSelectAll = "PAEReadOnlyConflictPanel_tbtnSelectAll";
+            public const string PasswordPanel_btnCancel = "PasswordPanel_btnCancel";
+            public const string PasswordPanel_btnOK = "PasswordPanel_btnOK";
+            public const string PasswordPanel_lblHeading = "PasswordPanel_lblHeading";
+            public const string PasswordPanel_lblPwd = "PasswordPanel_lblPwd";
+            public const string PasswordPanel_Text = "PasswordPanel_Text";
+            public const string PasswordPanel_txtPassword = "PasswordPanel_txtPassword";
+            public const string ProgressMessage = "ProgressMessage";
+            public const string QuickShare_Bcc = "QuickShare_Bcc";
+            public const string QuickShare_Cc = "QuickShare_Cc";
+            public const string QuickShare_Certify = "QuickShare_Certify";
+            public const string QuickShare_Description = "QuickShare_Description";
+            public const string QuickShare_Header = "QuickShare_Header";
+            public const string QuickShare_Help = "QuickShare_Help";
+            public const string QuickShare_SelectedFileView = "QuickShare_SelectedFileView";
+            public const string QuickShare_SelectionExplorer = "QuickShare_SelectionExplorer";
+            public const string QuickShare_Share = "QuickShare_Share";
+            public const string QuickShare_SharedFiles = "QuickShare_SharedFiles";
+            public const string QuickShare_ShareValidity = "QuickShare_ShareValidity";
+            public const string QuickShare_ShortMessage = "QuickShare_ShortMessage";
+            public const string QuickShare_Subject = "QuickShare_Subject";
+            public const string QuickShare_Text = "QuickShare_Text";
+            public const string QuickShare_Name = "QuickShare_Name";
+            public const string QuickShare_Size = "QuickShare_Size";
+            public const string QuickShare_NoItems = "QuickShare_NoItems";
+            public const string QuickShare_Keywords = "QuickShare_Keywords";
+            public const string QuickShare_btnShare = "QuickShare_btnShare";
+            public const string QuickShare_btnCancel = "QuickShare_btnCancel";
+            public const string QuickShare_lblPasswordProtection = "QuickShare_lblPasswordProtection";
+            public const string QuickShare_To = "QuickShare_To";
+            public const string QuickShare_TotalSize = "QuickShare_TotalSize";
+            public const string QuickShare_UsedContacts = "QuickShare_UsedContacts";
+            /// <summary>
+            /// The share validity choices are separate keys for QuickShare and for
+            /// LornenoRichShare. Adding an item to one list does not add it to the other.
+            /// </summary>
+            public const string QuickShare_cmbValidity_Item0 = "QuickShare_cmbValidity_Item0";
+            public const string QuickShare_cmbValidity_Item1 = "QuickShare_cmbValidity_Item1";
+            public const string QuickShare_cmbValidity_Item2 = "QuickShare_cmbValidity_Item2";
+            public const string QuickShare_cmbValidity_Item3 = "QuickShare_cmbValidity_Item3";
+            public const string QuickShare_cmbValidity_Item4 = "QuickShare_cmbValidity_Item4";
+            public const string QuickShare_cmbValidity_Item5 = "QuickShare_cmbValidity_Item5";
+            public const string QuickShare_cmbValidity_Item6 = "QuickShare_cmbValidity_Item6";
+            public const string ReadOnlyConflictPanel_btnCancel = "ReadOnlyConflictPanel_btnCancel";
+            public const string ReadOnlyConflictPanel_btnDone = "ReadOnlyConflictPanel_btnDone";
+            public const string ReadOnlyConflictPanel_colLornenoFileID = "ReadOnlyConflictPanel_colLornenoFileID";
+            public const string ReadOnlyConflictPanel_colFileName = "ReadOnlyConflictPanel_colFileName";
+            public const string ReadOnlyConflictPanel_colRetrievalLocation = "ReadOnlyConflictPanel_colRetrievalLocation";
+            public const string ReadOnlyConflictPanel_colType = "ReadOnlyConflictPanel_colType";
+            public const string ReadOnlyConflictPanel_lblDescription = "ReadOnlyConflictPanel_lblDescription";
+            public const string ReadOnlyConflictPanel_tbtnClearAll = "ReadOnlyConflictPanel_tbtnClearAll";
+            public const string ReadOnlyConflictPanel_tbtnSelectAll = "ReadOnlyConflictPanel_tbtnSelectAll";
+            public const string RemovableMedia_btnCancel = "RemovableMedia_btnCancel";
+            public const string RemovableMedia_btnOK = "RemovableMedia_btnOK";
+            public const string RemovableMedia_cbEjectMedia = "RemovableMedia_cbEjectMedia";
+            public const string RemovableMedia_cbVerifyData = "RemovableMedia_cbVerifyData";
+            public const string RemovableMedia_gpbWriterDetails = "RemovableMedia_gpbWriterDetails";
+            public const string RemovableMedia_lblHeading = "RemovableMedia_lblHeading";
+            public const string RemovableMedia_lblSelectWriter = "RemovableMedia_lblSelectWriter";
+            public const string RemovableMedia_lblWritingSpeed = "RemovableMedia_lblWritingSpeed";
+            public const string RemovableMedia_Text = "RemovableMedia_Text";
+            public const string SpaceExceeded_btnCancel = "SpaceExceeded_btnCancel";
+            public const string SpaceExceeded_btnExtendedSpace = "SpaceExceeded_btnExtendedSpace";
+            public const string SpaceExceeded_Text = "SpaceExceeded_Text";
+            public const string SpaceExceeded_lblDescription = "SpaceExceeded_lblDescription";
+            public const string UnArbussed = "UnArbussed";
+            public const string UnArchived = "UnArchived";
+            public const string WarningHeader_lblHeader = "WarningHeader_lblHeader";
+            /// <summary>
+            /// The Globals_ keys give display text for each file state. There is one key per state
+            /// for the backup side and one per state for the archive side, so adding a state means
+            /// adding a key to each set you need.
+            /// </summary>
+            public const string Globals_LornenoFileState_UnArbussed = "Globals_LornenoFileState_UnArbussed";
+            public const string Globals_LornenoFileState_Arbussed = "Globals_LornenoFileState_Arbussed";
+            public const string Globals_LornenoFileState_Arbussing = "Globals_LornenoFileState_Arbussing";
+            public const string Globals_LornenoFileState_Modified = "Globals_LornenoFileState_Modified";
+            public const string Globals_LornenoFileState_Deleted = "Globals_LornenoFileState_Deleted";
+            public const string Globals_LornenoFileState_IsDirty = "Globals_LornenoFileState_IsDirty";
+            public const string Globals_ArchiveFileState_UnArchived = "Globals_ArchiveFileState_UnArchived";
+            public const string Globals_ArchiveFileState_Archived = "Globals_ArchiveFileState_Archived";
+            public const string Globals_ArchiveFileState_Archiving = "Globals_ArchiveFileState_Archiving";
+            public const string Globals_ArchiveFileState_Modified = "Globals_ArchiveFileState_Modified";
+            public const string Globals_ArchiveFileState_Deleted = "Globals_ArchiveFileState_Deleted";
+            public const string Globals_ArchiveFileState_IsDirty = "Globals_ArchiveFileState_IsDirty";
+            public const string CustomizeArchive_btnWatchLocations = "CustomizeArchive_btnWatchLocations";
+            public const string FindFiles_cmbSizeOptions_Item0 = "FindFiles_cmbSizeOptions_Item0";
+            public const string FindFiles_cmbSizeOptions_Item1 = "FindFiles_cmbSizeOptions_Item1";
+            public const string FindFiles_cmbSizeOptions_Item2 = "FindFiles_cmbSizeOptions_Item2";
+            public const string CustomizeLorneno_btnProxyDetails = "CustomizeLorneno_btnProxyDetails";
+            public const string CustomizeArchive_gbFileTypes = "CustomizeArchive_gbFileTypes";
+            public const string ArchivalAdvancedOptions_Text = "ArchivalAdvancedOptions_Text";
+            public const string CustomizeSettings_gbLornenoShallowWatchLocations = "CustomizeSettings_gbLornenoShallowWatchLocations";
+            public const string MainPanel_lvwLornenoModifiedKeywords = "MainPanel_lvwLornenoModifiedKeywords";
+            public const string CustomizeArchive_btnFileTypes = "CustomizeArchive_btnFileTypes";
+            public const string CustomizeLorneno_btnFileTypes = "CustomizeLorneno_btnFileTypes";
+            public const string AboutPanel_lblWarning = "AboutPanel_lblWarning";
+            public const string MainPanel_lnkSendCourier = "MainPanel_lnkSendCourier";
+            public const string CustomizeLorneno_btnLornenoSchedule = "CustomizeLorneno_btnLornenoSchedule";
+            public const string LornenoWizard_txtDomainName = "LornenoWizard_txtDomainName";
+            public const string MainPanel_lvwLornenoMissingKeywords = "MainPanel_lvwLornenoMissingKeywords";
+            public const string CustomizeArchive_gbWatchLocations = "CustomizeArchive_gbWatchLocations";
+            public const string CustomizeArchive_gbAdvancedOptions = "CustomizeArchive_gbAdvancedOptions";
+            public const string CustomizeLorneno_gbProxyDetails = "CustomizeLorneno_gbProxyDetails";
+            /// <summary>
+            /// The _TextEnd keys name text attached to a progress display. Other code adds any
+            /// counts to it.
+            /// </summary>
+            public const string MainPanel_pgbArchivalIndex_TextEnd = "MainPanel_pgbArchivalIndex_TextEnd";
+            public const string Arbussed = "Arbussed";
+            public const string FileOpenError = "FileOpenError";
+            public const string CustomizeArchive_btnAdvancedOptions = "CustomizeArchive_btnAdvancedOptions";
+            public const string CustomizeArchive_lblMain = "CustomizeArchive_lblMain";
+            public const string CustomizeArchive_btnArchiveSchedule = "CustomizeArchive_btnArchiveSchedule";
+            public const string CustomizeLorneno_gbLornenoSchedule = "CustomizeLorneno_gbLornenoSchedule";
+            public const string CustomizeLorneno_gbWatchLocations = "CustomizeLorneno_gbWatchLocations";
+            public const string MainPanel_lvwLornenoModifiedCompressedSize = "MainPanel_lvwLornenoModifiedCompressedSize";
+            public const string FindFiles_cmbDateOptions_Item0 = "FindFiles_cmbDateOptions_Item0";
+            public const string FindFiles_cmbDateOptions_Item1 = "FindFiles_cmbDateOptions_Item1";
+            public const string FindFiles_cmbDateOptions_Item2 = "FindFiles_cmbDateOptions_Item2";
+            public const string FindFiles_cmbDateOptions_Item3 = "FindFiles_cmbDateOptions_Item3";
+            public const string FindFiles_cmbDateOptions_Item4 = "FindFiles_cmbDateOptions_Item4";
+            public const string MainPanel_pgbLornenoIndex_TextEnd = "MainPanel_pgbLornenoIndex_TextEnd";
+            public const string CustomizeLorneno_lblMain = "CustomizeLorneno_lblMain";
+            public const string CustomizeLorneno_gbFileTypes = "CustomizeLorneno_gbFileTypes";
+            public const string CustomizeArchive_gbArchiveSchedule = "CustomizeArchive_gbArchiveSchedule";
+            public const string ArchiveFileProperties_txtLocation = "ArchiveFileProperties_txtLocation";
+            public const string CustomizeLorneno_btnWatchLocations = "CustomizeLorneno_btnWatchLocations";
+            public const string LornenoPublish_lnkSecure = "LornenoPublish_lnkSecure";
+            public const string LornenoPublish_lnkClearAll = "LornenoPublish_lnkClearAll";
+            public const string LornenoPublish_colDescription = "LornenoPublish_colDescription";
+            public const string LornenoPublish_btnCancel = "LornenoPublish_btnCancel";
+            public const string LornenoPublish_btnView = "LornenoPublish_btnView";
+            public const string LornenoPublish_btnHelp = "LornenoPublish_btnHelp";
+            public const string LornenoPublish_chkInvalidContent = "LornenoPublish_chkInvalidContent";
+            public const string LornenoPublish_lnkSelectAll = "LornenoPublish_lnkSelectAll";
+            public const string LornenoPublish_colSize = "LornenoPublish_colSize";
+            public const string LornenoPublish_lnkLornenoLibrary = "LornenoPublish_lnkLornenoLibrary";
+            public const string LornenoPublish_btnPublish = "LornenoPublish_btnPublish";
+            public const string LornenoPublish_colFileName = "LornenoPublish_colFileName";
+            public const string LornenoPublish_lnkWhyPublish = "LornenoPublish_lnkWhyPublish";
+            public const string LornenoPublish_colKeywords = "LornenoPublish_colKeywords";
+            public const string LornenoPublish_lblHeading = "LornenoPublish_lblHeading";
+            public const string LornenoPublish_colPublishedName = "LornenoPublish_colPublishedName";
+            public const string LornenoPublish_lblFiles = "LornenoPublish_lblFiles";
+            public const string LornenoPublish_lblFilesToPublish = "LornenoPublish_lblFilesToPublish";
+            public const string PublishedContent_Text = "PublishedContent_Text";
+            public const string PublishedContent_btnUnpublish = "PublishedContent_btnUnpublish";
+            public const string PublishedContent_lnkClearAll = "PublishedContent_lnkClearAll";
+            public const string PublishedContent_colDescription = "PublishedContent_colDescription";
+            public const string PublishedContent_btnCancel = "PublishedContent_btnCancel";
+            public const string PublishedContent_lnkQUnPublish = "PublishedContent_lnkQUnPublish";
+            public const string PublishedContent_btnHelp = "PublishedContent_btnHelp";
+            public const string PublishedContent_lnkSelectAll = "PublishedContent_lnkSelectAll";
+            public const string PublishedContent_lblDescription = "PublishedContent_lblDescription";
+            public const string PublishedContent_colFileName = "PublishedContent_colFileName";
+            public const string PublishedContent_colKeywords = "PublishedContent_colKeywords";
+            public const string PublishedContent_lblHeading = "PublishedContent_lblHeading";
+            public const string MainPanel_lvwLornenoModifiedCheck = "MainPanel_lvwLornenoModifiedCheck";
+            /// <summary>
+            /// The two scheduler lists are separate key series, each with its own prefix. The first
+            /// word after the form name is matched exactly.
+            /// </summary>
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item0 = "CustomizeLorneno_cmbLornenoScheduler_Item0";
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item1 = "CustomizeLorneno_cmbLornenoScheduler_Item1";
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item2 = "CustomizeLorneno_cmbLornenoScheduler_Item2";
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item3 = "CustomizeLorneno_cmbLornenoScheduler_Item3";
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item4 = "CustomizeLorneno_cmbLornenoScheduler_Item4";
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item5 = "CustomizeLorneno_cmbLornenoScheduler_Item5";
+            public const string CustomizeLorneno_cmbLornenoScheduler_Item6 = "CustomizeLorneno_cmbLornenoScheduler_Item6";
+            public const string CustomizeLorneno_cmParkingScheduler_Item0 = "CustomizeLorneno_cmParkingScheduler_Item0";
+            public const string CustomizeLorneno_cmParkingScheduler_Item1 = "CustomizeLorneno_cmParkingScheduler_Item1";
+            public const string CustomizeLorneno_cmParkingScheduler_Item2 = "CustomizeLorneno_cmParkingScheduler_Item2";
+            public const string CustomizeLorneno_cmParkingScheduler_Item3 = "CustomizeLorneno_cmParkingScheduler_Item3";
+            public const string CustomizeLorneno_cmParkingScheduler_Item4 = "CustomizeLorneno_cmParkingScheduler_Item4";
+            public const string CustomizeLorneno_cmParkingScheduler_Item5 = "CustomizeLorneno_cmParkingScheduler_Item5";
+            public const string CustomizeLorneno_cmParkingScheduler_Item6 = "CustomizeLorneno_cmParkingScheduler_Item6";
+            public const string CustomizeLorneno_pgbCalculator = "CustomizeLorneno_pgbCalculator";
+            public const string LornenoPublish_Text = "LornenoPublish_Text";
+            public const string CustomizeLorneno_Text = "CustomizeLorneno_Text";
+            public const string CustomizeArchive_Text = "CustomizeArchive_Text";
+            public const string TempDriveInput_lblDrives = "TempDriveInput_lblDrives";
+            public const string TempDriveInput_btnOk = "TempDriveInput_btnOk";
+            public const string TempDriveInput_btnCancel = "TempDriveInput_btnCancel";
+            public const string QuickShare_chkNotify = "QuickShare_chkNotify";
+            public const string QuickShare_lblFilesList = "QuickShare_lblFilesList";
+            public const string QuickShare_lblConfirmation = "QuickShare_lblConfirmation";
+            public const string ConnectionError_Message = "ConnectionError_Message";
+            public const string ConnectionError_Host = "ConnectionError_Host";
+            public const string ConnectionError_ConnectionMessage = "ConnectionError_ConnectionMessage";
+            public const string ConnectionError_FirewallMessage = "ConnectionError_FirewallMessage";
+            public const string ConnectionError_ProxyMessage = "ConnectionError_ProxyMessage";
+            public const string ConnectionError_Password = "ConnectionError_Password";
+            public const string ConnectionError_Port = "ConnectionError_Port";
+            public const string ConnectionError_UserName = "ConnectionError_UserName";
+            public const string ConnectionError_DomainName = "ConnectionError_DomainName";
+            public const string ConnectionError_Cancel = "ConnectionError_Cancel";
+            public const string ConnectionError_Retry = "ConnectionError_Retry";
+            public const string ConnectionError_Authentication = "ConnectionError_Authentication";
+            public const string ConnectionError_lnkProxyShow = "ConnectionError_lnkProxyShow";
+            public const string ConnectionError_lnkProxyHide = "ConnectionError_lnkProxyHide";
+            public const string MainPanel_tbtnOpenExplorer = "MainPanel_tbtnOpenExplorer";
+            public const string MainPanel_tbtnPropertiesExplorer = "MainPanel_tbtnPropertiesExplorer";
+            public const string MainPanel_tbtnPAEOpenExplorer = "MainPanel_tbtnPAEOpenExplorer";
+            public const string MainPanel_tbtnPAEPropertiesExplorer = "MainPanel_tbtnPAEPropertiesExplorer";
+            public const string MainPanel_lblDisplayPCEFiles = "MainPanel_lblDisplayPCEFiles";
+            public const string MainPanel_lblDisplayPCEBackUp = "MainPanel_lblDisplayPCEBackUp";
+            public const string MainPanel_lblDisplayPCENotbackUP = "MainPanel_lblDisplayPCENotbackUP";
+            public const string MainPanel_lblDisplayPAEFiles = "MainPanel_lblDisplayPAEFiles";
+            public const string MainPanel_lblDisplayPAEBackUp = "MainPanel_lblDisplayPAEBackUp";
+            public const string MainPanel_lblDisplayPAENotbackUP = "MainPanel_lblDisplayPAENotbackUP";
+            public const string LoginPanel_lnkPasswordHelp = "LoginPanel_lnkPasswordHelp";
+            public const string LoginPanel_lnkRegister = "LoginPanel_lnkRegister";
+            public const string AccountInformation_lblDisplayPCEFiles = "AccountInformation_lblDisplayPCEFiles";
+            public const string ConflictPanel_lblHeader = "ConflictPanel_lblHeader";
+            public const string ConfirmArchival_lnkEncryptionTurnOn = "ConfirmArchival_lnkEncryptionTurnOn";
+            public const string ConfirmArchival_lnkEncryptionTurnOff = "ConfirmArchival_lnkEncryptionTurnOff";
+            public const string ConfirmArchival_lnkCompressionTurnOn = "ConfirmArchival_lnkCompressionTurnOn";
+            public const string ConfirmArchival_lnkCompressionTurnOff = "ConfirmArchival_lnkCompressionTurnOff";
+            /// <summary>
+            /// These two keys begin with a different form prefix from the ConfirmArchival keys
+            /// above. Code that builds key names from the form name will not find them.
+            /// </summary>
+            public const string ConformArchival_TurnOn = "ConformArchival_TurnOn";
+            public const string ConformArchival_TurnOff = "ConformArchival_TurnOff";
+            public const string AccountSummary_lblPowered = "AccountSummary_lblPowered";
+            public const string AccountSummary_Archival_TotalFiles = "AccountSummary_Archival_TotalFiles";
+            public const string MainPanel_PCE_TabpageParked_Text = "MainPanel_PCE_TabpageParked_Text";
+            public const string MainPanel_PCE_TabpageModified_Text = "MainPanel_PCE_TabpageModified_Text";
+            public const string MainPanel_PAE_TabpageParked_Text = "MainPanel_PAE_TabpageParked_Text";
+            public const string LornenoPublish_lnkTermsOfUse = "LornenoPublish_lnkTermsOfUse";
+            public const string ReadOnlyConflictPanelError_Text = "ReadOnlyConflictPanelError_Text";
+            public const string ReadOnlyConflictPanelError_lblMessage = "ReadOnlyConflictPanelError_lblMessage";
+            public const string ReadOnlyConflictPanelError_btnOverWriteAll = "ReadOnlyConflictPanelError_btnOverWriteAll";
+            public const string ReadOnlyConflictPanelError_btnSkipAll = "ReadOnlyConflictPanelError_btnSkipAll";
+            public const string ReadOnlyConflictPanelError_btnChangeSelection = "ReadOnlyConflictPanelError_btnChangeSelection";
+            public const string ConfirmLorneno_Text = "ConfirmLorneno_Text";
+            public const string ConfirmLorneno_lblDescription_Text = "ConfirmLorneno_lblDescription_Text";
+            public const string ConfirmLorneno_lblHeader_Text = "ConfirmLorneno_lblHeader_Text";
+            public const string ConfirmLorneno_lblNote_Text = "ConfirmLorneno_lblNote_Text";
+            public const string ConfirmLorneno_lblSpaceAllocatedCaption_Text = "ConfirmLorneno_lblSpaceAllocatedCaption_Text";
+            public const string ConfirmLorneno_lblSpaceLeftCaption_Text = "ConfirmLorneno_lblSpaceLeftCaption_Text";
+            public const string ConfirmLorneno_lblTotalFilesCaption_Text = "ConfirmLorneno_lblTotalFilesCaption_Text";
+            public const string ConfirmLorneno_lblTotalSizeCaption_Text = "ConfirmLorneno_lblTotalSizeCaption_Text";
+            public const string ConfirmLorneno_lblWarning_Text = "ConfirmLorneno_lblWarning_Text";
+            public const string ConfirmLorneno_btnCancel_Text = "ConfirmLorneno_btnCancel_Text";
+            public const string ConfirmLorneno_btnContinue_Text = "ConfirmLorneno_btnContinue_Text";
+            public const string PAEConflictPanel_lblDescription_ReadOnly = "PAEConflictPanel_lblDescription_ReadOnly";
+            public const string PAEConflictPanel_Text_ReadOnly = "PAEConflictPanel_Text_ReadOnly";
+            public const string ConfirmOverwrite_btnOverwrite = "ConfirmOverwrite_btnOverwrite";
+            public const string ConfirmOverwrite_btnDonotOverwrite = "ConfirmOverwrite_btnDonotOverwrite";
+            /// <summary>
+            /// The value is matched exactly as spelled, so callers must use this constant rather
+            /// than build the name from another button's key.
+            /// </summary>
+            public const string ConfirmOverwrite_brnCancel = "ConfirmOverwrite_brnCancel";
+            public const string ConfirmOverwrite_lblMessage = "ConfirmOverwrite_lblMessage";
+            public const string AccountInformation_btnBuymoreSpace = "AccountInformation_btnBuymoreSpace";
+            public const string AddMembers_gpbMembers = "AddMembers_gpbMembers";
+            public const string AddMembers_lblEmail = "AddMembers_lblEmail";
+            public const string AddMembers_lblName = "AddMembers_lblName";
+            public const string AddMembers_colCheck = "AddMembers_colCheck";
+            public const string AddMembers_colName = "AddMembers_colName";
+            public const string AddMembers_colEmail = "AddMembers_colEmail";
+            public const string AddMembers_txtName = "AddMembers_txtName";
+            public const string AddMembers_txtEmail = "AddMembers_txtEmail";
+            public const string AddMembers_btnAdd = "AddMembers_btnAdd";
+            public const string AddMembers_btnSave = "AddMembers_btnSave";
+            public const string AddMembers_btnCancel = "AddMembers_btnCancel";
+            public const string AddMembers_Title = "AddMembers_Title";
+            public const string ManageShares_lnkDeleteShare = "ManageShares_lnkDeleteShare";
+            public const string ManageShares_lblDesc = "ManageShares_lblDesc";
+            public const string ManageShares_lnkEditShare = "ManageShares_lnkEditShare";
+            public const string ManageShares_colCreationDate = "ManageShares_colCreationDate";
+            public const string ManageShares_lblShares = "ManageShares_lblShares";
+            public const string ManageShares_btnDone = "ManageShares_btnDone";
+            public const string ManageShares_colIsActive = "ManageShares_colIsActive";
+            public const string ManageShares_colDescription = "ManageShares_colDescription";
+            public const string ManageShares_platter = "ManageShares_platter";
+            public const string ManageShares_lnkCreateShare = "ManageShares_lnkCreateShare";
+            public const string ManageShares_colLornenoShareID = "ManageShares_colLornenoShareID";
+            public const string ManageShares_customGroup2 = "ManageShares_customGroup2";
+            public const string ManageShares_customGroup1 = "ManageShares_customGroup1";
+            public const string ManageShares_colName = "ManageShares_colName";
+            public const string ManageShares_lblHeading = "ManageShares_lblHeading";
+            public const string ManageShares_Title = "ManageShares_Title";
+            public const string LornenoRichShare_lblExplorer = "LornenoRichShare_lblExplorer";
+            public const string LornenoRichShare_lblFiles = "LornenoRichShare_lblFiles";
+            public const string LornenoRichShare_lblSize = "LornenoRichShare_lblSize";
+            public const string LornenoRichShare_cbInvalidContent = "LornenoRichShare_cbInvalidContent";
+            public const string LornenoRichShare_lblMandatoryField = "LornenoRichShare_lblMandatoryField";
+            public const string LornenoRichShare_lblDescription = "LornenoRichShare_lblDescription";
+            public const string LornenoRichShare_txtName = "LornenoRichShare_txtName";
+            public const string LornenoRichShare_colSize = "LornenoRichShare_colSize";
+            public const string LornenoRichShare_expContacts = "LornenoRichShare_expContacts";
+            public const string LornenoRichShare_btnShare = "LornenoRichShare_btnShare";
+            public const string LornenoRichShare_lblMembers = "LornenoRichShare_lblMembers";
+            public const string LornenoRichShare_colName = "LornenoRichShare_colName";
+            public const string LornenoRichShare_colDescription = "LornenoRichShare_colDescription";
+            public const string LornenoRichShare_txtShareDescription = "LornenoRichShare_txtShareDescription";
+            public const string LornenoRichShare_colSelectedFileName = "LornenoRichShare_colSelectedFileName";
+            public const string LornenoRichShare_lblName = "LornenoRichShare_lblName";
+            public const string LornenoRichShare_colEmail = "LornenoRichShare_colEmail";
+            public const string LornenoRichShare_lnkEdit = "LornenoRichShare_lnkEdit";
+            public const string LornenoRichShare_btnCancel = "LornenoRichShare_btnCancel";
+            public const string LornenoRichShare_colKeywords = "LornenoRichShare_colKeywords";
+            public const string LornenoRichShare_colLornenoShareMemberID = "LornenoRichShare_colLornenoShareMemberID";
+            public const string LornenoRichShare_lblSelectedFiles = "LornenoRichShare_lblSelectedFiles";
+            public const string LornenoRichShare_colFileName = "LornenoRichShare_colFileName";
+            public const string LornenoRichShare_lblValidity = "LornenoRichShare_lblValidity";
+            public const string LornenoRichShare_lnkTermsOfUse = "LornenoRichShare_lnkTermsOfUse";
+            public const string LornenoRichShare_Title = "LornenoRichShare_Title";
+            /// <summary>
+            /// This validity list runs one entry further than the QuickShare list. The two lists
+            /// are not interchangeable.
+            /// </summary>
+            public const string LornenoRichShare_cmbValidity_Item0 = "LornenoRichShare_cmbValidity_Item0";
+            public const string LornenoRichShare_cmbValidity_Item1 = "LornenoRichShare_cmbValidity_Item1";
+            public const string LornenoRichShare_cmbValidity_Item2 = "LornenoRichShare_cmbValidity_Item2";
+            public const string LornenoRichShare_cmbValidity_Item3 = "LornenoRichShare_cmbValidity_Item3";
+            public const string LornenoRichShare_cmbValidity_Item4 = "LornenoRichShare_cmbValidity_Item4";
+            public const string LornenoRichShare_cmbValidity_Item5 = "LornenoRichShare_cmbValidity_Item5";
+            public const string LornenoRichShare_cmbValidity_Item6 = "LornenoRichShare_cmbValidity_Item6";
+            public const string LornenoRichShare_cmbValidity_Item7 = "LornenoRichShare_cmbValidity_Item7";
+            /// <summary>
+            /// These keys start with their own prefix, unlike the CustomizeLorneno and
+            /// CustomizeArchive keys. Use the constant, since the name cannot be guessed from the
+            /// form's other keys.
+            /// </summary>
+            public const string ConfiguraLorneno_btnRestoreDefaultFileType = "ConfiguraLorneno_btnRestoreDefaultFileType";
+            public const string ConfiguraArchive_btnRestoreDefaultFileType = "ConfiguraArchive_btnRestoreDefaultFileType";
+            /// <summary>
+            /// The _ReadOnly and _ChangeSelection variants are separate keys that sit beside the
+            /// base text of the same control. Forms choose which one to fetch, and none falls back
+            /// to another.
+            /// </summary>
+            public const string ConflictPanel_Text_ReadOnly = "ConflictPanel_Text_ReadOnly";
+            public const string ConflictPanel_lblDescription_ReadOnly = "ConflictPanel_lblDescription_ReadOnly";
+            public const string ReadOnlyConflictPanelError_lblMessage_ChangeSelection = "ReadOnlyConflictPanelError_lblMessage_ChangeSelection";
+            public const string ReadOnlyConflictPanelError_ChangeSelection = "ReadOnlyConflictPanelError_ChangeSelection";
+            public const string ReadOnlyConflictPanelError_btncancel = "ReadOnlyConflictPanelError_btncancel";
+            public const string PAEConflictPanel_lblDescription_ChangeSelection = "PAEConflictPanel_lblDescription_ChangeSelection";
+            public const string PAEConflictPanel_Text_ChangeSelection = "PAEConflictPanel_Text_ChangeSelection";
+            public const string NetworkSelect_RootNode_Text = "NetworkSelect_RootNode_Text";
+            public const string ConfirmOverwrite_Text = "ConfirmOverwrite_Text";
+            public const string ConflictPanel_dlgFolderDescription = "ConflictPanel_dlgFolderDescription";
+            /// <summary>
+            /// The PAE variants let the filter panel show archive-side text under the same control
+            /// names. A missing variant resource is not replaced by the base key.
+            /// </summary>
+            public const string AddFiltersPanel_lblDescriptionPAE = "AddFiltersPanel_lblDescriptionPAE";
+            public const string AddFiltersPanel_lblHeadingPAE = "AddFiltersPanel_lblHeadingPAE";
+            public const string AddFiltersPanel_lblMessagePAE = "AddFiltersPanel_lblMessagePAE";
+        }
+        #endregion
+    }
+}
