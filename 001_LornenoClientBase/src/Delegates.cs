@@ -6,6 +6,11 @@ namespace Lorneno.Client.Base
     #region LornenoClient Delegates
 
     /// <summary>
+    /// Common delegate for the static events of the managers, which carry no data.
+    /// </summary>
+    public delegate void StaticEventHandler();
+
+    /// <summary>
     /// Common delegate for LornenoFile callback events.
     /// </summary>
     public delegate void LornenoFilesHandler(object sender, LornenoFileEventArgs e);

@@ -4,8 +4,6 @@ using Lorneno.Common;
 
 namespace Lorneno.Client.Base
 {
-	public delegate void ReferencePoolItemHandler(IReferencePoolItem objReferencePoolItem);
-	public delegate void ReferencePoolItemIDHandler(string objReferencePoolItemID);
 	/// <summary>
 	/// Instance data is serializable, but the change events are static, so every collection in the
 	/// process raises them to the same subscribers.

@@ -4,12 +4,6 @@ using System.Collections;
 
 namespace Lorneno.Client.Base
 {
-	public delegate void FilterEventHandler(WatchInfo oWatchInfo, Filter oFilter);
-	public delegate void AttributeEventHandler(WatchInfo oWatchInfo, FileAttributes oFileAttributes);
-	public delegate void NotificationEventHandler(WatchInfo oWatchInfo, NotifyFilters oNotifyFilter);
-	public delegate void ExclusionEventHandler(WatchInfo oWatchInfo, WatchLocation oWatchLocation);
-	public delegate void WatcherChangeTypeEventHandler(WatchInfo oWatchInfo, WatcherChangeTypes oWatcherChangeType);
-
 	/// <summary>
 	/// One watch rule: a location, the excluded locations, name filters, and flag sets for notify
 	/// filters, change kinds and attributes; every change raises a matching event for observers.

@@ -33,9 +33,9 @@ namespace Lorneno.Client.Base
 			get
 			{
 				if(IsFile(_e.FullPath))
-					return Path.GetFileName(GetRealName(_e.FullPath));
+					return System.IO.Path.GetFileName(GetRealName(_e.FullPath));
 				else if(IsDirectory(_e.FullPath))
-					return Path.GetDirectoryName(GetRealName(_e.FullPath));
+					return System.IO.Path.GetDirectoryName(GetRealName(_e.FullPath));
 				else 
 					return _e.FullPath;
 			}

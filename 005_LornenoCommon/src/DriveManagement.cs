@@ -27,6 +27,36 @@ namespace Lorneno.Common
         [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
         private static extern int GetDriveTypeW(string nDrive);
 
+        /// <summary>
+        /// kernel32 exists only on Windows. Elsewhere System.IO.DriveInfo answers for the drive (or
+        /// mount point) that holds the path, and an empty root stands for "/".
+        /// </summary>
+        private static bool IsWindows
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
+        }
+
+        private static DriveInfo GetDriveInfo(string strPath)
+        {
+            return new DriveInfo(strPath.Length == 0 ? Path.DirectorySeparatorChar.ToString() : strPath);
+        }
+
+        private static int GetDriveTypeCode(string nDrive)
+        {
+            if (IsWindows)
+                return GetDriveTypeW(nDrive);
+            switch (GetDriveInfo(nDrive).DriveType)
+            {
+                case System.IO.DriveType.Removable: return Removable;
+                case System.IO.DriveType.Fixed: return LocalDisk;
+                case System.IO.DriveType.Network: return Network;
+                case System.IO.DriveType.CDRom: return CD;
+                case System.IO.DriveType.Ram: return RAMDrive;
+                case System.IO.DriveType.NoRootDirectory: return NoRootDrive;
+            }
+            return Unknown;
+        }
+
         [DllImport("kernel32.dll")]
         private static extern Int64 GetVolumeInformation(string PathName, StringBuilder VolumeNameBuffer,
             UInt32 VolumeNameSize, ref UInt32 VolumeSerialNumber, ref UInt32 MaximumComponentLength,
@@ -37,11 +67,34 @@ namespace Lorneno.Common
         /// double.
         /// </summary>
         [DllImport("KERNEL32.DLL", EntryPoint = "GetDiskFreeSpaceExW", CharSet = CharSet.Unicode)]        
-        public static extern bool GetDiskFreeSpace(String drive,out double freeBytes, out double totalBytes, out double totalFreeBytes);
+        private static extern bool GetDiskFreeSpaceW(String drive,out double freeBytes, out double totalBytes, out double totalFreeBytes);
         
-        [DllImport("Kernel32.dll")]
-        public static extern bool GetDiskFreeSpaceEx(
+        [DllImport("Kernel32.dll", EntryPoint = "GetDiskFreeSpaceEx")]
+        private static extern bool GetDiskFreeSpaceExW(
             string strPath, out Int64 lpFreeBytesAvailable, out Int64 lpTotalNumberOfBytes, out Int64 lpTotalNumberOfFreeBytes);
+
+        public static bool GetDiskFreeSpace(String drive,out double freeBytes, out double totalBytes, out double totalFreeBytes)
+        {
+            if (IsWindows)
+                return GetDiskFreeSpaceW(drive, out freeBytes, out totalBytes, out totalFreeBytes);
+            DriveInfo objDrive = GetDriveInfo(drive);
+            freeBytes = objDrive.AvailableFreeSpace;
+            totalBytes = objDrive.TotalSize;
+            totalFreeBytes = objDrive.TotalFreeSpace;
+            return true;
+        }
+
+        public static bool GetDiskFreeSpaceEx(
+            string strPath, out Int64 lpFreeBytesAvailable, out Int64 lpTotalNumberOfBytes, out Int64 lpTotalNumberOfFreeBytes)
+        {
+            if (IsWindows)
+                return GetDiskFreeSpaceExW(strPath, out lpFreeBytesAvailable, out lpTotalNumberOfBytes, out lpTotalNumberOfFreeBytes);
+            DriveInfo objDrive = GetDriveInfo(strPath);
+            lpFreeBytesAvailable = objDrive.AvailableFreeSpace;
+            lpTotalNumberOfBytes = objDrive.TotalSize;
+            lpTotalNumberOfFreeBytes = objDrive.TotalFreeSpace;
+            return true;
+        }
 
         /// <summary>
         /// Gets all the valid logical drives ( excluding some not supported and floppy drives
@@ -95,7 +148,7 @@ namespace Lorneno.Common
         public static bool IsValidDriveType(string lDriveLetter)
         {
             //Get drive type..
-            int nType = GetDriveTypeW(lDriveLetter);
+            int nType = GetDriveTypeCode(lDriveLetter);
 
             if (LocalDisk == nType)
             {
@@ -209,7 +262,7 @@ namespace Lorneno.Common
             {
                 // Codes 0 (unknown), 1 (no root) and 6 (RAM drive) all fall through to
                 // DriveType.Unknown.
-                int nType = GetDriveTypeW(lDriveLetter);
+                int nType = GetDriveTypeCode(lDriveLetter);
                 if (Network == nType)
                 {
                     return DriveType.Network;
@@ -238,7 +291,7 @@ namespace Lorneno.Common
         public static bool IsValidCDDrive(string lDriveLetter)
         {
             //Get drive type..
-            int nType = GetDriveTypeW(lDriveLetter);
+            int nType = GetDriveTypeCode(lDriveLetter);
             if (CD == nType)
             {
                 return true;
@@ -253,6 +306,8 @@ namespace Lorneno.Common
         /// <returns></returns>
         public static bool HasValidFileSystem(string strDriveLetter)
         {
+            if (!IsWindows)
+                return GetDriveInfo(strDriveLetter).DriveFormat.Length != 0;
             UInt32 VolSNum = 0, QLen = 0;
             System.Text.StringBuilder sbVolName = new StringBuilder(256);
             UInt32 flags = new UInt32();
@@ -282,6 +337,8 @@ namespace Lorneno.Common
         /// </summary>
         public static string GetDriveName(string drive)
         {
+            if (!IsWindows)
+                return GetDriveInfo(drive).VolumeLabel;
             //Get volume information..
             System.Text.StringBuilder sbVolName = new StringBuilder(256);
             UInt32 VolSNum = 0, QLen = 0;
