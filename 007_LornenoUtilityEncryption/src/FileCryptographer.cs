@@ -236,7 +236,7 @@ namespace Lorneno.Utility.Encryption
 				}
 				// Chunk count rounds up. For example, a 10000-byte file with a 4096-byte chunk
 				// size gives 2 full chunks plus a remainder, so 3 chunks.
-				int iChunks=(int)fsFileToEncrypt.Length/iBufferSize;
+				int iChunks=(int)(fsFileToEncrypt.Length/iBufferSize);
 				if(fsFileToEncrypt.Length%iBufferSize!=0)
 				{
 					iChunks++;
@@ -359,6 +359,8 @@ namespace Lorneno.Utility.Encryption
 						arrEncryptedBytes=null;
 						arrEncryptedDataChunkInBytes=null;
 					}
+					// The last buffered bytes are written here, so a full disk is caught below.
+					fsEncryptedFile.Flush();
 				}
 				catch(IOException ex)
 				{
@@ -375,7 +377,19 @@ namespace Lorneno.Utility.Encryption
 				{
 					if(fsEncryptedFile!=null)
 					{
-						fsEncryptedFile.Close();
+						try
+						{
+							fsEncryptedFile.Close();
+						}
+						catch(IOException)
+						{
+							// Close writes again what a failed write left buffered. The first
+							// error is kept.
+							if(!IsExceptionOccured)
+							{
+								throw;
+							}
+						}
 					}
 					// On any failure or stop, the incomplete output is removed. A failed delete is
 					// ignored so the original exception is not masked.
@@ -642,11 +656,14 @@ namespace Lorneno.Utility.Encryption
 					}
 					catch(IOException ex)
 					{
-						// When Close fails, the handle is closed directly and finalization is
+						// When Close fails, the handle is closed directly (on Windows) and finalization is
 						// suppressed so the stream does not try to close it again. This is
 						// reported as DiskSpaceFull only when no earlier error is already
 						// propagating, so the first error is kept.
-						CloseHandle(handle);
+						if(Environment.OSVersion.Platform==PlatformID.Win32NT)
+						{
+							CloseHandle(handle);
+						}
 						System.GC.SuppressFinalize(fsDecrypted);
 						fsDecrypted=null;
 						handle=IntPtr.Zero;
@@ -1246,12 +1263,13 @@ namespace Lorneno.Utility.Encryption
 		#endregion
 
 		/// <summary>
-		/// Detection depends on the exact system message text, including its trailing line break,
-		/// so only that message is recognised as a full disk.
+		/// A full disk is recognised by the English Windows message text or by the error code in the
+		/// HResult: 0x80070070 (Windows ERROR_DISK_FULL) or 0x80070027 (ERROR_HANDLE_DISK_FULL, which Mono
+		/// gives for ENOSPC).
 		/// </summary>
 		private static bool IsDiskFullException(IOException ex)
 		{
-			if(ex.Message.Equals("There is not enough space on the disk.\r\n"))
+			if(ex.Message.Equals("There is not enough space on the disk.\r\n") || ex.HResult==unchecked((int)0x80070070) || ex.HResult==unchecked((int)0x80070027))
 			{
 				return true;
 			}
