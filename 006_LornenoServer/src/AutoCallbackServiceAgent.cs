@@ -20,7 +20,7 @@ namespace Lorneno.Server
 		/// </summary>
 		/// <param name="dlg">The delegate with which to callback on the original thread.</param>
 		/// <param name="parameters"></param>
-		protected void InvokeAutoCallback(Delegate dlg, object[] parameters)
+		protected void InvokeAutoCallback(Delegate dlg, params object[] parameters)
 		{
 			Delegate d = dlg;
 

@@ -4,6 +4,11 @@ using Microsoft.Web.Services2.Addressing;
 using Lorneno.Client.Base;
 using Lorneno.Common;
 using Lorneno.Server.CollaborationService;
+using LornenoShare = Lorneno.Server.CollaborationService.LornenoShare;
+using LornenoShareMember = Lorneno.Server.CollaborationService.LornenoShareMember;
+using LornenoShareContent = Lorneno.Server.CollaborationService.LornenoShareContent;
+using LornenoFile = Lorneno.Server.CollaborationService.LornenoFile;
+using ShareType = Lorneno.Server.CollaborationService.ShareType;
 
 namespace Lorneno.Server
 {

@@ -9,7 +9,6 @@ using System.Reflection;
 using Lorneno.Common;
 using Lorneno.Client.Base;
 using Lorneno.Utility.Compression;
-using DIMEHelperLib;
 
 namespace Lorneno.Server
 {
@@ -417,7 +416,7 @@ namespace Lorneno.Server
 				ExceptionPublisher.Publish(ex);
 				AsyncResult res = ExceptionHelper.GetRelevantAsyncResult(ex);
 				Delegate dlg = (Delegate)ar.AsyncState;
-				InvokeAutoCallback(dlg, null, res);
+				InvokeAutoCallback(dlg, res);
 			}
 		}
 
@@ -489,7 +488,7 @@ namespace Lorneno.Server
 				ExceptionPublisher.Publish(ex);
 				AsyncResult res = ExceptionHelper.GetRelevantAsyncResult(ex);
 				Delegate dlg = (Delegate)ar.AsyncState;
-				InvokeAutoCallback(dlg, null, res);
+				InvokeAutoCallback(dlg, res);
 			}
 		}
 
@@ -523,7 +522,7 @@ namespace Lorneno.Server
 				ExceptionPublisher.Publish(ex);
 				AsyncResult res = ExceptionHelper.GetRelevantAsyncResult(ex);
 				Delegate dlg = (Delegate)ar.AsyncState;
-				InvokeAutoCallback(dlg, null, res);
+				InvokeAutoCallback(dlg, res);
 			}
 		}
 
@@ -678,7 +677,7 @@ namespace Lorneno.Server
 				ExceptionPublisher.Publish(ex);
 				AsyncResult res = ExceptionHelper.GetRelevantAsyncResult(ex);
 				Delegate dlg = (Delegate)ar.AsyncState;
-				InvokeAutoCallback(dlg, null, res);
+				InvokeAutoCallback(dlg, res);
 			}
 		}
 

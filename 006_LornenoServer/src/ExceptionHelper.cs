@@ -23,8 +23,8 @@ namespace Lorneno.Server
 		{			
 		}
 		/// <summary>
-		/// Reads the ErrorCode and ErrorMessage children of the fault detail. A missing child
-		/// leaves its value empty, and when a child repeats, the last one wins.
+		/// Reads the ErrorCode and ErrorMessage children of the fault detail. A missing child (or a
+		/// fault without detail) leaves its value empty, and when a child repeats, the last one wins.
 		/// </summary>
 		public static LornenoServerException GetLornenoServerException(SoapException soapException)
 		{
@@ -37,7 +37,7 @@ namespace Lorneno.Server
 			
 			//extract the error code from the exception
 			string strErrorMessage=String.Empty;
-			for(int i=0;i<errorNode.ChildNodes.Count;i++)
+			for(int i=0;errorNode != null && i<errorNode.ChildNodes.Count;i++)
 			{
 				if(errorNode.ChildNodes[i].Name == "ErrorCode")
 				{

@@ -8,6 +8,8 @@ using System.Configuration;
 using Microsoft.Web.Services2.Messaging;
 using Microsoft.Web.Services2.Attachments;
 using Lorneno.Server.MemberManagementService;
+using Member = Lorneno.Server.MemberManagementService.Member;
+using MemberShip = Lorneno.Server.MemberManagementService.MemberShip;
 
 using Lorneno.Client.Base;
 using Lorneno.Common;

@@ -4,6 +4,8 @@ using System.Resources;
 using System.Configuration;
 
 using Lorneno.Server.PublishingService;
+using Member = Lorneno.Server.PublishingService.Member;
+using LornenoFile = Lorneno.Server.PublishingService.LornenoFile;
 
 using Microsoft.Web.Services2.Attachments;
 using Microsoft.Web.Services2.Messaging;
