@@ -214,14 +214,13 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		#region Private Methods
 		private IMediaValidator CreateMediaValidator(ArchivalMedia oArchivalMedia)
 		{
-            // The validator class is found by name from the enum value. For example, MediaType.DVD
-            // resolves to Validators.DVDValidator, so renaming an enum member or a validator class
-            // breaks the lookup.
+            // The validator class is chosen by MediaValidatorManager.GetMediaClassName. For example,
+            // MediaType.DVD resolves to Validators.DVDValidator.
             MediaType eType = oArchivalMedia.ArchivalMediaType;
 
             // Type.GetType with a name that is not assembly-qualified only searches the calling
             // assembly and mscorlib, so the validators must live in this assembly.
-            Type oMediaValidatorType = Type.GetType("Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators." + eType.ToString() + "Validator");
+            Type oMediaValidatorType = Type.GetType("Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators." + MediaValidatorManager.GetMediaClassName(eType) + "Validator");
 			if(oMediaValidatorType == null)
 			{
 				// Thrown when no class matches the media type name, for example for

@@ -23,7 +23,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		#region Public Methods...
 		public bool ValidateMedia()
 		{
-            string strValidatorName = _objArchivalMedia.ArchivalMediaType.ToString();
+            string strValidatorName = GetMediaClassName(_objArchivalMedia.ArchivalMediaType);
             Type validatorTypeValidator = Type.GetType(typeof(MediaValidatorManager).Namespace + ".Validators." + strValidatorName + "Validator",false);
 			if(validatorTypeValidator != null)
 			{	
@@ -55,6 +55,33 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		{
 			MediaType mediaType = objMediaValidator.GetMediaType();
 			return mediaType;
+		}
+
+		/// <summary>
+		/// The name part of the validator and media writer classes for a media type: a job's media
+		/// (MBACKARCHIVEDRIVE, MBACKARCHIVEDVDDRIVE, Hard, NetworkDrive) and the type a validator
+		/// reports (CDROM, DVD, HDD, NetworkShare) choose CD, DVD, HardDisk or NetworkShare.
+		/// Any other type keeps its own name, for which no class exists.
+		/// </summary>
+		public static string GetMediaClassName(MediaType eMediaType)
+		{
+			switch(eMediaType)
+			{
+				case MediaType.MBACKARCHIVEDRIVE:
+				case MediaType.CDROM:
+					return "CD";
+				case MediaType.MBACKARCHIVEDVDDRIVE:
+				case MediaType.DVD:
+					return "DVD";
+				case MediaType.Hard:
+				case MediaType.HDD:
+					return "HardDisk";
+				case MediaType.NetworkDrive:
+				case MediaType.NetworkShare:
+					return "NetworkShare";
+				default:
+					return eMediaType.ToString();
+			}
 		}
 
         public void Dispose()

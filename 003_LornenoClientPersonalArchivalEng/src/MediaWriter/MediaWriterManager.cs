@@ -42,7 +42,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 		#region Constructors...
 		public MediaWriterManager(ArchivalMedia objArchivalMedia)
 		{
-            string strWriterName = objArchivalMedia.ArchivalMediaType.ToString();
+            string strWriterName = MediaValidatorManager.GetMediaClassName(objArchivalMedia.ArchivalMediaType);
 			this._destLocation = objArchivalMedia.MediaPath;	
 			Type writerType = Type.GetType(typeof(MediaWriterManager).Namespace+"."+strWriterName+"MediaWriter");
 			ConstructorInfo constructInfoWriter = writerType.GetConstructor(new Type[]{});
