@@ -64,7 +64,17 @@ namespace Lorneno.Client.Base
         /// <summary>
         /// Signifies that the given LornenoFile has been modified and has to be resyncronized.
         /// </summary>
-        IsDirty = 5
+        IsDirty = 5,
+
+		/// <summary>
+		/// Signifies that a given LornenoFile has just been put in the list and has no state yet.
+		/// </summary>
+		None = 6,
+
+		/// <summary>
+		/// Signifies that the file of a given LornenoFile is not available on the disk.
+		/// </summary>
+		NotAvailable = 7
     }
 
     /// <summary>

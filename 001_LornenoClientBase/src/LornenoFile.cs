@@ -688,7 +688,9 @@ namespace Lorneno.Client.Base
                 if( Modified.ToString() != objFI.LastWriteTime.ToUniversalTime().ToString() )   //If there is any change in the modified time
                 {
                     //Check for the new entity
-                    if(Created.ToString() == objFI.CreationTime.ToUniversalTime().ToString())
+                    // Off Windows the creation time follows the last change, so there it cannot tell
+                    // the same file from a new one and is not compared.
+                    if(Environment.OSVersion.Platform != PlatformID.Win32NT || Created.ToString() == objFI.CreationTime.ToUniversalTime().ToString())
                     {
                         //NOTE: State should not be Dirty - should be UnArbussed only..
                         //      if previously modified, ignore this..

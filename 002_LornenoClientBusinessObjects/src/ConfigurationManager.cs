@@ -8,13 +8,7 @@ using System.Data;
 using Lorneno.Client.Resources;
 namespace Lorneno.Client.BusinessObjects
 {
-	//. step-1:Create delegates for events
-	public delegate void OnSchedulerChangeHandler(ConfigScheduler ConfigMgrEvent);
-	public delegate void OnMemberShipChangeHandler(ConfigMemberShip ConfigMgrEvent);
-	public delegate void OnWatchLocationsChangeHandler(ConfigWatchLocation[] ConfigMgrEvent);
-	public delegate void OnFiltersChangeHandler(ConfigFilter[] ConfigMgrEvent);
-	public delegate void OnDeviceInformationChangeHandler(ConfigDeviceInformation ConfigMgrEvent);
-	public delegate void OnReservedInformationChangeHandler(ConfigReserved ConfigMgrEvent);
+	//. step-1:Create delegates for events (they are declared in FilterAndWatchConstants.cs)
 
 	/// <summary>
 	/// Provides functions to creates, and updates Configuration in Xml format.
@@ -192,9 +186,9 @@ namespace Lorneno.Client.BusinessObjects
 				// reverse: XML text, then ASCII bytes, then Rijndael with the configuration crypto
 				// settings. Changing any step here means changing all three readers and writers.
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(objConfig.GetType(),objConfig);
-				XmlStream.Seek(Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
-				XmlStream.Read(arrbuff,0,Convert.ToInt32(XmlStream.Length));	
+				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				// Bytes go through ASCII both here and in Load, so only characters in the range 0
 				// to 127 round-trip unchanged. Any setting value outside that range comes back
 				// altered.
@@ -284,9 +278,9 @@ namespace Lorneno.Client.BusinessObjects
 				}
 				
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(_objConfig.GetType(),_objConfig);
-				XmlStream.Seek(Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
-				XmlStream.Read(arrbuff,0,Convert.ToInt32(XmlStream.Length));	
+				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);
 				CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 				CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
@@ -360,7 +354,7 @@ namespace Lorneno.Client.BusinessObjects
 				{
 					objStreamReader = new StreamReader(ConfigFilePath);
 					byte[] arrbuff = new byte [objStreamReader.BaseStream.Length];
-					objStreamReader.BaseStream.Read(arrbuff,0,Convert.ToInt32(objStreamReader.BaseStream.Length));	
+					objStreamReader.BaseStream.Read(arrbuff,0,System.Convert.ToInt32(objStreamReader.BaseStream.Length));	
 					string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);
 					CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 					CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
@@ -369,8 +363,8 @@ namespace Lorneno.Client.BusinessObjects
 						
 					byte [] arrbuffToWrite = System.Text.Encoding.ASCII.GetBytes(strToRead);
 					fileStream = new MemoryStream();
-					fileStream.Write(arrbuffToWrite,0,Convert.ToInt32(arrbuffToWrite.Length));
-					fileStream.Seek(Convert.ToInt32(0),SeekOrigin.Begin);
+					fileStream.Write(arrbuffToWrite,0,System.Convert.ToInt32(arrbuffToWrite.Length));
+					fileStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
 					// Deserialization uses the type of the current _objConfig. This relies on
 					// InitConfigMgr or SetConfiguration having set it to a non-null Configuration.
 					_objConfig = (Configuration)XMLSerializationHelper.Deserialize(_objConfig.GetType(),fileStream);
@@ -490,7 +484,7 @@ namespace Lorneno.Client.BusinessObjects
 					StreamReader objStreamReader = new StreamReader(GetBackupFilePath());
 						
 					byte[] arrbuff = new byte [objStreamReader.BaseStream.Length];
-					objStreamReader.BaseStream.Read(arrbuff,0,Convert.ToInt32(objStreamReader.BaseStream.Length));	
+					objStreamReader.BaseStream.Read(arrbuff,0,System.Convert.ToInt32(objStreamReader.BaseStream.Length));	
 					string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);
 					CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 					CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
@@ -498,8 +492,8 @@ namespace Lorneno.Client.BusinessObjects
 						
 					byte [] arrbuffToWrite = System.Text.Encoding.ASCII.GetBytes(strToRead);
 					MemoryStream fileStream = new MemoryStream();
-					fileStream.Write(arrbuffToWrite,0,Convert.ToInt32(arrbuffToWrite.Length));
-					fileStream.Seek(Convert.ToInt32(0),SeekOrigin.Begin);
+					fileStream.Write(arrbuffToWrite,0,System.Convert.ToInt32(arrbuffToWrite.Length));
+					fileStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
 					
 					// The XML is decoded the same way as in Load: ASCII, then Rijndael, then XML.
 					// UTC normalisation and interval defaults are not applied to a configuration
@@ -1023,9 +1017,9 @@ namespace Lorneno.Client.BusinessObjects
 			try
 			{
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(objConfig.GetType(),objConfig);
-				XmlStream.Seek(Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
-				XmlStream.Read(arrbuff,0,Convert.ToInt32(XmlStream.Length));	
+				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				
 				string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);
 				CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
@@ -1110,9 +1104,9 @@ namespace Lorneno.Client.BusinessObjects
 			try
 			{
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(objConfig.GetType(),objConfig);
-				XmlStream.Seek(Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
-				XmlStream.Read(arrbuff,0,Convert.ToInt32(XmlStream.Length));	
+				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);
 				CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 				CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
@@ -1201,7 +1195,7 @@ namespace Lorneno.Client.BusinessObjects
 			// The number of exclusions depends on where the application runs. Inside Program
 			// Files, the application path is already covered by the Program Files entry, so two
 			// entries suffice. Elsewhere a third entry excludes the application path itself.
-			if(Constants.ApplicationPath.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)) == true)
+			if(Constants.ApplicationPath.StartsWith(GetProgramFilesFolder()) == true)
 			{
 				arrExcludedWatchLocations1 = new ConfigWatchLocation[2];
 				//Add the 2 exclusions only
@@ -1209,7 +1203,7 @@ namespace Lorneno.Client.BusinessObjects
 				{
 					// The second path is the parent of the System folder, typically the Windows
 					// directory. Subdirectories are included, so the whole tree is excluded.
-					string[] arrPaths = new string[]{Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName};
+					string[] arrPaths = new string[]{GetProgramFilesFolder(), GetSystemParentFolder()};
 
 					for(int i=0;i<arrPaths.Length;i++)
 					{
@@ -1240,7 +1234,7 @@ namespace Lorneno.Client.BusinessObjects
 				arrExcludedWatchLocations1 = new ConfigWatchLocation[3];
 				try
 				{
-					string[] arrPaths = new string[]{Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName, Constants.ApplicationPath};
+					string[] arrPaths = new string[]{GetProgramFilesFolder(), GetSystemParentFolder(), Constants.ApplicationPath};
 
 					for(int i=0;i<arrPaths.Length;i++)
 					{
@@ -1263,6 +1257,32 @@ namespace Lorneno.Client.BusinessObjects
 				return  arrExcludedWatchLocations1;
 			}
 		}
+		/// <summary>
+		/// Returns the Program Files folder. Under Mono off Windows that folder is "", which would
+		/// exclude "/" and so every watch location; there the programs' folder /usr stands for it.
+		/// </summary>
+		private static string GetProgramFilesFolder()
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+			}
+			return "/usr";
+		}
+
+		/// <summary>
+		/// Returns the parent of the System folder, the Windows folder. Under Mono off Windows the
+		/// System folder is ""; there the system's settings folder /etc stands for it.
+		/// </summary>
+		private static string GetSystemParentFolder()
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				return Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName;
+			}
+			return "/etc";
+		}
+
 		/// <summary>
 		/// Returns an empty watch locations configuration list.
 		/// </summary>

@@ -1,8 +1,9 @@
 using System;
 using System.Data;
 using System.Collections;
-using FirebirdSql.Data.Firebird;
-using FirebirdSql.Data.Firebird.Isql;
+using System.IO;
+using FirebirdSql.Data.FirebirdClient;
+using FirebirdSql.Data.Isql;
 using Lorneno.Common;
 
 namespace Lorneno.Client.BusinessObjects
@@ -101,16 +102,18 @@ namespace Lorneno.Client.BusinessObjects
             builder.UserID = username;
             builder.Password = password;
             builder.ServerType = FbServerType.Embedded;
+			SetPooling(builder);
             string conStr = builder.ToString();
             _ConnectionString = conStr;
             bInitialized = true;
+			CreateDatabase(dbFileName);
         }
 
         public FbTransaction BeginTransaction() 
         {
             connection = new FbConnection(_ConnectionString);
             connection.Open();
-            txn = connection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);
+            txn = connection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });
 
             return txn;
         }
@@ -151,10 +154,63 @@ namespace Lorneno.Client.BusinessObjects
         {
             FbConnectionStringBuilder builder = new FbConnectionStringBuilder(conString);
             builder.ServerType = FbServerType.Embedded;
+			SetPooling(builder);
             string x = builder.ToString();
-            _ConnectionString = conString;
+            _ConnectionString = x;
             bInitialized = true;
+			CreateDatabase(builder.Database);
         }
+
+		/// <summary>
+		/// Every call opens and closes its own connection. Off Windows (Mono with the embedded
+		/// engine) the provider's pool cleaner, which detaches idle pooled connections on a pool
+		/// thread, hangs the process now and then, so there connections are not pooled.
+		/// </summary>
+		private static void SetPooling(FbConnectionStringBuilder builder)
+		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				builder.Pooling = false;
+			}
+		}
+
+		/// <summary>
+		/// Creates the database file from the schema script shipped in this assembly
+		/// (Schema.sql) when the file is not there yet.
+		/// </summary>
+		private void CreateDatabase(string strDbFile)
+		{
+			if (File.Exists(strDbFile))
+			{
+				return;
+			}
+			string strSchema;
+			using (StreamReader objReader = new StreamReader(typeof(DBManager).Assembly.GetManifestResourceStream("Lorneno.Client.BusinessObjects.Schema.sql")))
+			{
+				strSchema = objReader.ReadToEnd();
+			}
+			FbConnection cnn = null;
+			try
+			{
+				FbConnection.CreateDatabase(_ConnectionString, 8192, true, false);
+				cnn = new FbConnection(_ConnectionString);
+				FbBatchExecution fbb = new FbBatchExecution(cnn);
+				fbb.AppendSqlStatements(ToScript(strSchema));
+				fbb.Execute();
+			}
+			catch (Exception ex)
+			{
+				throw new DatabaseOpenException("Unable to create the database " + strDbFile, ex);
+			}
+			finally
+			{
+				if (cnn != null)
+				{
+					cnn.Close();
+					cnn.Dispose();
+				}
+			}
+		}
 
         /// <summary>
         /// Close the connection for the db manager instance. This method is not supposed to be called explicitly.
@@ -200,7 +256,7 @@ namespace Lorneno.Client.BusinessObjects
                 // Creating database connection...
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });
 
                 cmd = new FbCommand(sql, oConnection, txn);
                 dr = cmd.ExecuteReader(CommandBehavior.Default);
@@ -359,7 +415,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
             
                 cmd = new FbCommand(sql, oConnection, txn);
                 dr = cmd.ExecuteReader();
@@ -458,7 +514,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
 
                 cmd = new FbCommand(sql, oConnection, txn);
                 dr = cmd.ExecuteReader();
@@ -531,7 +587,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
             
                 string sql = QueryBuilder.BuildDeleteQuery(obj, parameters, queryType, caseSensitive);
                 cmd = new FbCommand(sql, oConnection, txn);
@@ -573,7 +629,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
             
                 string sql = QueryBuilder.BuildDeleteQuery(obj, parameters, queryType, oConditionType, caseSensitive);
                 cmd = new FbCommand(sql, oConnection, txn);
@@ -621,7 +677,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
 
                 cmd = new FbCommand(sql, oConnection, txn);
                 dr = cmd.ExecuteReader();
@@ -712,7 +768,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
 
                 cmd = new FbCommand(query, oConnection, txn);
                 object objReturn = cmd.ExecuteScalar();
@@ -759,7 +815,7 @@ namespace Lorneno.Client.BusinessObjects
             {
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
 
                 cmd = new FbCommand(query, oConnection, txn);
                 dr = cmd.ExecuteReader();
@@ -877,7 +933,7 @@ namespace Lorneno.Client.BusinessObjects
                 string sql = QueryBuilder.BuildInsertQuery(obj);
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
                 cmd = new FbCommand(sql, oConnection, txn);
                 int val = cmd.ExecuteNonQuery();
                 txn.Commit();
@@ -963,7 +1019,7 @@ namespace Lorneno.Client.BusinessObjects
                 oConnection = new FbConnection(this._ConnectionString);
                 string sql = QueryBuilder.BuildUpdateQuery(obj, Parameters, NOP, QueryType.Exact, false);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
                 cmd = new FbCommand(sql, oConnection, txn);
                 int val = cmd.ExecuteNonQuery();
                 txn.Commit();
@@ -1066,7 +1122,7 @@ namespace Lorneno.Client.BusinessObjects
                 string sql = QueryBuilder.BuildUpdateQuery(obj);
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);    
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });    
                 cmd = new FbCommand(sql, oConnection, txn);
                 int val = cmd.ExecuteNonQuery();
                 txn.Commit();
@@ -1174,7 +1230,7 @@ namespace Lorneno.Client.BusinessObjects
                 string sql = QueryBuilder.BuildDeleteQuery(obj);
                 oConnection = new FbConnection(this._ConnectionString);
                 oConnection.Open();
-                txn = oConnection.BeginTransaction(FbTransactionOptions.Concurrency | FbTransactionOptions.Wait);
+                txn = oConnection.BeginTransaction(new FbTransactionOptions() { TransactionBehavior = FbTransactionBehavior.Concurrency | FbTransactionBehavior.Wait });
                 cmd = new FbCommand(sql, oConnection, txn);
                 int val = cmd.ExecuteNonQuery();
                 txn.Commit();
@@ -1228,8 +1284,8 @@ namespace Lorneno.Client.BusinessObjects
                 for (int i = 0; i < arrDataObjects.Count; i++)
                 {
                     sSql = QueryBuilder.BuildInsertQuery((DataObject)arrDataObjects[i]);
-                    fbb.SqlStatements.Add(sSql);
-                    if (fbb.SqlStatements.Count == 500 || fbb.SqlStatements.Count == nRowCount)
+                    fbb.AppendSqlStatements(ToScript(sSql));
+                    if (fbb.Statements.Count == 500 || fbb.Statements.Count == nRowCount)
                     {
                         try
                         {
@@ -1240,7 +1296,7 @@ namespace Lorneno.Client.BusinessObjects
                             throw ex;
                         }
                         // Limit our checking to 500 rows at a time.
-                        fbb.SqlStatements.Clear();
+                        fbb.Statements.Clear();
                         nRowCount -= 500;
                     }
                 }
@@ -1287,8 +1343,8 @@ namespace Lorneno.Client.BusinessObjects
                 for (int i = 0; i < arrDataObjects.Length; i++)
                 {
                     sSql = QueryBuilder.BuildUpdateQuery(arrDataObjects[i]);
-                    fbb.SqlStatements.Add(sSql);
-                    if (fbb.SqlStatements.Count == 500 || fbb.SqlStatements.Count == nRowCount)
+                    fbb.AppendSqlStatements(ToScript(sSql));
+                    if (fbb.Statements.Count == 500 || fbb.Statements.Count == nRowCount)
                     {
                         try
                         {
@@ -1298,7 +1354,7 @@ namespace Lorneno.Client.BusinessObjects
                         {
                         }
                         // Limit our checking to 500 rows at a time.
-                        fbb.SqlStatements.Clear();
+                        fbb.Statements.Clear();
                         nRowCount -= 500;
                     }
                 }
@@ -1345,8 +1401,8 @@ namespace Lorneno.Client.BusinessObjects
                 for (int i = 0; i < arrDataObjects.Count; i++)
                 {
                     sSql = QueryBuilder.BuildUpdateQuery((DataObject)arrDataObjects[i]);
-                    fbb.SqlStatements.Add(sSql);
-                    if (fbb.SqlStatements.Count == 500 || fbb.SqlStatements.Count == nRowCount)
+                    fbb.AppendSqlStatements(ToScript(sSql));
+                    if (fbb.Statements.Count == 500 || fbb.Statements.Count == nRowCount)
                     {
                         try
                         {
@@ -1356,7 +1412,7 @@ namespace Lorneno.Client.BusinessObjects
                         {
                         }
                         // Limit our checking to 500 rows at a time.
-                        fbb.SqlStatements.Clear();
+                        fbb.Statements.Clear();
                         nRowCount -= 500;
                     }
                 }
@@ -1403,8 +1459,8 @@ namespace Lorneno.Client.BusinessObjects
                 for (int i = 0; i < arrDataObjects.Count; i++)
                 {
                     sSql = QueryBuilder.BuildDeleteQuery((DataObject)arrDataObjects[i]);
-                    fbb.SqlStatements.Add(sSql);
-                    if (fbb.SqlStatements.Count == 500 || fbb.SqlStatements.Count == nRowCount)
+                    fbb.AppendSqlStatements(ToScript(sSql));
+                    if (fbb.Statements.Count == 500 || fbb.Statements.Count == nRowCount)
                     {
                         try
                         {
@@ -1414,7 +1470,7 @@ namespace Lorneno.Client.BusinessObjects
                         {
                         }
                         // Limit our checking to 500 rows at a time.
-                        fbb.SqlStatements.Clear();
+                        fbb.Statements.Clear();
                         nRowCount -= 500;
                     }
                 }
@@ -1445,6 +1501,16 @@ namespace Lorneno.Client.BusinessObjects
                 arrDataObjects = null;
             }
         }
+
+		/// <summary>
+		/// Parses one SQL statement into a script, the form FbBatchExecution takes its statements in.
+		/// </summary>
+		private static FbScript ToScript(string sSql)
+		{
+			FbScript objScript = new FbScript(sSql);
+			objScript.Parse();
+			return objScript;
+		}
 
         /// <summary>
         /// Builds an array of SQL command parameters based on the NameObjectPair passed

@@ -348,7 +348,7 @@ namespace Lorneno.Client.BusinessObjects
 		{				
 			using(StreamReader sr = new StreamReader(filePath))
 			{
-				byte [] buffer = Convert.FromBase64String(sr.ReadToEnd());
+				byte [] buffer = System.Convert.FromBase64String(sr.ReadToEnd());
 					
 				using(MemoryStream ms = new MemoryStream(buffer))
 				{
@@ -582,6 +582,18 @@ namespace Lorneno.Client.BusinessObjects
 			{
 				BinaryFormatter bf = new BinaryFormatter();
 				string fileName = GetTmpName();
+
+				// kernel32 is there on Windows only; elsewhere a FileStream flushed through to the
+				// disk writes the change file the same way.
+				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				{
+					using(FileStream fsTmp = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None, 2048))
+					{
+						bf.Serialize(fsTmp, data);
+						fsTmp.Flush(true);
+					}
+					return;
+				}
 			
 				//open with the very basic CreateFile from kernel32.dll, otherwise we can't play with the bits
 				IntPtr ipFileHandle = CreateFile(fileName, GENERIC_READ | GENERIC_WRITE, 0,  
@@ -621,15 +633,15 @@ namespace Lorneno.Client.BusinessObjects
 			}
 			catch(System.OutOfMemoryException ex)
 			{
-				throw new ObjectSaveException("Unable to save lorneno file as system doesn't is out of memory.", ex);
+				throw new ObjectsSaveException("Unable to save lorneno file as system doesn't is out of memory.", ex);
 			}
 			catch(System.Runtime.Serialization.SerializationException ex)
 			{
-				throw new ObjectSaveException("Unable to save lorneno file because of invalid information in lorneno file", ex);
+				throw new ObjectsSaveException("Unable to save lorneno file because of invalid information in lorneno file", ex);
 			}
 			catch(System.Security.SecurityException ex)
 			{
-				throw new ObjectSaveException("Unable to save lorneno file due to permissions in a given directory.", ex);
+				throw new ObjectsSaveException("Unable to save lorneno file due to permissions in a given directory.", ex);
 			}
 		}
 		private string GetTmpName()

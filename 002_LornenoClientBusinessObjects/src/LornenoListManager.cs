@@ -13,11 +13,6 @@ using Lorneno.Client.Base;
 
 namespace Lorneno.Client.BusinessObjects
 {
-	public delegate void LornenoListEventHandler (object	sender, LornenoListEventArgs e);
-	public delegate void LornenoListBulkEventHandler (object	sender, LornenoListBulkEventArgs e);
-	public delegate void LornenoListBulkUpdateEventHandler (LornenoFilesEx objOldAfs, LornenoFilesEx objNewAfs);
-	public delegate void OnLastArbussedTimeChangeHandler (object sender, DateTime dtLastArbussedTime);
-	
 	/// <summary>
 	/// Manages the active and recycle lists of lorneno files and keeps the active list stored on disk.
 	/// </summary>
@@ -1414,7 +1409,7 @@ namespace Lorneno.Client.BusinessObjects
 			LornenoFilesEx	tempLornenoFiles = new LornenoFilesEx();
 			// Reserved5 is a one-time flag that is reset to "false" once it has been handled. The
 			// list passed to UpdateLornenoFiles is always empty, so that call returns at once.
-			bool			bReturn = Convert.ToBoolean(this.objConfigMgr.GetReservedConfiguration().Reserved5);
+			bool			bReturn = System.Convert.ToBoolean(this.objConfigMgr.GetReservedConfiguration().Reserved5);
 
 			foreach (LornenoFile tempAF in objTALAF.Values)
 			{
@@ -1838,11 +1833,11 @@ namespace Lorneno.Client.BusinessObjects
 			lock (objAFs.SyncRoot)
 			{
 				LornenoFilesEx						objAfsTemp = new LornenoFilesEx();
-				IDictionaryEnumerator			iNumerator = objAFs.GetEnumerator();
+				IEnumerator						iNumerator = objAFs.GetEnumerator();
 				
 				while(iNumerator.MoveNext())
 				{
-					LornenoFile				tmpAF = iNumerator.Value as LornenoFile;
+					LornenoFile				tmpAF = iNumerator.Current as LornenoFile;
 					
 					try
 					{

@@ -4,7 +4,7 @@ using System.Text;
 using System.Reflection;
 using System.Data.Common;
 using Lorneno.Common;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 namespace Lorneno.Client.BusinessObjects
 {
@@ -351,7 +351,7 @@ namespace Lorneno.Client.BusinessObjects
 
                 byte[] bytearray = new byte[ms.Length];
                 ms.Position = 0;
-                ms.Read(bytearray, 0, Convert.ToInt32(ms.Length));
+                ms.Read(bytearray, 0, System.Convert.ToInt32(ms.Length));
                 ms.Flush();
                 ms.Close();
 
@@ -546,7 +546,7 @@ namespace Lorneno.Client.BusinessObjects
                     }
                     else
                     {
-                        string str = Convert.ToString(value);
+                        string str = System.Convert.ToString(value);
                         ColumnValues.Append(GetValueString(str));
                     }
 

@@ -25,7 +25,7 @@ namespace Lorneno.Client.BusinessObjects
 			{
 				long lTotalBytes = 0;
 				long lTotalFreeBytes = 0;
-				Lorneno.Common.DriveManagement.GetDiskFreeSpaceEx(sDriveLeter, ref lFreeBytesAvailable, ref lTotalBytes, ref lTotalFreeBytes);
+				Lorneno.Common.DriveManagement.GetDiskFreeSpaceEx(sDriveLeter, out lFreeBytesAvailable, out lTotalBytes, out lTotalFreeBytes);
 			}
 			catch(Exception exception)
 			{

@@ -1,5 +1,5 @@
 using Lorneno.Common;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 
 namespace Lorneno.Client.BusinessObjects
 {

@@ -4,7 +4,11 @@ namespace Lorneno.Client.BusinessObjects
     public enum    ConditionType
     {
         And,
-        Or
+        Or,
+		/// <summary>
+		/// The spelling 003 passes; the same as Or.
+		/// </summary>
+		OR = Or
     }
 
     public enum    QueryType
@@ -12,7 +16,18 @@ namespace Lorneno.Client.BusinessObjects
         Exact,
         StartsWith,
         EndsWith,
-        Contains
+        Contains,
+		/// <summary>
+		/// The names QueryBuilder and the callers use for the matches above: Equals, Unknown, AND
+		/// and EQ match exactly, LIKE matches the start (files under a folder), StringContains
+		/// matches anywhere.
+		/// </summary>
+		Equals = Exact,
+		Unknown = Exact,
+		AND = Exact,
+		EQ = Exact,
+		LIKE = StartsWith,
+		StringContains = Contains
     }
 
     /// <summary>

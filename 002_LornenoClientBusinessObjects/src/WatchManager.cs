@@ -7,7 +7,6 @@ using Lorneno.Common;
 using Lorneno.Client.Base;
 using System.Resources;
 using System.Reflection;
-using Lorneno.Differential;
 
 
 namespace Lorneno.Client.BusinessObjects
@@ -89,8 +88,10 @@ namespace Lorneno.Client.BusinessObjects
 			WatchInfo wi;
 			Watcher oDriveWatcher;
 			// With no valid drives no drive watcher is created, and deletion, rename and
-			// recreation tracking stays inactive.
-			if(_arrValidDrives.Count == 0)
+			// recreation tracking stays inactive. Off Windows a drive is a mount point such as
+			// "/", whose recursive watch would take an inotify watch for every folder of the
+			// system, so there no drive watcher is created either.
+			if(_arrValidDrives.Count == 0 || Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				return;
 			}

@@ -387,11 +387,12 @@ namespace Lorneno.Client.BusinessObjects
 			try
 			{
 				// Paths here can throw, for example PathTooLongException. The event is then
-				// published and dropped rather than passed on. The built arguments pair the new
-				// directory with the old file name.
+				// published and dropped rather than passed on. The built arguments pair the old
+				// directory with the old file name (under Mono a move into another folder of the
+				// watch also arrives as a rename).
 				wre = new WatchRenameEventArgs (_WatchInfo.WatchLocation, new FileSystemEventArgs(WatcherChangeTypes.Renamed
 
-					, System.IO.Path.GetDirectoryName(e.FullPath), System.IO.Path.GetFileName(e.OldName)),e);
+					, System.IO.Path.GetDirectoryName(e.OldFullPath), System.IO.Path.GetFileName(e.OldName)),e);
 			}
 			catch(System.IO.PathTooLongException ex)
 			{
@@ -473,7 +474,7 @@ namespace Lorneno.Client.BusinessObjects
 			// file gives (Hidden|System)|Hidden == Hidden|System and is dropped, while a
 			// Hidden|Archive file passes. The two raw values are also always rejected, whatever
 			// the configuration.
-			if (((_WatchInfo.FileAttributes | objFA) == _WatchInfo.FileAttributes) || Convert.ToInt32(objFA)==34 || Convert.ToInt32(objFA)==8226)
+			if (((_WatchInfo.FileAttributes | objFA) == _WatchInfo.FileAttributes) || System.Convert.ToInt32(objFA)==34 || System.Convert.ToInt32(objFA)==8226)
 			{
 				return false;
 			}
@@ -552,7 +553,7 @@ namespace Lorneno.Client.BusinessObjects
 		
 		private void _WatchInfo_DeleteAttributeEvent(object sender, FileAttributes oFA)
 		{
-			AttributeEventArgs e =new AttributeEventArgs(oFA,AttributeChangeType.Delete);
+			AttributeEventArgs e =new AttributeEventArgs(oFA,AttributeChangeType.Remove);
 			if (this.AttributeChangeEvent != null)
 			{
 				this.AttributeChangeEvent(this,e);
@@ -566,7 +567,7 @@ namespace Lorneno.Client.BusinessObjects
 
 		private void _WatchInfo_DeleteFilterEvent(object sender, Filter oFilter)
 		{
-			FilterEventArgs e =new FilterEventArgs(oFilter,FilterChangeType.Delete);
+			FilterEventArgs e =new FilterEventArgs(oFilter,FilterChangeType.Remove);
 			if (this.FilterChangeEvent != null)
 			{
 				this.FilterChangeEvent(this,e);
