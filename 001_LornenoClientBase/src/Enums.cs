@@ -67,14 +67,52 @@ namespace Lorneno.Client.Base
         IsDirty = 5,
 
 		/// <summary>
-		/// Signifies that a given LornenoFile has just been put in the list and has no state yet.
+		/// Signifies that a given LornenoFile has just been put in the list and has no state yet:
+		/// a new file. The states a file can go to the server in carry the values of the server's
+		/// LornenoFileState (Convert passes them over by number), so this is UnArbussed.
 		/// </summary>
-		None = 6,
+		None = UnArbussed,
 
 		/// <summary>
 		/// Signifies that the file of a given LornenoFile is not available on the disk.
 		/// </summary>
-		NotAvailable = 7
+		NotAvailable = 7,
+
+		/// <summary>
+		/// Signifies that the last arbussing of the given LornenoFile failed and has to be tried again.
+		/// </summary>
+		Failed = 8,
+
+		/// <summary>
+		/// Signifies that a given LornenoFile is being uploaded (Arbussing, as the server knows it).
+		/// </summary>
+		LornenoInProgress = Arbussing,
+
+		/// <summary>
+		/// Signifies that a given LornenoFile is being uploaded as a difference (Arbussing, as the server knows it).
+		/// </summary>
+		Uploading = Arbussing,
+
+		/// <summary>
+		/// Signifies that the given LornenoFile has been restored from the server and is in step with
+		/// it (Arbussed, as the server knows it).
+		/// </summary>
+		Active = Arbussed,
+
+		/// <summary>
+		/// Signifies that a newer version of the given LornenoFile has been backed up on the server.
+		/// </summary>
+		ModifiedOnServer = 9,
+
+		/// <summary>
+		/// Signifies that the given LornenoFile has been deleted from the server.
+		/// </summary>
+		NotInParking = 10,
+
+		/// <summary>
+		/// Signifies that the file of a given LornenoFile is to be overwritten by a later retrieval.
+		/// </summary>
+		RequestedForOverwritingInFuture = 11
     }
 
     /// <summary>

@@ -511,13 +511,14 @@ namespace Lorneno.Client.BusinessObjects
 		}
 
 		/// <summary>
-		/// Checks whether the "failed" file needs arbussing.
+		/// Checks whether the new, modified, dirty or failed file needs arbussing.
 		/// </summary>
 		/// <param name="objAF">The LornenoFile to be tested.</param>
 		/// <returns>True if arbussing is needed.False if not.</returns>
 		private bool NeedArbussing(LornenoFile objAF)
 		{
-			return (objAF.FileState == LornenoFileState.Failed);
+			return (objAF.FileState == LornenoFileState.UnArbussed || objAF.FileState == LornenoFileState.Modified
+				|| objAF.FileState == LornenoFileState.IsDirty || objAF.FileState == LornenoFileState.Failed);
 		}
 
 		/// <summary>

@@ -19,7 +19,8 @@ namespace Lorneno.Client.BusinessObjects
     {
         Started,
         Stopped,
-        Completed
+        Completed,
+        Default
     }
 
     /// <summary>

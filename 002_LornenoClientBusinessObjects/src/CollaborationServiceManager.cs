@@ -172,7 +172,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void AddShareCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ShareOperationEventArgs eCollSvcOpEventDone;
                 // Add, update and delete completions carry a null payload. Only Get completions
@@ -239,7 +239,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void GetSharesCallback(Lorneno.Server.CollaborationService.LornenoShare[] arrWebShares, AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 LornenoShare[] arrShares = Convert.ToLornenoShareArray(arrWebShares);
                 // Subscribers tell this result apart from add, update and delete results by the
@@ -299,7 +299,7 @@ namespace Lorneno.Client.BusinessObjects
 
         public void DeleteShareCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ShareOperationEventArgs eCollSvcOpEventDone;
                 eCollSvcOpEventDone = new ShareOperationEventArgs(CollSvcOpType.Delete, null);
@@ -351,7 +351,7 @@ namespace Lorneno.Client.BusinessObjects
 
         public void UpdateShareCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ShareOperationEventArgs eCollSvcOpEventDone = new ShareOperationEventArgs(CollSvcOpType.Update, null);
                 // Indicate that we have completed the operation
@@ -418,7 +418,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void AddShareMemberCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 MemberOperationEventArgs eCollSvcOpEventDone = new MemberOperationEventArgs(CollSvcOpType.Add, null);
                 // Indicate that we have completed the operation
@@ -479,7 +479,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         private void DeleteMemberCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 MemberOperationEventArgs eCollSvcOpEventDone = new MemberOperationEventArgs(CollSvcOpType.Delete, null);
                 // Indicate that we have completed the operation
@@ -531,7 +531,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void GetMembersCallback(Lorneno.Server.CollaborationService.LornenoShareMember[] arrWebMembers, AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 LornenoShareMember[] arrMembers = Convert.ToLornenoShareMemberArray(arrWebMembers);
                 MemberOperationEventArgs eCollSvcOpEventDone = new MemberOperationEventArgs(CollSvcOpType.Get, arrMembers);
@@ -588,7 +588,7 @@ namespace Lorneno.Client.BusinessObjects
 
         public void UpdateShareMemberCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 MemberOperationEventArgs eCollSvcEvent = new MemberOperationEventArgs(CollSvcOpType.Update, null);
                 // Indicate that we have completed the operation
@@ -650,7 +650,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void RetrieveAddressesCallback(Lorneno.Server.CollaborationService.LornenoShareMember[] arrMembers, AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 // This raises AddressesRetrievalSuccess rather than a member operation event, so
                 // only its own subscribers receive the result.
@@ -705,7 +705,7 @@ namespace Lorneno.Client.BusinessObjects
         public void RetrieveRecentShareFilesCallback(Lorneno.Server.CollaborationService.LornenoFile[] arrWebLornenoFile,
             AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 FireOnShareFilesRetrievalSuccess(Convert.ToShareFileArray(arrWebLornenoFile));
             }
@@ -764,7 +764,7 @@ namespace Lorneno.Client.BusinessObjects
 
         public void AddContentCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ContentOperationEventArgs eCollSvcOpEventDone;
                 eCollSvcOpEventDone = new ContentOperationEventArgs(CollSvcOpType.Add, null);
@@ -820,7 +820,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         private void DeleteContentCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ContentOperationEventArgs eCollSvcOpEventDone;
                 eCollSvcOpEventDone = new ContentOperationEventArgs(CollSvcOpType.Delete, null);
@@ -874,7 +874,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void GetContentsCallback(Lorneno.Server.CollaborationService.LornenoShareContent[] arrWebContents, AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ContentOperationEventArgs eCollSvcOpEventDone;
                 LornenoShareContent[] arrShareContents = Convert.ToLornenoShareContentArray(arrWebContents);
@@ -932,7 +932,7 @@ namespace Lorneno.Client.BusinessObjects
 
         public void UpdateShareContentCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 ContentOperationEventArgs eCollSvcOpEventDone;
                 eCollSvcOpEventDone = new ContentOperationEventArgs(CollSvcOpType.Update, null);
@@ -997,7 +997,7 @@ namespace Lorneno.Client.BusinessObjects
         /// </summary>
         public void ChangeValidityCallback(AsyncResult ar)
         {
-            if (ar.OperationState == AsyncOpState.Success)
+            if (ar.OperationState == AsyncOpState.Completed)
             {
                 FireOnValidityChangedSuccess();
             }

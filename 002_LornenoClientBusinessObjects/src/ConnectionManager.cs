@@ -488,8 +488,8 @@ namespace Lorneno.Client.BusinessObjects
                 int desc;
 
                 // The description flags in desc are not read; only the boolean result decides the
-                // path.
-                if (InternetGetConnectedState(out desc, 0))
+                // path. WinINet is there only on Windows; elsewhere the server URL alone decides.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT || InternetGetConnectedState(out desc, 0))
                 {
                     // Once the server has answered, later ticks trust the local WinINet state
                     // alone and skip the HTTP request until PublishServerDisconnection clears the

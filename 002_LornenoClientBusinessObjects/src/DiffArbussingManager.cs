@@ -15,6 +15,7 @@ using Lorneno.Client.Resources;
 using Lorneno.Client.BusinessObjects;
 using ConfigMemberShip = Lorneno.Client.Base.ConfigMemberShip;
 using LornenoFile = Lorneno.Client.Base.LornenoFile;
+using LornenoFileState = Lorneno.Client.Base.LornenoFileState;
 using WebLornenoFile = Lorneno.Server.ContentManagementService.LornenoFile;
 
 namespace Lorneno.Client.BusinessObjects
@@ -1143,8 +1144,8 @@ namespace Lorneno.Client.BusinessObjects
             // files add their full size to SpaceOccupied.
             if (objOldFile.LastArbussed != DateTime.MinValue)
             {
-                // Adds the old size minus the new size to SpaceOccupied.
-                long difference = objOldFile.Size - objAF.Size;
+                // Adds the new size minus the old size to SpaceOccupied.
+                long difference = objAF.Size - objOldFile.Size;
                 objConfigMemberShip = this.objConfigMgr.GetMemberShipConfiguration();
                 objConfigMemberShip.SpaceOccupied += difference;
                 // SpaceLeft is always recomputed from its parts, never adjusted on its own.

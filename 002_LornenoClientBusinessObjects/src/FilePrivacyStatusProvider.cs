@@ -11,6 +11,9 @@ using Lorneno.Client.Base;
 using Lorneno.Server;
 using Lorneno.Server.CollaborationService;
 using Lorneno.Server.PublishingService;
+using LornenoShareContent = Lorneno.Server.CollaborationService.LornenoShareContent;
+using LornenoShareMember = Lorneno.Server.CollaborationService.LornenoShareMember;
+using Member = Lorneno.Server.PublishingService.Member;
 
 namespace Lorneno.Client.BusinessObjects
 {
@@ -104,14 +107,14 @@ namespace Lorneno.Client.BusinessObjects
 
 				// Convert.ToInt32 returns 0 for a missing key, so no idle cycles are skipped.
 				// Non-numeric text throws FormatException.
-				_iMaxCyclesSkip					=	Convert.ToInt32( strMaxSkip ) ; 
+				_iMaxCyclesSkip					=	System.Convert.ToInt32( strMaxSkip ) ; 
 
 				string								strInterVal					=	System.Configuration.ConfigurationSettings.AppSettings["FilePrivacyStatusPingInterval"];
 
 
 				// The interval is in milliseconds. A missing key converts to 0, and Timer rejects
 				// 0 or less with ArgumentException, which is caught below.
-				_objTimer						=	new Timer( Convert.ToInt32( strInterVal ) );
+				_objTimer						=	new Timer( System.Convert.ToInt32( strInterVal ) );
 			}
 			catch( ArgumentNullException excFormatteException)
 			{
@@ -135,6 +138,7 @@ namespace Lorneno.Client.BusinessObjects
 			if(_objTimer						!=	null)
 			{
 				_objTimer.Elapsed				+=	new ElapsedEventHandler(_objTimer_Elapsed);
+				_objTimer.Start();
 			}
 		}
 
@@ -307,7 +311,7 @@ namespace Lorneno.Client.BusinessObjects
 		private void GetAllPublicationsCallback( Publication[] arrPublications , AsyncResult objAsyncResult )
 		{
 
-			if( objAsyncResult.OperationState == AsyncOpState.Succeeded )
+			if( objAsyncResult.OperationState == AsyncOpState.Completed )
 			{
 				// An empty array marks the reply as received. Null means still pending.
 				if( arrPublications == null )
@@ -326,7 +330,7 @@ namespace Lorneno.Client.BusinessObjects
 				}
 
 			}
-			else if( objAsyncResult.OperationState == AsyncOpState.Failed )
+			else if( objAsyncResult.OperationState == AsyncOpState.Error )
 			{
 				// A failure clears both arrays and the reload flag. When the other reply arrives,
 				// it finds its partner null and builds nothing.
@@ -337,14 +341,14 @@ namespace Lorneno.Client.BusinessObjects
 		private void GetAllShares()
 		{
 			LornenoShareMember					objLornenoShareMember		=	GetShareModerator();
-			_objShareAgent.BeginGetAllContents( objLornenoShareMember ,	Lorneno.Server.CollaborationService.ShareType.ShareTheAppFile ,
+			_objShareAgent.BeginGetAllContents( objLornenoShareMember ,	Lorneno.Server.CollaborationService.ShareType.Share ,
 											new LornenoShareContentCallbackDelegate( GetAllSharesCallback ) );
 		}
 
 		private void GetAllSharesCallback( LornenoShareContent[] arrShares , AsyncResult objAsyncResult )
 		{
 
-			if( objAsyncResult.OperationState == AsyncOpState.Succeeded )
+			if( objAsyncResult.OperationState == AsyncOpState.Completed )
 			{
 				if( arrShares == null )
 				{
@@ -361,7 +365,7 @@ namespace Lorneno.Client.BusinessObjects
 				}
 
 			}
-			else if( objAsyncResult.OperationState == AsyncOpState.Failed )
+			else if( objAsyncResult.OperationState == AsyncOpState.Error )
 			{
 				CleanUp();
 			}
@@ -597,6 +601,8 @@ namespace Lorneno.Client.BusinessObjects
 			_iCyclesSkipped			=	0;
 			_arrShares				=	null;
 			_arrPublications		=	null;
+			// A reload or a status change stops the timer; the next refresh is counted from here.
+			_objTimer.Start();
 		}
 
 		#endregion

@@ -513,9 +513,9 @@ namespace Lorneno.Client.BusinessObjects
 				if(objALMAF.LastArbussed != DateTime.MinValue)
 				{
 					// On a re-upload only the change in size is added to the occupied space. This
-					// difference is the old size minus the new one. For example, old 100 and new
-					// 120 gives -20.
-					long	lSizeDifference	=	objALMAF.Size - objAF.Size;
+					// difference is the new size minus the old one. For example, old 100 and new
+					// 120 gives 20.
+					long	lSizeDifference	=	objAF.Size - objALMAF.Size;
 
 					ConfigMemberShip objCMS	=	objConfigMgr.GetMemberShipConfiguration();
 
@@ -1221,7 +1221,7 @@ namespace Lorneno.Client.BusinessObjects
 				// captured at the start of the upload, not on the list entry that is read back.
 				if(_ToBeArbussed.LastArbussed != DateTime.MinValue)
 				{
-					long	lSizeDifference	=	_ToBeArbussed.Size - objAF.Size;
+					long	lSizeDifference	=	objAF.Size - _ToBeArbussed.Size;
 
 					ConfigMemberShip objCMS	=	objConfigMgr.GetMemberShipConfiguration();
 

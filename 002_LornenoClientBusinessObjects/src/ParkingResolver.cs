@@ -83,7 +83,7 @@ namespace Lorneno.Client.BusinessObjects
 				// before any file is resolved.
 				GetPersistedFilters();
 			}
-			catch(ConfigWLNotFoundException oe)
+			catch(ConfigFiltersNotFoundException oe)
 			{
 				throw new ParkingResolverInitException("Error initializing parking resolver.",oe);
 			}

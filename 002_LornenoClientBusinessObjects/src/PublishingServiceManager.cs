@@ -4,6 +4,8 @@ using System.ComponentModel;
 using Lorneno.Client.Base;
 using Lorneno.Server.PublishingService;
 using Lorneno.Server;
+using Member = Lorneno.Client.Base.Member;
+using LornenoFile = Lorneno.Client.Base.LornenoFile;
 
 namespace Lorneno.Client.BusinessObjects
 {
@@ -16,7 +18,7 @@ namespace Lorneno.Client.BusinessObjects
 		/// Only the fields that match the state are kept. The rest stay null, whatever was passed
 		/// in.
 		/// </summary>
-		private PublishOperationState _enPublishOperationState = PublishOperationState.NotAvailable;
+		private PublishOperationState _enPublishOperationState = PublishOperationState.None;
 		private Exception _exception = null;
 		private Lorneno.Server.PublishingService.Publication[] _arrPublications = null;
 		
@@ -182,7 +184,7 @@ namespace Lorneno.Client.BusinessObjects
 		/// </summary>
 		private void GetPublishedContentCallback(Publication[] arrPublications, AsyncResult result)
 		{
-			if(result.OperationState == AsyncOpState.Success)
+			if(result.OperationState == AsyncOpState.Completed)
 			{
 				PublishEventArgs pea=new PublishEventArgs(PublishOperationState.RetrieveComplete,arrPublications, null);
 				FireOnPublishOperationCompleted(pea);
@@ -241,7 +243,7 @@ namespace Lorneno.Client.BusinessObjects
 
 		private void PublishCallback(AsyncResult result)
 		{
-			if(result.OperationState == AsyncOpState.Success)
+			if(result.OperationState == AsyncOpState.Completed)
 			{
 				PublishEventArgs pea=new PublishEventArgs(PublishOperationState.PublishComplete,null, null);
 				FireOnPublishOperationCompleted(pea);
@@ -298,7 +300,7 @@ namespace Lorneno.Client.BusinessObjects
 
 		private void UnpublishCallback(AsyncResult result)
 		{
-			if(result.OperationState == AsyncOpState.Success)
+			if(result.OperationState == AsyncOpState.Completed)
 			{
 				PublishEventArgs pea=new PublishEventArgs(PublishOperationState.UnpublishComplete,null, null);
 				FireOnPublishOperationCompleted(pea);

@@ -516,7 +516,7 @@ namespace Lorneno.Client.BusinessObjects
                     // retry, skip this file or stop.
                     objAF = (LornenoFile)_ToBeRetrievedFiles[_CurrentRetrieveCount];
                     DeleteRetrievedFile(Helper.GetRetrievedFilePath(objAF.LornenoFileID));
-                    if (IsProtocolViolation(ar.Exception) && IsRecieveFailure(ar.Exception))
+                    if (IsProtocolViolation(ar.Exception) || IsRecieveFailure(ar.Exception))
                     {//Retry
 
                         LornenoFile objFileToRetry = (LornenoFile)_ToBeRetrievedFiles[_CurrentRetrieveCount];
@@ -976,6 +976,7 @@ namespace Lorneno.Client.BusinessObjects
                 if (RetrievalOperationState != RetrievalState.Stopped)
 				{
                     BeginRetrieve((LornenoFile)_ToBeRetrievedFiles[_CurrentRetrieveCount]);
+                    return;
 				}
 				else
 				{

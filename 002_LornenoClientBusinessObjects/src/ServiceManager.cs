@@ -265,7 +265,7 @@ namespace Lorneno.Client.BusinessObjects
 
 			// A null member together with a LornenoServerException means the server refused the
 			// credentials, which is reported as Failure.
-			if(objWebMember == null && ar.Exception.GetType().Equals(typeof(LornenoServerException) ) )
+			if(objWebMember == null && ar.Exception != null && ar.Exception.GetType().Equals(typeof(LornenoServerException) ) )
 			{
 				LoginStatus objLoginStatus = LoginStatus.Failure;
                 if (OnLogin != null) FireOnLogin(objLoginStatus);
@@ -285,7 +285,7 @@ namespace Lorneno.Client.BusinessObjects
 					return;
 				}
 
-                if (OnLogin != null) FireOnLoginSuccess(objMember);
+                if (OnLoginSuccess != null) FireOnLoginSuccess(objMember);
 				ConnectionManager.PublishServerConnection();
 			}
 

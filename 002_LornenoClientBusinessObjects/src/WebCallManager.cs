@@ -62,11 +62,11 @@ namespace Lorneno.Client.BusinessObjects
         }
 
         /// <summary>
-        /// Only a call in the Done state may be continued; every other state returns false.
+        /// Only a call in the Completed state may be continued; every other state returns false.
         /// </summary>
         protected bool CanContinue(AsyncResult ar)
         {
-            if (GetCallState(ar) != AsyncOpState.Done)
+            if (GetCallState(ar) != AsyncOpState.Completed)
                 return false;
             return true;
         }

@@ -156,10 +156,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 DataObject[] objs = _DBMgr.ReadRange(searchFilter, "ArchivalJobID", QueryType.EQ, true);
                 if (objs.Length > 0)
                 {
-                    // This cast needs ReadRange to return a Filter[] instance at runtime; a
-                    // DataObject[] that merely holds Filter items throws InvalidCastException.
-                    // Unlike the CopyTo methods below, it does not copy element by element.
-                    Filter [] filters = (Filter[])(objs);
+                    Filter [] filters = new Filter[objs.Length];
+                    objs.CopyTo(filters, 0);
                     return filters;
                 }
             }
@@ -183,7 +181,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 DataObject[] objs = _DBMgr.ReadRange(searchFilter, "ArchivalJobID", QueryType.EQ, true);
                 if (objs.Length > 0)
                 {
-                    ExclusionFilter [] exclusionFilters = (ExclusionFilter[])(objs);
+                    ExclusionFilter [] exclusionFilters = new ExclusionFilter[objs.Length];
+                    objs.CopyTo(exclusionFilters, 0);
                     return exclusionFilters;
                 }
             }
@@ -205,9 +204,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 DataObject[] objs = _DBMgr.ReadRange(searchFilter, "ArchivalJobID", QueryType.EQ, true);
                 if (objs.Length > 0)
                 {
-                    // The runtime array must be a SourceLocation[]; it is returned through the
-                    // Location[] signature by array covariance.
-                    SourceLocation [] locations = (SourceLocation[])(objs);
+                    // Returned through the Location[] signature by array covariance.
+                    SourceLocation [] locations = new SourceLocation[objs.Length];
+                    objs.CopyTo(locations, 0);
                     return locations;
                 }
             }
@@ -229,7 +228,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 DataObject[] objs = _DBMgr.ReadRange(searchLocation, "ArchivalJobID", QueryType.EQ, true);
                 if (objs.Length > 0)
                 {
-                    DestinationLocation [] locations = (DestinationLocation[])(objs);
+                    DestinationLocation [] locations = new DestinationLocation[objs.Length];
+                    objs.CopyTo(locations, 0);
                     return locations;
                 }
             }
@@ -251,7 +251,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 DataObject[] objs = _DBMgr.ReadRange(searchLocation, "ArchivalJobID", QueryType.EQ, true);
                 if (objs.Length > 0)
                 {
-                    ExclusionLocation [] locations = (ExclusionLocation[])(objs);
+                    ExclusionLocation [] locations = new ExclusionLocation[objs.Length];
+                    objs.CopyTo(locations, 0);
                     return locations;
                 }
             }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Security.Principal;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using Lorneno.Common;
-using Lorneno.Common.Win32Interop;
+using static Lorneno.Common.Win32Interop;
 using Lorneno.Client.BusinessObjects;
 using Lorneno.Client.Base;
 using Lorneno.Client.PersonalArchivalEngine.Base;
@@ -184,7 +184,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 if (oData != null)
                 {
                     ArchivalMediaCredential oCredential = new ArchivalMediaCredential();
-                    oCredential.ArchivalMediaID = ((ArchivalMediaCredential)oData).ArchivalMediaID;
+                    oCredential.ArchivalMediaID = ((ArchivalJob)oData).ArchivalMediaID;
                     DataObject ds = _DBMgr.Read(oCredential);
                     if (ds != null)
                         return ds as ArchivalMediaCredential;
@@ -272,9 +272,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             catch (DatabaseCreateException ex)
             {
                 // This follows the same convention as AddFilter. One Firebird error code is passed
-                // along as its own argument and every other failure is wrapped plainly. The cast
-                // requires InnerException to be an FbException.
-                if (((FbException)ex.InnerException).ErrorCode == 335544665)
+                // along as its own argument and every other failure is wrapped plainly.
+                if (ex.InnerException is FbException && ((FbException)ex.InnerException).ErrorCode == 335544665)
                 {
                     throw new ArchivalJobManagerException(ex.Message, "335544665", ex);
                 }
@@ -988,10 +987,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
         /// <param name="objtemplates">Array of templates.</param>
         public void AddArchivalJobTemplate(ArchivalJobTemplates objtemplates)
         {
-            // Each template is routed through AddArchivalJob. A failure stops the loop, and the
-            // templates already added stay.
-            foreach (ArchivalJob job in objtemplates)
-                AddArchivalJob(job);
+            // A failure stops the loop, and the templates already added stay.
+            foreach (ArchivalJobTemplate objTemplate in objtemplates)
+                AddArchivalJobTemplate(objTemplate);
         }
 
         /// <summary>
@@ -2897,7 +2895,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 // The cache is copied into a new array, so the caller can change the array without
                 // changing the cache. The Filter objects themselves are shared with the cache.
                 Filter[] objFilters = new Filter[_objFilters.Count];
-                _objFilters.CopyTo(ref objFilters);
+                _objFilters.CopyTo(out objFilters);
                 return objFilters;
             }
         }
@@ -2938,7 +2936,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             else
             {
                 Filter[] objFilters = new Filter[_objFilters.Count];
-                _objFilters.CopyTo(ref objFilters);
+                _objFilters.CopyTo(out objFilters);
                 return objFilters;
             }
         }
@@ -2983,10 +2981,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             catch (DatabaseCreateException ex) 
             {
                 // A Firebird error with this specific code is passed on with the code as a
-                // separate argument, so callers can tell it apart from other insert failures. The
-                // code assumes the inner exception is an FbException; a different inner type makes
-                // this cast throw InvalidCastException instead.
-                if (((FbException)ex.InnerException).ErrorCode == 335544665)
+                // separate argument, so callers can tell it apart from other insert failures.
+                if (ex.InnerException is FbException && ((FbException)ex.InnerException).ErrorCode == 335544665)
                 {
                     throw new ArchivalJobManagerException(ex.Message, "335544665", ex);
                 }

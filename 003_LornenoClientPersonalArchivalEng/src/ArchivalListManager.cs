@@ -12,7 +12,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Diagnostics;
 using System.Configuration;
-using FirebirdSql.Data.Firebird;
+using FirebirdSql.Data.FirebirdClient;
 using System.Globalization;
 using Lorneno.Utility.Compression;
 using System.Security.Cryptography;
@@ -953,7 +953,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if(objResult != DBNull.Value)
 			{
-				return Convert.ToInt64(objResult);
+				return System.Convert.ToInt64(objResult);
 			}
  
 			return 0;
@@ -978,7 +978,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if(objResult != DBNull.Value)
 			{
-				return Convert.ToInt64(objResult);
+				return System.Convert.ToInt64(objResult);
 			}
  
 			return 0;
@@ -1039,7 +1039,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if(objResult != DBNull.Value)
 			{
-				return Convert.ToInt32(objResult);
+				return System.Convert.ToInt32(objResult);
 			}
  
 			return 0;
@@ -2261,7 +2261,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 					// The day count comes from application settings. Convert.ToInt32 returns 0
 					// when the key is missing (null), and throws on text that is not a number.
-					int BackDays = Convert.ToInt32 (ConfigurationSettings.AppSettings["DaysOfNoBackup"]);
+					int BackDays = System.Convert.ToInt32 (ConfigurationSettings.AppSettings["DaysOfNoBackup"]);
 					string strMessage = string.Format(UserMessages.ALERT_NO_BACKUP_DETAIL,BackDays);
 						
 					string status = UserMessages.GLOBALS_GET_FORMATTED_PROBLEM(strMessage);
@@ -3090,7 +3090,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		private static bool IsWatched(string strSpecialFolderPath, string sArchivalJobID)
 		{
 			ArchivalJobManager objArchivalJobManager = new ArchivalJobManager();
-			SourceLocation objSourceLocation = objArchivalJobManager.GetSourceLocationByPath(strSpecialFolderPath, sArchivalJobID);
+			SourceLocation objSourceLocation = (SourceLocation)objArchivalJobManager.GetSourceLocationByPath(strSpecialFolderPath, sArchivalJobID);
 			if(objSourceLocation != null)
 				return true;
 			return false;
@@ -3500,7 +3500,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		
 		/// <summary>
 		/// Opens the database in the application data folder. An open failure becomes
-		/// LornenoListMgrInitException, which also stops CreateArchivalListManager.
+		/// ArchivalListMgrInitException, which also stops CreateArchivalListManager.
 		/// </summary>
 		private void Initialize()
 		{
@@ -3510,7 +3510,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			}
 			catch(DatabaseOpenException dboe)
 			{
-				throw new LornenoListMgrInitException("",dboe);
+				throw new ArchivalListMgrInitException("",dboe);
 			}
 
 			// The status starts as Bad, so the first call finds a Good share and writes it to the

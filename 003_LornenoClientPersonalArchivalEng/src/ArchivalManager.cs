@@ -274,6 +274,24 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 		private static bool IsFileOpen(string strFilePath)
 		{	
+			// Linux has no share locks to test for; a file that cannot be opened for reading
+			// counts as open.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				try
+				{
+					new FileStream(strFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite).Close();
+					return false;
+				}
+				catch (IOException)
+				{
+					return true;
+				}
+				catch (UnauthorizedAccessException)
+				{
+					return true;
+				}
+			}
 			IntPtr hFile = Win32Interop.CreateFileW(strFilePath,
 				Win32Interop.EFileAccess.GenericRead,  
 				Win32Interop.EFileShare.Read, IntPtr.Zero,
@@ -308,7 +326,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			// Find last index of '\\' which is the 1 element greater than the
 			// deepest directory in the watch location.
-			iWatchLocationDepth                           =    strDirectoryPath.LastIndexOf ('\\', 
+			iWatchLocationDepth                           =    strDirectoryPath.LastIndexOf (Path.DirectorySeparatorChar, 
 				iWatchLocationDepth-2, iWatchLocationDepth-2);
 
 			// remove the last '\' from the path
@@ -342,18 +360,18 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			// if the absolute path starts with a directory separator
 			// remove it.
-			if (strLocation[0] == '\\')
+			if (strLocation[0] == Path.DirectorySeparatorChar)
 			{
 				strLocation.Remove(0,1);
 			}
 			// if the absolute path ends with a directory separator
 			// remove it.
-			if (strLocation[nLength-1] == '\\')
+			if (strLocation[nLength-1] == Path.DirectorySeparatorChar)
 			{
 				strLocation = strLocation.Remove(nLength-1, 1);
 			}
 
-			nIndex                                        =    strLocation.LastIndexOf('\\') + 1;
+			nIndex                                        =    strLocation.LastIndexOf(Path.DirectorySeparatorChar) + 1;
 			if (nIndex > 0)
 			{
 				strRetValue                               =    strLocation.Substring (nIndex, strLocation.Length - nIndex);
@@ -375,11 +393,11 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		private static string GetDirectoryNameFromFile (string strFilePath)
 		{
 			string strRetValue                            =    String.Empty;
-			int iIndex                                    =    strFilePath.LastIndexOf('\\');
+			int iIndex                                    =    strFilePath.LastIndexOf(Path.DirectorySeparatorChar);
 			if (iIndex != -1)
 			{
 				strRetValue                               =    strFilePath.Substring (0, iIndex);
-				iIndex                                    =    strRetValue.LastIndexOf ('\\');
+				iIndex                                    =    strRetValue.LastIndexOf (Path.DirectorySeparatorChar);
 				if (iIndex != -1)
 				{
 					strRetValue                           =    strRetValue.Substring(iIndex+1);
@@ -561,11 +579,11 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		private static string GetRootDirectoryName(string strFilePath)
 		{
 			string strRetValue                            =    String.Empty;
-			if (strFilePath[0] == '\\')
+			if (strFilePath[0] == Path.DirectorySeparatorChar)
 			{
 				strFilePath                               =    strFilePath.Remove (0,1);
 			}
-			int iIndex                                    =    strFilePath.IndexOf('\\');
+			int iIndex                                    =    strFilePath.IndexOf(Path.DirectorySeparatorChar);
 			if(iIndex != -1)
 			{
 				strRetValue                               =    strFilePath.Substring(0, iIndex);
@@ -576,11 +594,11 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		private static string GetDirectoryPathFromRoot(string strFilePath)
 		{
 			string strRetValue                            =    String.Empty;
-			if (strFilePath[0] == '\\')
+			if (strFilePath[0] == Path.DirectorySeparatorChar)
 			{
 				strFilePath                               =    strFilePath.Remove (0,1);
 			}
-			int iIndex                                    =    strFilePath.IndexOf('\\')+1;
+			int iIndex                                    =    strFilePath.IndexOf(Path.DirectorySeparatorChar)+1;
 			int iLength                                   =    strFilePath.Length;
 			if(iIndex != -1)
 			{
@@ -974,7 +992,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				try
 				{
 					FileInfo fil = new FileInfo (strCompressionLocation);
-					lnEstimateArchivalSetSize += fil.Length;
+					lnEstimateArchivalSetSize = fil.Length;
 				}
 				catch (FileNotFoundException esfnfEx)
 				{
@@ -1597,6 +1615,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			if (ShouldContinueArchiving())
 			{
 				FireOnWritingStateChanged (this, ArchivingState.UpdatingDatabase);
+				// the set is written: its history and its files' archived states are recorded
+				objArchivalJobManager.AddArchivalJobHistory (objArchivalJobHistory);
+				ArchivalListManager.CreateArchivalListManager().UpdateArchivalFiles (objArchivalSetFiles);
 				FireOnArchivalSetCompleted (this, strArchivalJobID, objArchivalJobHistory, objArchivalSetFiles);
 				LogProcessFinish (objArchivalJobManager, objArchivingState);
 			}
@@ -1882,7 +1903,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			lnEstimateSpaceReq                                =    EstimateLocalDiskUsage (lnEstimateDataToArchive,
 				isCompressionRequired, isEncryptionRequired);
 
-			GetDiskFreeSpaceEx(strApplicationDir, out lnSpaceAvailable, out lnTotalSpace, out lnFreeD);
+			DriveManagement.GetDiskFreeSpaceEx(strApplicationDir, out lnSpaceAvailable, out lnTotalSpace, out lnFreeD);
 			if(lnSpaceAvailable < lnEstimateSpaceReq)
 			{
 				DiskRequirementEventArgs objDiskRequry        =    new DiskRequirementEventArgs(lnEstimateSpaceReq);
@@ -2196,11 +2217,12 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if (strLocalMasterIndexFileName != null && strLocalMasterIndexFileName.Length != 0)
 			{
-				// Convert to lowercase to compare with master file and also for validating the media
-				strLocalMasterIndexFileName                           =    FileHelper.MendYourWays (strLocalMasterIndexFileName).ToLower();
-				string strDestinationMediaPath                        =    FileHelper.MendYourWays (objArchivalMedia.MediaPath).ToLower();
+				// Convert to lowercase to compare with master file and also for validating the media;
+				// the file is opened by its own name, as case matters outside Windows
+				strLocalMasterIndexFileName                           =    Lorneno.Common.FileHelper.MendYourWays (strLocalMasterIndexFileName);
+				string strDestinationMediaPath                        =    Lorneno.Common.FileHelper.MendYourWays (objArchivalMedia.MediaPath).ToLower();
 
-				bRetValue                                             =    strLocalMasterIndexFileName.StartsWith (strDestinationMediaPath) && File.Exists (strLocalMasterIndexFileName);
+				bRetValue                                             =    strLocalMasterIndexFileName.ToLower().StartsWith (strDestinationMediaPath) && File.Exists (strLocalMasterIndexFileName);
 
 				if(bRetValue)
 				{
@@ -2602,7 +2624,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			try
 			{
-				iPercent                              =   Convert.ToInt32(ConfigurationSettings.AppSettings["CompressionEstimation"]);
+				if (ConfigurationSettings.AppSettings["CompressionEstimation"] != null)
+					iPercent                              =   Convert.ToInt32(ConfigurationSettings.AppSettings["CompressionEstimation"]);
 			}
 			catch (ConfigurationException cEx)
 			{
@@ -2635,7 +2658,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			long lnMaxArchiveLimit                    =   2147483648;
 			try
 			{
-				lnMaxArchiveLimit                     =    Convert.ToInt64(ConfigurationSettings.AppSettings["MaxArchiveSize"]);
+				if (ConfigurationSettings.AppSettings["MaxArchiveSize"] != null)
+					lnMaxArchiveLimit                     =    Convert.ToInt64(ConfigurationSettings.AppSettings["MaxArchiveSize"]);
 			}
 			catch (ConfigurationException cEx)
 			{
@@ -2668,8 +2692,10 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			try
 			{
-				iChunkSize                            =    Convert.ToInt32(ConfigurationSettings.AppSettings["EncryptionChunkSize"]);
-				iEncryptionOverhead                   =    Convert.ToInt32(ConfigurationSettings.AppSettings ["EncryptionOverhead"]);
+				if (ConfigurationSettings.AppSettings["EncryptionChunkSize"] != null)
+					iChunkSize                            =    Convert.ToInt32(ConfigurationSettings.AppSettings["EncryptionChunkSize"]);
+				if (ConfigurationSettings.AppSettings["EncryptionOverhead"] != null)
+					iEncryptionOverhead                   =    Convert.ToInt32(ConfigurationSettings.AppSettings ["EncryptionOverhead"]);
 			}
 			catch (ConfigurationException cEx)
 			{
@@ -2905,7 +2931,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					{
 						objArchivalSetFiles.Remove(objArchivalFile.ArchivalFileID);
 						errorArchivalFiles.Add (objArchivalFile);
-						FireOnFileError (this, objArchivalFile, ArchivingState.Preparing, new Win32Exception(Win32Interop.GetLastError()));
+						FireOnFileError (this, objArchivalFile, ArchivingState.Preparing, new Win32Exception());
 						continue;
 					}
 				}

@@ -4,7 +4,6 @@ using PrimoSoftware.HpCde;
 
 using Lorneno.Client.Base;
 using Lorneno.Client.Resources;
-using Lorneno.Client.ProgressEngine.BusinessObjects;
 using Lorneno.Client.PersonalArchivalEngine.Base;
 using Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators;
 using Lorneno.Common;

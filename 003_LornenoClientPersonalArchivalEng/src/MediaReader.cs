@@ -2,7 +2,6 @@ using System.Security;
 using Lorneno.Client.Base;
 using Lorneno.Client.Resources;
 using Lorneno.Client.PersonalArchivalEngine.Base;
-using Lorneno.Common.CxCompression;
 
 namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 {

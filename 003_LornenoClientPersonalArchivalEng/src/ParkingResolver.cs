@@ -100,6 +100,10 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				Filters objAFs = GetAllowedFilters(arrArchivalFiles[0].ArchivalJobID);
 				if(objAFs != null)
 					_AllowedFilters = objAFs ;
+				// and its excluded ones
+				ExclusionFilters objEFs = GetExclusionFilters(arrArchivalFiles[0].ArchivalJobID);
+				if(objEFs != null)
+					_NonAllowedFilters = objEFs ;
 				
 				
 				// loop through all files

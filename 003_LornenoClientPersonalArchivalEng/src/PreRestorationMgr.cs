@@ -101,7 +101,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		{
 			Hashtable htIndexFiles = new Hashtable();
 			PAEParkingLotManager objPAEParkingLotManager =new PAEParkingLotManager();
-			sVolumeInfo = objPAEParkingLotManager.GetVolumeLetter(sVolumeInfo);
+			// Off Windows the disc is the folder given: its mount point or the disc burner stand-in's folder.
+			if(Environment.OSVersion.Platform == PlatformID.Win32NT)
+				sVolumeInfo = objPAEParkingLotManager.GetVolumeLetter(sVolumeInfo);
 			DirectoryInfo objDirectoryInfo = new DirectoryInfo(sVolumeInfo);
 			if(objDirectoryInfo.Exists)
 			{
@@ -208,8 +210,10 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 						// Optical media are scanned for every index file, including the ones in
 						// incremental folders. Other media read the single index file at the
-						// archival location.
-						if(DriveManagement.GetDriveType(sVolumeLetter) == Lorneno.Common.DriveType.CDRom)
+						// archival location. Off Windows a disc is a folder, so the set's media type
+						// tells an optical one.
+						if(Environment.OSVersion.Platform == PlatformID.Win32NT ? DriveManagement.GetDriveType(sVolumeLetter) == Lorneno.Common.DriveType.CDRom
+							: (objAH.ArchivalMediaType == MediaType.MBACKARCHIVEDRIVE || objAH.ArchivalMediaType == MediaType.MBACKARCHIVEDVDDRIVE))
 						{
 							Hashtable htIndexFiles = GetAllIndexFileInfo(objAH.ArchivalLocation);
 							// A null result here leaves the set out of both tables. The check
@@ -225,7 +229,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                                 objAHI.ServerLocation = objArchivalFile.ServerLocation;
 								if(objAHI.IsCompressionRequired)
 								{
-									_htCompressedArchivalHistoryInfo[objAH.ServerLocation] = objAHI;
+									_htCompressedArchivalHistoryInfo[objAHI.ServerLocation] = objAHI;
 								}
 								else
 								{

@@ -7,23 +7,16 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.ComponentModel;
 
-using hpCDE.NET;
-using hpCDE.Stream;
 using Lorneno.Common;
-using CDAcmd = hpCDE.Command.ReturnCode;
 
 using Lorneno.Utility.Compression;
 using Lorneno.Utility.Encryption;
 using Lorneno.Client.Resources;
 using Lorneno.Client.PersonalArchivalEngine.Base;
-using Lorneno.Client.PersonalArchivalEngine.Core;
 using Lorneno.Client.BusinessObjects;
 using System.Runtime.Serialization.Formatters.Binary;
-using Lorneno.Client.PersonalArchivalEngine.Base.Collections;
 using System.Reflection;
-using Lorneno.Client.PersonalArchivalEngine.Plugin;
 using System.Collections.Generic;
-using Lorneno.Client.PersonalArchivalEngine.DataObjects.Application;
 
 namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 {
@@ -618,10 +611,16 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                     FireOnEncryptionCompleted(this);
                     FireOnRestorationStateChanged(this, RestorationState.Restoring);
 
-                    // Decompress from the decrypted temporary copy, then delete it. The original
-                    // media file is only read.
-                    Decompress(stemporaryFile, objArchivalJobHistoryInfo.CompressionProviderName, _objArchivalFiles.GetObject());
-                    FileHelper.DeleteFile(stemporaryFile);
+                    // Decompress from the decrypted temporary copy, then delete it, also when
+                    // decompressing fails. The original media file is only read.
+                    try
+                    {
+                        Decompress(stemporaryFile, objArchivalJobHistoryInfo.CompressionProviderName, _objArchivalFiles.GetObject());
+                    }
+                    finally
+                    {
+                        FileHelper.DeleteFile(stemporaryFile);
+                    }
                     FireOnCompressionCompleted(this);
                 }
                 else //handle plain archives
@@ -639,8 +638,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
                     Helper.CreateCompressionLocation();
                     FireOnCompressionStarted(this);
-                    // Here the source is the media file itself. On a provider or extraction error,
-                    // Decompress calls FileHelper.DeleteFile on that source.
+                    // Here the source is the media file itself, which Decompress only reads.
                     Decompress(strSource, objArchivalJobHistoryInfo.CompressionProviderName, _objArchivalFiles.GetObject());
                     FileHelper.DeleteFile(stemporaryFile);
                     FireOnCompressionCompleted(this);
@@ -746,7 +744,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             catch { }
             // An explicit false in Reserved4 overrides the filter match. A null or empty value
             // leaves the match in effect.
-            if(oArchivalFile.Reserved4 != null && oArchivalFile.Reserved4.ToString() != string.Empty && !Convert.ToBoolean(oArchivalFile.Reserved4))
+            if(oArchivalFile.Reserved4 != null && oArchivalFile.Reserved4.ToString() != string.Empty && !System.Convert.ToBoolean(oArchivalFile.Reserved4))
             {
                 lcPersistedFilter = false;
             }
@@ -946,20 +944,16 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             }
             catch (System.Configuration.ConfigurationException cex)
             {
-                // Note that this deletes the source path passed in, not the destination.
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(cex.ToString());
                 throw new RestorationException("Error creating FileCryptograper", cex);
             }
             catch (ArgumentException arex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(arex.ToString());
                 throw new RestorationException("Error Creating FileCryptograper", arex);
             }
             catch (Exception exCryptographerCreation)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(exCryptographerCreation.ToString());
                 throw new RestorationException("Error Creating FileCryptograper", exCryptographerCreation);
             }
@@ -987,21 +981,16 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             }
             catch (System.Configuration.ConfigurationException cex)
             {
-                //In case of error delete the orignal path
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(cex.ToString());
                 throw new RestorationException("Error creating FileCryptograper", cex);
             }
             catch (ArgumentException arex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(arex.ToString());
                 throw new RestorationException("Error Creating FileCryptograper", arex);
             }
             catch (Exception exCryptographerCreation)
             {
-                //In case of error delete the orignal path
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(exCryptographerCreation.ToString());
                 throw new RestorationException("Error Creating FileCryptograper", exCryptographerCreation);
             }
@@ -1062,25 +1051,21 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             }
             catch (System.Configuration.ConfigurationException ex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(ex.Message);
                 throw new RestorationException("Error occured while creating Compression Provider", ex);
             }
             catch (Lorneno.Utility.Compression.ZipNewProvider.Zip.ZipException zex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(zex.Message);
                 throw new RestorationException("Error occured while creating Compression provider", zex);
             }
             catch (Lorneno.Utility.Compression.CompressionException cex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(cex.Message);
                 throw new RestorationException("Error occured while creating Compression provider", cex);
             }
             catch (Exception ex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(ex.Message);
                 throw new RestorationException("Error occured while creating Compression provider", ex);
             }
@@ -1096,19 +1081,16 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             }
             catch (Lorneno.Utility.Compression.ZipNewProvider.Zip.ZipException zex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(zex.Message);
                 throw new RestorationException("Error occured while Restoring Files", zex);
             }
             catch (System.IO.IOException ioex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(ioex.Message);
                 throw new RestorationException("Error occured while Restoring Files", new MediaNotFoundException(ioex.Message, ioex));
             }
             catch (Exception ex)
             {
-                FileHelper.DeleteFile(sSourcePath);
                 Trace.WriteLine(ex.Message);
                 throw new RestorationException("Error occured while Restoring Files", ex);
             }

@@ -511,6 +511,27 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				htJobRecurrenceInfo[NEXTFULLARCHIVALTIME] = new DateTime();
 			}		 
 			FireOnFullArchivalTime(this,strJobID);
+			// The timers are one-shot: once the handlers (and the run) are done, both are armed
+			// again, the incremental one counting from the full run just made.
+			ReArm(strJobID, true);
+		}
+
+		/// <summary>
+		/// Runs on the timer thread, so a failure is published rather than thrown.
+		/// </summary>
+		private void ReArm(string strJobID, bool bIsFull)
+		{
+			try
+			{
+				if (bIsFull)
+					CreateArchivalTimersForArchivalJob(strJobID);
+				else
+					CreateIncrementalTimerForArchivalJob(strJobID);
+			}
+			catch (Exception excp)
+			{
+				ExceptionPublisher.Publish(excp);
+			}
 		}
 
 		/// <summary>
@@ -622,6 +643,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				}							
 			}
 			FireOnIncrementalArchivalTime(this,strJobID);
+			ReArm(strJobID, false);
 		}
 
 		private void OnIncrementArchivalReminder(object state)
@@ -841,6 +863,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				ArchivalOperation objOperation = new ArchivalOperation();
 				objOperation.ArchivalJobID = strArchivalJobID;
 				objOperation.ArchivalType = ArchivalType.Full;
+				objOperation.IsScheduled = true;
 				ArchivalOperationEventArgs objEventArgs = new ArchivalOperationEventArgs(objOperation);
 				ProcessDelegate(OnFullArchivalTime, new object[]{sender,objEventArgs});
 			}
@@ -868,6 +891,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				ArchivalOperation objOperation = new ArchivalOperation();
 				objOperation.ArchivalJobID = strArchivalJobID;
 				objOperation.ArchivalType = ArchivalType.Incremental;
+				objOperation.IsScheduled = true;
 				ArchivalOperationEventArgs objEventArgs = new ArchivalOperationEventArgs(objOperation);
 				ProcessDelegate(OnIncrementalArchivalTime, new object[]{sender,objEventArgs});
 			}

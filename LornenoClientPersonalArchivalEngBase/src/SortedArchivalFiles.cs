@@ -22,9 +22,14 @@ namespace Lorneno.Client.PersonalArchivalEngine.Base
 			return List.Add(objAF);
 		}
 
+		/// <summary>
+		/// A file that is not in the list is passed over: after each batch the archival manager
+		/// removes every file of the set so far, also those of earlier batches.
+		/// </summary>
 		public void Remove(ArchivalFile objAF)
 		{
-			List.Remove(objAF);
+			if(List.Contains(objAF))
+				List.Remove(objAF);
 		}
 
 		public void Sort()

@@ -9,6 +9,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Lorneno.Server;
 using Lorneno.Server.ContentManagementService;
 using Lorneno.Utility.Compression;
+using Lorneno.Utility.Encryption;
 
 namespace LornenoServer
 {
@@ -102,12 +103,49 @@ namespace LornenoServer
 
 		/// <summary>
 		/// A recipe (the difference of the new version against the file's stored content) has been
-		/// kept at strRecipePath. Rebuilding the new version from the stored content and the recipe
-		/// is issue 9's work and belongs here; until then the stored content stays the last whole
-		/// upload and GetContent serves that.
+		/// kept at strRecipePath. The client sends a recipe, as a whole file, compressed and then
+		/// encrypted (DiffArbussingManager); both are undone here with the same classes and the
+		/// providers of the settings, the recipe is applied to the stored content made plain the
+		/// same way, and the new version is stored compressed and encrypted as a whole upload is,
+		/// so GetContent serves it. The record takes the new stored length as its RenderedSize.
 		/// </summary>
 		private void RecipeStored(LornenoFile objAF, string strRecipePath)
 		{
+			string strContent = Store.ContentPath(objAF.MemberID, objAF.LornenoFileID);
+			string strRecipe = Store.TempPath(".recipe");
+			string strReference = Store.TempPath(".reference");
+			string strNew = Store.TempPath(".new");
+			string strWork = Store.TempPath(".work");
+			string strStored = Store.TempPath(".bin");
+			try
+			{
+				CompressionAgent objCompressionAgent = new CompressionAgent(Settings.CompressionProvider);
+				FileCryptographer objCryptographer = new FileCryptographer();
+				objCryptographer.CreateCryptographer(Settings.EncryptionProvider);
+
+				objCryptographer.DecryptFile(strRecipePath, strWork);
+				objCompressionAgent.DeCompressFile(strWork, strRecipe);
+				objCryptographer.DecryptFile(strContent, strWork);
+				objCompressionAgent.DeCompressFile(strWork, strReference);
+				RecipeDecoder.DecodeFile(strReference, strRecipe, strNew);
+				objCompressionAgent.CompressFile(strNew, strWork);
+				objCryptographer.EncryptFile(strWork, strStored);
+				File.Delete(strContent);
+				File.Move(strStored, strContent);
+				objAF.RenderedSize = DataStore.Length(strContent);
+			}
+			catch (Exception ex)
+			{
+				throw new ServiceFault(ServiceFault.ProcessError, "The recipe of " + objAF.LornenoFileID + " could not be applied: " + ex.Message);
+			}
+			finally
+			{
+				File.Delete(strRecipe);
+				File.Delete(strReference);
+				File.Delete(strNew);
+				File.Delete(strWork);
+				File.Delete(strStored);
+			}
 		}
 
 		#endregion

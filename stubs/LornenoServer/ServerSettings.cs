@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 namespace LornenoServer
 {
 	/// <summary>
-	/// The port, the data folder, the compression provider and the members who may sign in.
+	/// The port, the data folder, the compression and encryption providers and the members who may sign in.
 	/// </summary>
 	[XmlRoot("lornenoServer")]
 	public class ServerSettings : IConfigurationSectionHandler
@@ -24,6 +24,9 @@ namespace LornenoServer
 
 		[XmlAttribute("compressionProvider")]
 		public string CompressionProvider = "Providerbuffer1";
+
+		[XmlAttribute("encryptionProvider")]
+		public string EncryptionProvider = "blowfish";
 
 		[XmlElement("member")]
 		public MemberSettings[] Members = new MemberSettings[0];

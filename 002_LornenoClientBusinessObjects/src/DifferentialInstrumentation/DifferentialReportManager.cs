@@ -29,12 +29,18 @@ namespace Lorneno.Client.BusinessObjects.DifferentialInstrumentation
 
 			string connectionString="Jet OLEDB:Global Partial Bulk Ops=2;Jet OLEDB:Registry Path=;Jet OLEDB:Database Locking Mode=1;Jet OLEDB:Database Password=;Data Source="+ dbFilePath +";Password=;Jet OLEDB:Engine Type=5;Jet OLEDB:Global Bulk Transactions=1;Provider=\"Microsoft.Jet.OLEDB.4.0\";Jet OLEDB:System database=;Jet OLEDB:SFP=False;Extended Properties=;Mode=Share Deny None;Jet OLEDB:New Database Password=;Jet OLEDB:Create System Database=False;Jet OLEDB:Don't Copy Locale on Compact=False;Jet OLEDB:Compact Without Replica Repair=False;User ID=Admin;Jet OLEDB:Encrypt Database=False";
 			
-			con = new OleDbConnection(connectionString);
-			cmd = new OleDbCommand();
+			// Jet (OleDb) is there only on Windows; elsewhere no instrumentation is written.
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				con = new OleDbConnection(connectionString);
+				cmd = new OleDbCommand();
+			}
 		}
 
 		public void InsertInstrumentation(DifferentialDetail objDifferentialDetail)
 		{
+			if (con == null)
+				return;
 			// BuildQuery fills cmd.Parameters, so the query must be built on this same command
 			// before it runs.
 			cmd.Connection = con;

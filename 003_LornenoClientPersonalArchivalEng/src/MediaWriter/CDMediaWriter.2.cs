@@ -135,6 +135,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 
 	public class Kernel32
 	{
+		public const int FORMAT_MESSAGE_FROM_SYSTEM = 0x1000;
 		public enum FormatMessageFlags
 		{
 			FORMAT_MESSAGE_ALLOCATE_BUFFER = 0x00000100 ,

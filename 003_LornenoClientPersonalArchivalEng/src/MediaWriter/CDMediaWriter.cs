@@ -472,6 +472,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 
 		private static string GetShortLogicalName(string sFullName)
 		{
+			// kernel32 is Windows only; elsewhere there is no short name.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return Path.GetFileName(sFullName);
 			StringBuilder bldTxt =  new StringBuilder(255);
 			Kernel32.GetShortPathName(sFullName, bldTxt, bldTxt.Capacity);
 			// Keeps only the part after the last backslash of the short path.
@@ -549,6 +552,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 
 		private static string GetSystemErrorMessage(int iErrorCode)
 		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return new System.ComponentModel.Win32Exception(iErrorCode).Message;
 			StringBuilder bldTxt =  new StringBuilder(512);
 			Kernel32.FormatMessage(FormatMessageFromSystem, 
 				IntPtr.Zero, 

@@ -459,6 +459,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 		/// </summary>
 		private static string GetSystemErrorMessage(int iErrorCode)
 		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return new System.ComponentModel.Win32Exception(iErrorCode).Message;
 			StringBuilder errBuf = new StringBuilder(512);
 			Kernel32.FormatMessage(Kernel32.FORMAT_MESSAGE_FROM_SYSTEM, IntPtr.Zero, iErrorCode,
 				0, errBuf, errBuf.Capacity, IntPtr.Zero);
@@ -588,6 +590,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 		/// </summary>
 		private static string GetShortLogicalName(string sFullName)
 		{
+			// kernel32 is Windows only; elsewhere there is no short name.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return Path.GetFileName(sFullName);
 			StringBuilder shortPath = new StringBuilder(255);
 			Kernel32.GetShortPathName(sFullName, shortPath, shortPath.Capacity);
 			return shortPath.ToString().Substring(shortPath.ToString().LastIndexOf( @"\" )+1);

@@ -118,6 +118,11 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Utility
 			string userName,
 			string password)
 		{
+			// advapi32 is Windows only; elsewhere the share's mount carries its credentials.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				throw new Win32Exception(50, "Impersonation is not supported on this system; mount the share with its credentials.");
+			}
 			// The token handles are closed in the finally block on every path, including the
 			// success path; the WindowsIdentity keeps its own copy of the token, so impersonation
 			// stays active after they are closed.

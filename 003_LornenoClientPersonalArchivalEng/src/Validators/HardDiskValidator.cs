@@ -79,7 +79,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators
 				throw new UnauthorizedAccessException(win32Ex.Message);
 			}
 
-			GetDiskFreeSpaceEx(this.strDestinationPath, out lnFreeBytesAvailable, out lnTotalNumberOfBytes, out lnTotalNumberOfFreeBytes);
+			DriveManagement.GetDiskFreeSpaceEx(this.strDestinationPath, out lnFreeBytesAvailable, out lnTotalNumberOfBytes, out lnTotalNumberOfFreeBytes);
 			
 			if (lnFreeBytesAvailable > lnOverheadSize)	
 				lnFreeBytesAvailable -= lnOverheadSize;  

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using System.Net.NetworkInformation;
 
 using Lorneno.Client.PersonalArchivalEngine.Base;
 using Lorneno.Common;
@@ -55,7 +56,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators
 			}
 			File.Delete(strCheckFilePath);
 
-			GetDiskFreeSpaceEx(this.strDestinationPath, out lnFreeBytesAvailable, out lnTotalNumberOfBytes, out lnTotalNumberOfFreeBytes);
+			DriveManagement.GetDiskFreeSpaceEx(this.strDestinationPath, out lnFreeBytesAvailable, out lnTotalNumberOfBytes, out lnTotalNumberOfFreeBytes);
 
 			if (lnFreeBytesAvailable > lnOverheadSize)	
 				lnFreeBytesAvailable -= lnOverheadSize;  
@@ -72,9 +73,18 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators
 			this.strDestinationPath = destPath;
 
 			int Description = 0;
-			bool Value = Win32Interop.InternetGetConnectedState(ref Description, 0);
-			//to retry the connection if not connected
-			Value = Win32Interop.InternetGetConnectedState(ref Description, 0);
+			bool Value;
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				Value = Win32Interop.InternetGetConnectedState(ref Description, 0);
+				//to retry the connection if not connected
+				Value = Win32Interop.InternetGetConnectedState(ref Description, 0);
+			}
+			else
+			{
+				// wininet is Windows only; elsewhere the share is a mounted folder
+				Value = NetworkInterface.GetIsNetworkAvailable();
+			}
 			if(!Value)
 			{
 				throw new NetworkDisconnectionException("Connection was disabled to Local Network");
