@@ -916,7 +916,7 @@ namespace Lorneno.Client
 		{
 			if (objFPSP.IsPrivate(strID))
 				return "private";
-			return (objFPSP.IsShared(strID) ? "shared " : "") + (objFPSP.IsPublished(strID) ? "published" : "");
+			return objFPSP.IsShared(strID) ? (objFPSP.IsPublished(strID) ? "shared, published" : "shared") : "published";
 		}
 
 		/// <summary>
