@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using Lorneno.Client;
 using Lorneno.Client.Base;
 using Lorneno.Client.BusinessObjects;
 using Lorneno.Client.PersonalArchivalEngine.Base;
@@ -84,46 +85,28 @@ namespace Lorneno.Tests.ArchivalRestore
 			_Fixture = objFixture;
 		}
 
-		// A job on the defaults ArchivalConfigurationManager gives, as the start's archive-job command defines it.
+		// The start's archive-job command defines the job; a job left uncompressed and unencrypted is then updated so.
 		private static string DefineJob(MediaType eMediaType, string strDestination, string strSource, bool bCompressAndEncrypt)
 		{
-			ArchivalConfigurationManager objACM = new ArchivalConfigurationManager();
+			string strJobID = Program.DefineArchivalJob(Guid.NewGuid().ToString(), eMediaType, strDestination, new string[] { strSource });
 			ArchivalJobManager objAJM = new ArchivalJobManager();
-			ArchivalJob objJob = new ArchivalJob();
-			objJob.ArchivalJobID = Guid.NewGuid().ToString();
-			objJob.Name = objJob.ArchivalJobID;
-			ArchivalMedia objMedia = new ArchivalMedia();
-			objMedia.ArchivalMediaID = objJob.ArchivalJobID;
-			objMedia.MediaPath = strDestination;
-			objMedia.ArchivalMediaType = eMediaType;
-			objAJM.AddArchivalMedia(objMedia);
-			objJob.ArchivalMediaID = objMedia.ArchivalMediaID;
-			FullRecurrencePattern objPattern = objACM.GetDefaultRecurrencePattern();
-			objPattern.FullRecurrencePatternID = objJob.ArchivalJobID;
-			objAJM.AddRecurrencePattern(objPattern);
-			objJob.RecurrencePatternID = objPattern.FullRecurrencePatternID;
-			objJob.CompressionProvider = objACM.GetCompressionLevels()[0].CompressionLevelID;
-			objJob.EncryptionProvider = objACM.GetEncryptionLevels()[0].EncryptionLevelID;
+			ArchivalJob objJob = objAJM.GetArchivalJob(strJobID);
 			objJob.IsCompressionRequired = bCompressAndEncrypt;
 			objJob.IsEncryptionRequired = bCompressAndEncrypt;
-			objAJM.AddArchivalJob(objJob);
-			SourceLocation objSource = new SourceLocation();
-			objSource.SourceLocationID = Guid.NewGuid().ToString();
-			objSource.ArchivalJobID = objJob.ArchivalJobID;
-			objSource.Path = strSource;
-			objSource.IncludeSubDirectories = true;
-			objAJM.AddSourceLocation(objSource);
-			foreach (Filter objFilter in objACM.GetDefaultAllowedFilters())
-			{
-				objFilter.FilterID = Guid.NewGuid().ToString();
-				objFilter.ArchivalJobID = objJob.ArchivalJobID;
-				objAJM.AddFilter(objFilter);
-			}
-			return objJob.ArchivalJobID;
+			objAJM.UpdateArchivalJob(objJob);
+			return strJobID;
 		}
 
-		// Scans the job's sources into the archival list and runs a full archival, as the start's archive command does;
-		// a disc to erase gets the answer given.
+		// A full archival as the start's archive command runs it.
+		private static void Archive(string strJobID)
+		{
+			ArchivalOperation objOperation = new ArchivalOperation();
+			objOperation.ArchivalJobID = strJobID;
+			objOperation.ArchivalType = ArchivalType.Full;
+			Program.RunArchivalJob(objOperation);
+		}
+
+		// Program.RunArchivalJob with the answer given to a disc to erase (the start never erases one).
 		private static void Archive(string strJobID, MediaEraseWarningHandler dlgEraseWarning)
 		{
 			ArchivalJobManager.ResetCache();
@@ -193,7 +176,7 @@ namespace Lorneno.Tests.ArchivalRestore
 		// Archives the source, overwrites its files and restores them: they must come back as they were.
 		private static void AssertArchiveAndRestoreGiveBackTheBytes(string strJobID, string strSource)
 		{
-			Archive(strJobID, delegate { return OverwriteOperation.Cancel; });
+			Archive(strJobID);
 			string[] arrFiles = Directory.GetFiles(strSource, "*", SearchOption.AllDirectories);
 			byte[][] arrBytes = Array.ConvertAll(arrFiles, File.ReadAllBytes);
 			foreach (string strFile in arrFiles)

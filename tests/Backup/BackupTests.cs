@@ -1,92 +1,28 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using Lorneno.Client.Base;
 using Lorneno.Client.BusinessObjects;
 using Lorneno.Common;
-using LornenoServer;
 using Xunit;
+using static Lorneno.Tests.StandInClientFixture;
 
 namespace Lorneno.Tests.Backup
 {
 	/// <summary>
-	/// The client against the stand-in server started in-process on a free port: a first-run
-	/// configuration pointing at it, and the member of tests/app.config signed in.
+	/// The client against the stand-in server, with the member of tests/app.config signed in.
 	/// </summary>
-	public class BackupFixture : IDisposable
+	public class BackupFixture : StandInClientFixture
 	{
-		public string Root;
-		public string ServerFolder;
-		private StandInServer _objServer;
-
-		public BackupFixture()
+		public BackupFixture() : base("backup")
 		{
-			Root = Path.Combine(Path.GetTempPath(), "lorneno-backup-" + Guid.NewGuid().ToString("N"));
-			ServerFolder = Path.Combine(Root, "server");
-			Directory.CreateDirectory(Root);
-			Helper.SetApplicationDataDirectory(Path.Combine(Root, "AppData"));
-			ReleaseShared();
-			ConfigurationManager.CreateDefaultConfiguration(Helper.GetConfigXMLPath());
-
-			TcpListener objPort = new TcpListener(IPAddress.Loopback, 0);
-			objPort.Start();
-			ServerSettings objSettings = ServerSettings.Load();
-			objSettings.Port = ((IPEndPoint)objPort.LocalEndpoint).Port;
-			objSettings.DataFolder = ServerFolder;
-			objPort.Stop();
-			_objServer = new StandInServer(objSettings);
-			_objServer.Start();
-
 			ConfigurationManager objCM = ConfigurationManager.CreateConfiguration();
-			ConfigWebConnection[] arrConnections = objCM.GetWebConnectionConfiguration();
-			foreach (ConfigWebConnection objConnection in arrConnections)
-			{
-				UriBuilder objUri = new UriBuilder(objConnection.ServiceAddress);
-				objUri.Port = objSettings.Port;
-				objConnection.ServiceAddress = objUri.Uri.ToString();
-			}
-			objCM.SetWebConnectionConfiguration(arrConnections);
-			ConfigWatchLocation objWatchLocation = new ConfigWatchLocation();
-			objWatchLocation.Path = new Location(Root).Path;
-			objWatchLocation.IncludeSubDirectories = true;
-			objCM.SetWatchLocationsConfiguration(new ConfigWatchLocation[] { objWatchLocation });
 			// The reference pool may hold as much as the backup list (the default is 20 percent of it).
 			ConfigRefPool objRefPool = objCM.GetReferencePoolConfiguration();
 			objRefPool.Size = 100;
 			objCM.SetReferencePoolConfiguration(objRefPool);
-
-			Member objMember = BackupTests.SignIn("tester", "secret");
-			ConfigMemberShip objCMS = objCM.GetMemberShipConfiguration();
-			objCMS.MemberID = objMember.MemberID;
-			objCM.SetMemberShipConfiguration(objCMS);
-			ManualResetEvent evtDone = new ManualResetEvent(false);
-			ServiceManager.MemberShipStatusHandler dlgDone = delegate(MemberShipStatus enStatus) { evtDone.Set(); };
-			ServiceManager.OnGetMemberShipStatus += dlgDone;
-			new ServiceManager().GetMemberShip(objMember);
-			BackupTests.Wait(evtDone);
-			ServiceManager.OnGetMemberShipStatus -= dlgDone;
-		}
-
-		public void Dispose()
-		{
-			_objServer.Dispose();
-			ReleaseShared();
-			Directory.Delete(Root, true);
-		}
-
-		/// <summary>
-		/// The configuration, the database and the backup list are one each per process and keep the
-		/// folder they were made on: they are let go, to be made again on the folder now set.
-		/// </summary>
-		private static void ReleaseShared()
-		{
-			typeof(ConfigurationManager).GetField("_objConfigMgr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			typeof(LornenoListManager).GetField("_objALM", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			DBManager.ResetDbManager();
+			UseMember(BackupTests.SignIn("tester", "secret"));
 		}
 	}
 
@@ -107,11 +43,6 @@ namespace Lorneno.Tests.Backup
 		public BackupTests(BackupFixture objFixture)
 		{
 			_Fixture = objFixture;
-		}
-
-		internal static void Wait(WaitHandle evtDone)
-		{
-			Assert.True(evtDone.WaitOne(30000), "timed out");
 		}
 
 		/// <summary>

@@ -1,77 +1,30 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Lorneno.Client.Base;
 using Lorneno.Client.BusinessObjects;
 using Lorneno.Common;
-using LornenoServer;
 using Xunit;
+using static Lorneno.Tests.StandInClientFixture;
 
 namespace Lorneno.Tests.Sharing
 {
 	/// <summary>
-	/// The client against the stand-in server started in-process on a free port: a first-run
-	/// configuration pointing at it, the member of tests/app.config signed in, and a backup list of
-	/// its own.
+	/// The client against the stand-in server, with the member of tests/app.config signed in and a
+	/// backup list of its own.
 	/// </summary>
-	public class SharingFixture : IDisposable
+	public class SharingFixture : StandInClientFixture
 	{
-		public string Root;
-		private StandInServer _objServer;
-
-		public SharingFixture()
+		public SharingFixture() : base("sharing")
 		{
-			Root = Path.Combine(Path.GetTempPath(), "lorneno-sharing-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Root);
-			Helper.SetApplicationDataDirectory(Path.Combine(Root, "AppData"));
-			DBManager.ResetDbManager();
-			ResetSingleInstances();
-			ConfigurationManager.CreateDefaultConfiguration(Helper.GetConfigXMLPath());
-
-			TcpListener objPort = new TcpListener(IPAddress.Loopback, 0);
-			objPort.Start();
-			ServerSettings objSettings = ServerSettings.Load();
-			objSettings.Port = ((IPEndPoint)objPort.LocalEndpoint).Port;
-			objSettings.DataFolder = Path.Combine(Root, "server");
-			objPort.Stop();
-			_objServer = new StandInServer(objSettings);
-			_objServer.Start();
-
-			ConfigurationManager objCM = ConfigurationManager.CreateConfiguration();
-			ConfigWebConnection[] arrConnections = objCM.GetWebConnectionConfiguration();
-			foreach (ConfigWebConnection objConnection in arrConnections)
-			{
-				UriBuilder objUri = new UriBuilder(objConnection.ServiceAddress);
-				objUri.Port = objSettings.Port;
-				objConnection.ServiceAddress = objUri.Uri.ToString();
-			}
-			objCM.SetWebConnectionConfiguration(arrConnections);
-			ConfigWatchLocation objWatchLocation = new ConfigWatchLocation();
-			objWatchLocation.Path = new Location(Root).Path;
-			objWatchLocation.IncludeSubDirectories = true;
-			objCM.SetWatchLocationsConfiguration(new ConfigWatchLocation[] { objWatchLocation });
-
 			Member objLogin = new Member();
 			objLogin.LoginID = "tester";
 			objLogin.Password = "secret";
-			Member objMember = new ServiceManager().LoginSync(objLogin);
-			ConfigMemberShip objCMS = objCM.GetMemberShipConfiguration();
-			objCMS.MemberID = objMember.MemberID;
-			objCMS.LoginID = objMember.LoginID;
-			objCM.SetMemberShipConfiguration(objCMS);
-			// The membership figures (the space left) are saved to the configuration.
-			ManualResetEvent evtDone = new ManualResetEvent(false);
-			ServiceManager.MemberShipStatusHandler dlgDone = delegate(MemberShipStatus enStatus) { evtDone.Set(); };
-			ServiceManager.OnGetMemberShipStatus += dlgDone;
-			new ServiceManager().GetMemberShip(objMember);
-			SharingTests.Wait(evtDone);
-			ServiceManager.OnGetMemberShipStatus -= dlgDone;
+			UseMember(new ServiceManager().LoginSync(objLogin));
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			FieldInfo objField = typeof(FilePrivacyStatusProvider).GetField("objFilePrivacyStatusProvider", BindingFlags.NonPublic | BindingFlags.Static);
 			FilePrivacyStatusProvider objFPSP = (FilePrivacyStatusProvider)objField.GetValue(null);
@@ -80,18 +33,7 @@ namespace Lorneno.Tests.Sharing
 				((System.Timers.Timer)typeof(FilePrivacyStatusProvider).GetField("_objTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objFPSP)).Dispose();
 				objField.SetValue(null, null);
 			}
-			_objServer.Dispose();
-			ResetSingleInstances();
-			Directory.Delete(Root, true);
-		}
-
-		/// <summary>
-		/// The configuration and the backup list are single instances, bound to the folder of their first use.
-		/// </summary>
-		private static void ResetSingleInstances()
-		{
-			typeof(ConfigurationManager).GetField("_objConfigMgr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			typeof(LornenoListManager).GetField("_objALM", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			base.Dispose();
 		}
 
 		/// <summary>
@@ -109,7 +51,7 @@ namespace Lorneno.Tests.Sharing
 			try
 			{
 				objArbussingMgr.LornenoNow(new LornenoFile[] { LornenoListManager.CreateLornenoListManager().GetLornenoFileByPath(strPath) });
-				SharingTests.Wait(evtDone);
+				Wait(evtDone);
 			}
 			finally
 			{
@@ -140,11 +82,6 @@ namespace Lorneno.Tests.Sharing
 		public SharingTests(SharingFixture objFixture)
 		{
 			_Fixture = objFixture;
-		}
-
-		internal static void Wait(WaitHandle evtDone)
-		{
-			Assert.True(evtDone.WaitOne(30000), "timed out");
 		}
 
 		[Fact]
