@@ -402,7 +402,7 @@ namespace Lorneno.Client
 		/// places (into a target folder they all go, under their paths in the job's folders), PreRestorationMgr
 		/// groups them by set, and Restorer restores them file by file and from the compressed archives.
 		/// </summary>
-		private static int ArchiveRestore(string strName, string strTarget)
+		public static int ArchiveRestore(string strName, string strTarget)
 		{
 			ArchivalJobManager objAJM = new ArchivalJobManager();
 			ArchivalJobHistory[] arrHistories = null;
@@ -492,7 +492,7 @@ namespace Lorneno.Client
 		/// Where a set's media lies for reading: off Windows the disc in a drive is the folder of the disc
 		/// burner stand-in's setting "HpCde.Drive.&lt;letter&gt;" (stubs/PrimoSoftware.HpCde).
 		/// </summary>
-		private static string DiscFolder(string strLocation)
+		public static string DiscFolder(string strLocation)
 		{
 			string strDrive = System.Configuration.ConfigurationManager.AppSettings["HpCde.Drive." + strLocation[0]];
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT && strDrive != null)

@@ -57,22 +57,11 @@ namespace Lorneno.Tests.ArchivalRestore
 		/// </summary>
 		public static string EmptyDisc(char cDrive)
 		{
-			string strDisc = DiscFolder(cDrive + @":\");
+			string strDisc = Program.DiscFolder(cDrive + @":\");
 			if (Directory.Exists(strDisc))
 				Directory.Delete(strDisc, true);
 			Directory.CreateDirectory(strDisc);
 			return strDisc;
-		}
-
-		/// <summary>
-		/// Where a set's media lies for reading: a drive's disc is the burner stand-in's folder off Windows.
-		/// </summary>
-		public static string DiscFolder(string strLocation)
-		{
-			string strDrive = System.Configuration.ConfigurationManager.AppSettings["HpCde.Drive." + strLocation[0]];
-			if (Environment.OSVersion.Platform != PlatformID.Win32NT && strDrive != null)
-				return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strDrive.Split(';')[3]);
-			return strLocation;
 		}
 	}
 
@@ -130,47 +119,10 @@ namespace Lorneno.Tests.ArchivalRestore
 			objAM.EndArchiveJob(objAM.BeginArchiveJob(objOperation, null));
 		}
 
-		// Restores the job's archived files to their places, as the start's archive-restore command does: the files
-		// listed in its sets' index files, with their places on the media and the set each lies in (by ServerLocation),
-		// go through ParkingResolver, PreRestorationMgr and Restorer.
+		// Restores the job's archived files to their places through the start's archive-restore command.
 		private static void Restore(string strJobID)
 		{
-			ArchivalFiles objFiles = new ArchivalFiles();
-			Hashtable htHistories = new Hashtable();
-			ArchivalJobHistory[] arrHistories = new ArchivalJobManager().GetArchivalJobHistory(strJobID);
-			Array.Sort(arrHistories, delegate(ArchivalJobHistory x, ArchivalJobHistory y) { return x.ArchivalSetWriteTime.CompareTo(y.ArchivalSetWriteTime); });
-			foreach (ArchivalJobHistory objHistory in arrHistories)
-			{
-				string strLocation = ArchivalRestoreFixture.DiscFolder(objHistory.ArchivalLocation);
-				IndexFile objIndex = (IndexFile)BinarySerializationHelper.Deserialize(Path.Combine(strLocation, objHistory.IndexFilePath));
-				foreach (ArchivalFile objAF in objIndex.ArchivalFiles)
-				{
-					objAF.ServerLocation = Path.Combine(strLocation, objAF.ServerLocation);
-					objAF.LastArchivedLocation = Path.Combine(strLocation, objAF.LastArchivedLocation);
-					ArchivalJobHistoryInfo objInfo = new ArchivalJobHistoryInfo();
-					objInfo.ArchivalLocation = strLocation;
-					objInfo.ArchivalMediaType = objIndex.ArchivalMedia.ArchivalMediaType;
-					htHistories[objAF.ServerLocation] = objInfo;
-					objFiles.Add(objAF);
-				}
-			}
-			ParkingResolver objResolver = new ParkingResolver(objFiles);
-			ArchivalFiles objToRestore = objResolver.GetWritableFiles();
-			foreach (ArchivalFile objAF in objResolver.GetOverwitableFiles())
-				objToRestore.Add(objAF);
-
-			PreRestorationMgr objPreRestorationMgr = new PreRestorationMgr();
-			objPreRestorationMgr.EndPrepareParkingList(objPreRestorationMgr.BeginPrepareParkingList(objToRestore, htHistories, null));
-			Restorer objRestorer = new Restorer();
-			IAsyncResult objResult = objRestorer.BeginRestoreNow(objPreRestorationMgr.GetNormallyArchivalFiles(), objPreRestorationMgr.GetNormalArchivalJobHistoryInfos(), null);
-			objResult.AsyncWaitHandle.WaitOne();
-			objRestorer.RestoreNowCallBack(objResult);
-			if (objPreRestorationMgr.GetCompressedArchivalFiles().Count > 0)
-			{
-				objResult = objRestorer.BeginRestoreArchive(objPreRestorationMgr.GetCompressedArchivalFiles(), objPreRestorationMgr.GetCompressedArchivalJobHistoryInfos(), null);
-				objResult.AsyncWaitHandle.WaitOne();
-				objRestorer.RestoreArchiveCallBack(objResult);
-			}
+			Assert.Equal(0, Program.ArchiveRestore(new ArchivalJobManager().GetArchivalJob(strJobID).Name, null));
 		}
 
 		// Archives the source, overwrites its files and restores them: they must come back as they were.
