@@ -20,7 +20,7 @@ namespace Lorneno.Tests
 	{
 		public string Root;
 		public string ServerFolder;
-		private StandInServer _objServer;
+		internal StandInServer _objServer;
 
 		public StandInClientFixture(string strName)
 		{

@@ -245,7 +245,7 @@ namespace Lorneno.Client
 				}
 			}
 
-			// Signed in, the client watches the connection and backs up the list, then each change to it.
+			// Signed in, the client watches the connection and backs up the list, then each change to it and again when the connection comes back.
 			if (SignIn(objCM))
 			{
 				WatchConnection(objCM);
@@ -656,7 +656,7 @@ namespace Lorneno.Client
 		/// <summary>
 		/// Pings the content service at the configured interval and prints when the connection comes or goes.
 		/// </summary>
-		private static void WatchConnection(ConfigurationManager objCM)
+		public static void WatchConnection(ConfigurationManager objCM)
 		{
 			ConnectionManager.OnConnection += delegate() { Console.WriteLine("connected to the server"); };
 			ConnectionManager.OnDisconnection += delegate() { Console.WriteLine("disconnected from the server"); };
@@ -678,9 +678,10 @@ namespace Lorneno.Client
 		}
 
 		/// <summary>
-		/// Backs up the list now and again after each change to it, one pass at a time.
+		/// Backs up the list now, again after each change to it and each time the connection comes back,
+		/// one pass at a time; returns the manager that runs the passes.
 		/// </summary>
-		private static void BackUpChanges(LornenoListManager objLLM)
+		public static ArbussingManager BackUpChanges(LornenoListManager objLLM)
 		{
 			ArbussingManager objAM = NewArbussingManager();
 			object objLock = new object();
@@ -713,7 +714,9 @@ namespace Lorneno.Client
 			objLLM.OnUpdateLornenoFile += delegate(object sender, LornenoListEventArgs e) { System.Threading.ThreadPool.QueueUserWorkItem(dlgPass); };
 			objLLM.OnBulkAddLornenoFile += delegate(object sender, LornenoListBulkEventArgs e) { System.Threading.ThreadPool.QueueUserWorkItem(dlgPass); };
 			objLLM.OnBulkUpdateLornenoFile += delegate(LornenoFilesEx objOldAFs, LornenoFilesEx objNewAFs) { System.Threading.ThreadPool.QueueUserWorkItem(dlgPass); };
+			ConnectionManager.OnConnection += delegate() { System.Threading.ThreadPool.QueueUserWorkItem(dlgPass); };
 			dlgPass(null);
+			return objAM;
 		}
 
 		/// <summary>
