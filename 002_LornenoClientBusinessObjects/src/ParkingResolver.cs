@@ -647,7 +647,7 @@ namespace Lorneno.Client.BusinessObjects
 		}
 
 		/// <summary>
-		/// Only a path with a drive letter, such as "D:\x", can pass. The drive must then pass both
+		/// Only a path with a drive letter, such as "D:\x" (off Windows a rooted path), can pass. The drive must then pass both
 		/// the drive-type and the file-system checks. Any exception counts as "cannot create".
 		/// </summary>
 		private bool CanCreateWatch(string watchLocation)
@@ -674,7 +674,7 @@ namespace Lorneno.Client.BusinessObjects
 				
 				strDrive = arrSplit[0];
 
-				if (DriveManagement.IsValidDriveType(arrSplit[0] + @":"))
+				if (DriveManagement.IsValidDriveType(arrSplit[0] + System.IO.Path.VolumeSeparatorChar))
 				{
 					try
 					{

@@ -18,7 +18,8 @@ namespace Lorneno.Client
 	///                    status of the backed-up files
 	///   watch FOLDER     adds a watch location to the configuration
 	///   backup           signs in and backs up the files of the backup list that are new or changed
-	///   restore PATH...  signs in and restores the named files of the backup list to their places
+	///   restore PATH...  signs in and restores the named files to their places, from the backup list or,
+	///                    when it no longer holds them, from the server's file list
 	///   share NAME MEMBER-LOGIN PATH...
 	///                    shares the backed-up files with the member in a new share of that name
 	///   shares           lists the shares with their members and files
@@ -95,7 +96,7 @@ namespace Lorneno.Client
 				case "watch":
 					if (args.Length == 2)
 					{
-						return Watch(objCM, args[1]);
+						return Watch(objCM, args[1], true);
 					}
 					break;
 				case "archive-job":
@@ -142,7 +143,7 @@ namespace Lorneno.Client
 			return objCM;
 		}
 
-		private static int Watch(ConfigurationManager objCM, string strFolder)
+		private static int Watch(ConfigurationManager objCM, string strFolder, bool bIncludeSubDirectories)
 		{
 			if (!Directory.Exists(strFolder))
 			{
@@ -151,7 +152,7 @@ namespace Lorneno.Client
 			}
 			ConfigWatchLocation objWL = new ConfigWatchLocation();
 			objWL.Path = new Location(Path.GetFullPath(strFolder)).Path;
-			objWL.IncludeSubDirectories = true;
+			objWL.IncludeSubDirectories = bIncludeSubDirectories;
 			ArrayList arrWLs = new ArrayList();
 			if (objCM.GetWatchLocationsConfiguration() != null)
 			{
@@ -738,22 +739,47 @@ namespace Lorneno.Client
 		}
 
 		/// <summary>
-		/// Restores the named files of the backup list from the server to their places.
+		/// Restores the named files from the server to their places: those of the backup list, and
+		/// those the list no longer holds from the server's file list, as ParkingResolver sorts them.
 		/// </summary>
-		private static int Restore(ConfigurationManager objCM, string[] arrPaths)
+		public static int Restore(ConfigurationManager objCM, string[] arrPaths)
 		{
 			if (!SignIn(objCM))
 				return 1;
 			LornenoListManager objLLM = LornenoListManager.CreateLornenoListManager();
 			LornenoFilesEx objAFs = new LornenoFilesEx();
+			ArrayList arrMissing = new ArrayList();
 			foreach (string strPath in arrPaths)
 			{
 				string strFullPath = Path.GetFullPath(strPath);
 				LornenoFile objAF = objLLM.GetLornenoFileByPath(strFullPath) ?? objLLM.GetRecycleLornenoFileByPath(strFullPath);
 				if (objAF == null)
-					Console.WriteLine("not in the backup list: " + strFullPath);
+					arrMissing.Add(strFullPath);
 				else
 					objAFs.Add(objAF);
+			}
+			BusinessObjects.ParkingResolver objResolver = null;
+			if (arrMissing.Count != 0)
+			{
+				ParkingLotManager objPLM = ReadServerFileList();
+				LornenoFilesEx objServerAFs = new LornenoFilesEx();
+				foreach (LornenoFile objAF in objPLM == null ? new LornenoFilesEx() : objPLM.GetNewFiles())
+				{
+					if (arrMissing.Contains(objAF.ClientLocation))
+					{
+						arrMissing.Remove(objAF.ClientLocation);
+						objServerAFs.Add(objAF);
+					}
+				}
+				objResolver = new BusinessObjects.ParkingResolver(objServerAFs);
+				objAFs.Add(objResolver.GetWritableFiles());
+				objAFs.Add(objResolver.GetOverwitableFiles());
+				Print("kept, it is read-only:", objResolver.GetReadOnlyAttributeFiles());
+				Print("cannot restore, its folder cannot be watched:", objResolver.GetNonWritableFiles());
+			}
+			foreach (string strFullPath in arrMissing)
+			{
+				Console.WriteLine("not in the backup list: " + strFullPath);
 			}
 			System.Threading.ManualResetEvent evtDone = new System.Threading.ManualResetEvent(false);
 			RetrievalManager.OnEndRetrieve += delegate(LornenoFile objAF) { Console.WriteLine("restoring " + objAF.ClientLocation); };
@@ -765,6 +791,10 @@ namespace Lorneno.Client
 			evtDone.WaitOne();
 			Console.WriteLine(objRM.GetRetrievedFiles() + " of " + objAFs.Count + " files restored");
 			objLLM.Save();
+			foreach (DictionaryEntry objWL in objResolver == null ? new Hashtable() : objResolver.GetWatchLocationsToCreate())
+			{
+				Watch(objCM, (string)objWL.Key, (bool)objWL.Value);
+			}
 			return 0;
 		}
 
@@ -931,14 +961,8 @@ namespace Lorneno.Client
 				return 1;
 			LornenoListManager objLLM = LornenoListManager.CreateLornenoListManager();
 			LornenoFilesEx objAFs = objLLM.GetLornenoFiles();
-			string strStatus = null;
-			System.Threading.ManualResetEvent evtDone = new System.Threading.ManualResetEvent(false);
-			ParkingLotManager.OnServerImageDS += delegate(string status) { strStatus = status; evtDone.Set(); };
-			ParkingLotManager objPLM = new ParkingLotManager();
-			objPLM.OnError += delegate(Exception ex) { Console.WriteLine("reading the server's file list failed: " + ex.GetBaseException().Message); evtDone.Set(); };
-			objPLM.GetServerImageDS();
-			evtDone.WaitOne();
-			if (strStatus != Status.Success.ToString())
+			ParkingLotManager objPLM = ReadServerFileList();
+			if (objPLM == null)
 				return 1;
 			Print("new on the server", objPLM.GetNewFiles());
 			Print("modified on the server", objPLM.GetModifiedFiles());
@@ -949,6 +973,21 @@ namespace Lorneno.Client
 			}
 			objLLM.Save();
 			return 0;
+		}
+
+		/// <summary>
+		/// The server's file list, put against the backup list; null when it cannot be read.
+		/// </summary>
+		private static ParkingLotManager ReadServerFileList()
+		{
+			string strStatus = null;
+			System.Threading.ManualResetEvent evtDone = new System.Threading.ManualResetEvent(false);
+			ParkingLotManager.OnServerImageDS += delegate(string status) { strStatus = status; evtDone.Set(); };
+			ParkingLotManager objPLM = new ParkingLotManager();
+			objPLM.OnError += delegate(Exception ex) { Console.WriteLine("reading the server's file list failed: " + ex.GetBaseException().Message); evtDone.Set(); };
+			objPLM.GetServerImageDS();
+			evtDone.WaitOne();
+			return strStatus == Status.Success.ToString() ? objPLM : null;
 		}
 
 		private static void Print(string strChange, LornenoFile objAF)

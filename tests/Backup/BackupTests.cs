@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Threading;
+using Lorneno.Client;
 using Lorneno.Client.Base;
 using Lorneno.Client.BusinessObjects;
 using Lorneno.Common;
@@ -166,6 +167,24 @@ namespace Lorneno.Tests.Backup
 
 			Assert.InRange(dRecipeSize, 1, arrNew.Length / 10);
 			Assert.Equal(arrNew, File.ReadAllBytes(objAF.ClientLocation));
+		}
+
+		[Fact]
+		public void AFileTheBackupListNoLongerHoldsIsRestoredByTheStartFromTheServersFileList()
+		{
+			LornenoFile objAF = NewListedFile("gone.txt", 200);
+			byte[] arrBytes = File.ReadAllBytes(objAF.ClientLocation);
+			Backup(objAF);
+			// Deleted while `run` watched; a new process starts with an empty recycle list.
+			File.Delete(objAF.ClientLocation);
+			LornenoListManager objLLM = LornenoListManager.CreateLornenoListManager();
+			objLLM.DeleteLornenoFile(objLLM.GetLornenoFileByPath(objAF.ClientLocation));
+			objLLM.DeleteLornenoFilesFromRecycleBin(objLLM.GetRecycleLornenoFiles());
+			ConfigurationManager objCM = ConfigurationManager.CreateConfiguration();
+			objCM.GetMemberShipConfiguration().Password = "secret";
+
+			Assert.Equal(0, Program.Restore(objCM, new string[] { objAF.ClientLocation }));
+			Assert.Equal(arrBytes, File.ReadAllBytes(objAF.ClientLocation));
 		}
 
 		[Fact]
