@@ -103,13 +103,14 @@ namespace Lorneno.Client.Base
 		}
 
 		/// <summary>
-		/// Reads Current from a new enumerator that has not been moved.
+		/// Reads Current from a new enumerator moved to the first entry, or null when empty.
 		/// </summary>
 		public object Current
 		{
 			get
 			{
-				return(InnerList.GetEnumerator().Current);
+				IEnumerator e=InnerList.GetEnumerator();
+				return(e.MoveNext()?e.Current:null);
 			}
 		}
 	}
