@@ -271,9 +271,15 @@ namespace Lorneno.Client.Base
                     // locks are reentrant.
                     lock(this)
                     {
-                        //No need to process...
+                        //Leaves its bucket while in progress...
                         if(objNewAFCopy.FileState == LornenoFileState.Arbussing)
+                        {
+                            if(objOldAFSnap.FileState == LornenoFileState.UnArbussed)
+                                _UnarbussedData -= objOldAFSnap.Size; 
+                            if(objOldAFSnap.FileState == LornenoFileState.Modified)
+                                _ModifiedData -= objOldAFSnap.Size; 
                             continue; 
+                        }
 
                         // Example: old UnArbussed at 100 bytes, new Arbussed at 120 bytes gives
                         // UnArbussedData -100 and ArbussedData +120.
@@ -283,6 +289,25 @@ namespace Lorneno.Client.Base
                             _UnarbussedData -= objOldAFSnap.Size; 
                             _ArbussedData += objNewAFCopy.Size; 
                             _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
+                        }
+                        if( objOldAFSnap.FileState == LornenoFileState.Modified && 
+                            objNewAFCopy.FileState == LornenoFileState.Arbussed)
+                        {
+                            _ModifiedData -= objOldAFSnap.Size; 
+                            _ArbussedData += objNewAFCopy.Size; 
+                            _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
+                        }
+                        if( objOldAFSnap.FileState == LornenoFileState.Arbussing)
+                        {
+                            if(objNewAFCopy.FileState == LornenoFileState.Arbussed)
+                            {
+                                _ArbussedData += objNewAFCopy.Size; 
+                                _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
+                            }
+                            if(objNewAFCopy.FileState == LornenoFileState.UnArbussed)
+                                _UnarbussedData += objNewAFCopy.Size; 
+                            if(objNewAFCopy.FileState == LornenoFileState.Modified)
+                                _ModifiedData += objNewAFCopy.Size; 
                         }
                         if( objOldAFSnap.FileState == LornenoFileState.UnArbussed && 
                             objNewAFCopy.FileState == LornenoFileState.UnArbussed)
@@ -322,7 +347,7 @@ namespace Lorneno.Client.Base
                             _ArbussedData -= objOldAFSnap.Size; 
                             _ModifiedData += objNewAFCopy.Size; 
                         }
-                        // Any state pair not listed here, such as Modified to Arbussed, leaves all
+                        // Any state pair not listed here, such as Arbussed to Arbussed, leaves all
                         // totals untouched.
                         if( objOldAFSnap.FileState == LornenoFileState.Modified && 
                             objNewAFCopy.FileState == LornenoFileState.Modified)
@@ -363,9 +388,18 @@ namespace Lorneno.Client.Base
 
             lock(this)
             {
-                //No need to process...
+                //Leaves its bucket while in progress...
                 if(objNewAFCopy.FileState == LornenoFileState.Arbussing)
+                {
+                    if(objOldAFSnap.FileState == LornenoFileState.UnArbussed)
+                        _UnarbussedData -= objOldAFSnap.Size; 
+                    if(objOldAFSnap.FileState == LornenoFileState.Modified)
+                        _ModifiedData -= objOldAFSnap.Size; 
+                    _TotalData = _ArbussedData + _ModifiedData + _UnarbussedData; 
+                    if(OnSizeChange != null)
+                        OnSizeChange(this, _TotalData,_ArbussedData, _UnarbussedData, _ModifiedData); 
                     return; 
+                }
 
                 if( objOldAFSnap.FileState == LornenoFileState.UnArbussed && 
                     objNewAFCopy.FileState == LornenoFileState.Arbussed)
@@ -373,6 +407,25 @@ namespace Lorneno.Client.Base
                     _UnarbussedData -= objOldAFSnap.Size; 
                     _ArbussedData += objNewAFCopy.Size; 
                     _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
+                }
+                if( objOldAFSnap.FileState == LornenoFileState.Modified && 
+                    objNewAFCopy.FileState == LornenoFileState.Arbussed)
+                {
+                    _ModifiedData -= objOldAFSnap.Size; 
+                    _ArbussedData += objNewAFCopy.Size; 
+                    _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
+                }
+                if( objOldAFSnap.FileState == LornenoFileState.Arbussing)
+                {
+                    if(objNewAFCopy.FileState == LornenoFileState.Arbussed)
+                    {
+                        _ArbussedData += objNewAFCopy.Size; 
+                        _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
+                    }
+                    if(objNewAFCopy.FileState == LornenoFileState.UnArbussed)
+                        _UnarbussedData += objNewAFCopy.Size; 
+                    if(objNewAFCopy.FileState == LornenoFileState.Modified)
+                        _ModifiedData += objNewAFCopy.Size; 
                 }
                 if( objOldAFSnap.FileState == LornenoFileState.UnArbussed && 
                     objNewAFCopy.FileState == LornenoFileState.UnArbussed)
@@ -483,12 +536,12 @@ namespace Lorneno.Client.Base
         }
         
         /// <summary>
-        /// Reports the totals exactly as they stand after the base clear; this method itself
-        /// changes none of them.
+        /// Resets the totals to zero after the base clear and reports them.
         /// </summary>
         protected override void OnClearComplete()
         {
             base.OnClearComplete ();
+            _TotalData = _ArbussedData = _ModifiedData = _UnarbussedData = 0; 
             if(OnClear != null)
                 OnClear(this);
 

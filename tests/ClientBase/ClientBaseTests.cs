@@ -45,6 +45,11 @@ namespace Lorneno.Tests.ClientBase
 			Assert.Equal(120, objFiles.ArbussedData);
 			Assert.Equal(127, objFiles.TotalData);
 			Assert.Equal(127, lReported);
+
+			// a changed file backed up: it moves from the modified bucket to the backed-up one
+			objFiles["c"] = NewFile("c", 9, LornenoFileState.Arbussed);
+			Assert.Equal(0, objFiles.ModifiedData);
+			Assert.Equal(129, objFiles.ArbussedData);
 		}
 
 		[Fact]
