@@ -45,7 +45,10 @@ public RankComparer()
 					return(1);
 				}
 			}
-			return(-1);
+			// In descending mode, a higher RankValue comes first.
+			if(t1.ItemRank.RankValue==t2.ItemRank.RankValue)return(0);
+			if(t1.ItemRank.RankValue>t2.ItemRank.RankValue)return(-1);
+			return(1);
 		}
 
 
