@@ -250,29 +250,29 @@ namespace Lorneno.Client.Base
 			TypeRank oTypeRank = new TypeRank();
 			UsageRank oUsageRank = new UsageRank();
 			LastWriteRank oLastWriteRank = new LastWriteRank();
-			// Throws if ItemRankDetails is null, which is the case for items made with the
+			// Nothing is copied if ItemRankDetails is null, which is the case for items made with the
 			// parameterless constructor.
-			if (ItemRankDetails.Contains(typeof(SizeRank).Name)) 
+			if (ItemRankDetails != null && ItemRankDetails.Contains(typeof(SizeRank).Name)) 
 			{
 				oSizeRank.Points = ((IRankDetail)ItemRankDetails[typeof(SizeRank).Name]).Points;
 				oSizeRank.Weight = ((IRankDetail)ItemRankDetails[typeof(SizeRank).Name]).Weight;
 				oRankDetails.Add(typeof(SizeRank).Name,oSizeRank);
 			}
-			if (ItemRankDetails.Contains(typeof(TypeRank).Name)) 
+			if (ItemRankDetails != null && ItemRankDetails.Contains(typeof(TypeRank).Name)) 
 			{
 				oTypeRank.Points = ((IRankDetail)ItemRankDetails[typeof(TypeRank).Name]).Points;
 				oTypeRank.Weight = ((IRankDetail)ItemRankDetails[typeof(TypeRank).Name]).Weight;
 				oRankDetails.Add(typeof(TypeRank).Name,oTypeRank);
 			}
 
-			if (ItemRankDetails.Contains(typeof(UsageRank).Name)) 
+			if (ItemRankDetails != null && ItemRankDetails.Contains(typeof(UsageRank).Name)) 
 			{
 				oUsageRank.Points = ((IRankDetail)ItemRankDetails[typeof(UsageRank).Name]).Points;
 				oUsageRank.Weight = ((IRankDetail)ItemRankDetails[typeof(UsageRank).Name]).Weight;
 				oRankDetails.Add(typeof(UsageRank).Name,oUsageRank);
 			}
 
-			if (ItemRankDetails.Contains(typeof(LastWriteRank).Name)) 
+			if (ItemRankDetails != null && ItemRankDetails.Contains(typeof(LastWriteRank).Name)) 
 			{
 				oLastWriteRank.Points = ((IRankDetail)ItemRankDetails[typeof(LastWriteRank).Name]).Points;
 				oLastWriteRank.Weight = ((IRankDetail)ItemRankDetails[typeof(LastWriteRank).Name]).Weight;
