@@ -284,12 +284,11 @@ namespace Lorneno.Client.Base
 			}
 		}
 		/// <summary>
-		/// Looks up the name without lowercasing it, while AddFilter stores it lowercased, so a
-		/// name holding capitals is not found.
+		/// Looks up the name lowercased, matching how AddFilter stores it.
 		/// </summary>
 		public bool ContainFilter(Filter f) 
 		{
-			return this._Filters.ContainsKey(f.FilterName);
+			return this._Filters.ContainsKey(f.FilterName.ToLower());
 		}
 		#region ICloneable Members
 		/// <summary>
