@@ -33,7 +33,12 @@ namespace Lorneno.Client.Base
 				// parent is worked out from the path text alone, so a file path or a path that no
 				// longer exists still yields its containing folder.
 				if(Directory.Exists(this))
-					return Directory.GetParent(this).FullName;
+				{
+					DirectoryInfo parent = Directory.GetParent(this);
+					if(parent == null)
+						return null;
+					return parent.FullName;
+				}
 				else
 					return System.IO.Path.GetDirectoryName(this);				
 			}
