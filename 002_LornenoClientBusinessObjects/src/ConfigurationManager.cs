@@ -449,23 +449,20 @@ namespace Lorneno.Client.BusinessObjects
 				//Check in case error in accessing file.
 			catch(System.IO.IOException objEx)
 			{
-				// Only a disk-full IOException is rethrown. Any other IOException is swallowed,
-				// and _objConfig keeps whatever it held before this call.
+				// A disk-full IOException is rethrown as DiskFullException. Any other IOException
+				// is rethrown as a load failure.
 				if(IsDiskFull(objEx))
 				{
 					throw new DiskFullException(string.Format("ERR_DISKFULL","Deserialization"),objEx);
 				}
+				throw new ConfigurationLoadException("Error: Unable to serialize the object.", objEx);
 
 			}				
 				//Raise General exception in case some exception.
 			catch(Exception ex)
 			{
-				// A general failure is rethrown only when nothing is loaded. If an earlier load or
-				// SetConfiguration filled _objConfig, that state is kept and the error is dropped.
-				if(_objConfig == null)
-				{
-					throw new ConfigurationLoadException("Error: Unable to serialize the object.", ex);
-				}
+				// A general failure is always rethrown as a load failure.
+				throw new ConfigurationLoadException("Error: Unable to serialize the object.", ex);
 			}
 		}
 

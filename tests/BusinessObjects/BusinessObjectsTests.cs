@@ -76,6 +76,11 @@ namespace Lorneno.Tests.BusinessObjects
 			objCM.Load();
 			Assert.Equal(new Location(strFolder).Path, objCM.GetWatchLocationsConfiguration()[0].Path);
 			Assert.Equal("blowfish", objCM.GetEncryptionProviderConfiguration().ProviderName);
+
+			// a configuration file that cannot be read fails the load instead of leaving what was held before
+			File.WriteAllText(Helper.GetConfigXMLPath(), "not a configuration");
+			Assert.Throws<ConfigurationLoadException>(() => objCM.Load());
+			objCM.Save();
 		}
 
 		[Fact]
