@@ -243,13 +243,13 @@ namespace Lorneno.Client.BusinessObjects
             {
                 if (value)
                 {
-                    // The flag changes only while a handler is subscribed. With no subscriber,
-                    // assigning true or false leaves _IsConnected as it was, and no event is
-                    // raised.
-                    if ((_onConnection != null) && (!_IsConnected))
+                    // The flag changes whether or not a handler is subscribed. The event is
+                    // raised only when a subscriber is present.
+                    if (!_IsConnected)
                     {
                         _IsConnected = value;
-                        _onConnection();
+                        if (_onConnection != null)
+                            _onConnection();
                     }
 
                 }
@@ -257,10 +257,11 @@ namespace Lorneno.Client.BusinessObjects
                 {
                     // A disconnection is raised only on a true-to-false change, so repeated failed
                     // checks raise the event once until the state flips back.
-                    if ((_onDisconnection != null) && (_IsConnected))
+                    if (_IsConnected)
                     {
                         _IsConnected = value;
-                        _onDisconnection();
+                        if (_onDisconnection != null)
+                            _onDisconnection();
                     }
                 }
             }
