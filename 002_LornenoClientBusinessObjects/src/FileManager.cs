@@ -224,6 +224,10 @@ namespace Lorneno.Client.BusinessObjects
 					{
 						arrTemp.Add(enc);
 					}
+					else
+					{
+						fis[i] = null;
+					}
 				}
 				else if(fi.Name.ToLower().StartsWith(sHeadBulkInsert + sBulkInsert))
 				{
@@ -234,6 +238,10 @@ namespace Lorneno.Client.BusinessObjects
 						{
 							arrTemp.Add(arrEncs[j]);
 						}
+					}
+					else
+					{
+						fis[i] = null;
 					}
 				}
 			}
@@ -320,6 +328,10 @@ namespace Lorneno.Client.BusinessObjects
 				//delete the lorneno files that have been scavenged
 				for(int i=0;i<fis.Length;i++)
 				{
+					if(fis[i] == null)
+					{
+						continue;
+					}
 					bool b = fis[i].Name.ToLower().StartsWith(sHeadBulkInsert + sInsert);
 					bool b2 = fis[i].Name.ToLower().StartsWith(sHeadBulkInsert + sBulkInsert);
 				
@@ -383,7 +395,10 @@ namespace Lorneno.Client.BusinessObjects
 					
 					return en;
 				}
-				catch{}
+				catch(Exception ex)
+				{
+					ExceptionPublisher.Publish(ex);
+				}
 				finally
 				{	
 					//close the stream.
