@@ -35,6 +35,7 @@ namespace Lorneno.Client.BusinessObjects
 		private int							_iCyclesSkipped				=	0;
 		private int							_iMaxCyclesSkip				=	0;
 		private	bool						_bIsBeingReloaded			=	false;
+		private readonly object				_objStatusLock				=	new object();
 
 		#region Events
 
@@ -270,8 +271,16 @@ namespace Lorneno.Client.BusinessObjects
 
 				// Both requests are sent before either reply arrives. The replies can come back in
 				// either order.
-				GetAllPublications();
-				GetAllShares();
+				try
+				{
+					GetAllPublications();
+					GetAllShares();
+				}
+				catch
+				{
+					CleanUp();
+					throw;
+				}
 			}
 
 		}
@@ -403,8 +412,16 @@ namespace Lorneno.Client.BusinessObjects
 		/// </summary>
 		private void PrepareFilePrivacyStatus()
 		{
-			lock( _htFileStatus )
+			bool								bHasChanges						=	false;
+
+			lock( _objStatusLock )
 			{
+				// The other reply may already have built the status.
+				if( !IsAllContentReceived() || !_bIsBeingReloaded )
+				{
+					return;
+				}
+
 				Hashtable							htNewStatus						=	PrepareNewFilePrivacyStatus();
 				_htChangedFileStatus				=	PrepareChanges( _htFileStatus , htNewStatus );
 				_htFileStatus						=	htNewStatus;
@@ -412,10 +429,12 @@ namespace Lorneno.Client.BusinessObjects
 				PersistFilePrivacyStatus();
 				CleanUp();
 
-				if( _htChangedFileStatus.Count > 0)
-				{
-					FireOnFilePrivacyStatusChanged();
-				}
+				bHasChanges							=	_htChangedFileStatus.Count > 0;
+			}
+
+			if( bHasChanges )
+			{
+				FireOnFilePrivacyStatusChanged();
 			}
 		}
 
@@ -626,7 +645,9 @@ namespace Lorneno.Client.BusinessObjects
 		{
 			if( arrLornenoFileIDs != null )
 			{
-				lock( _htFileStatus )
+				bool							bHasChanges						=	false;
+
+				lock( _objStatusLock )
 				{
 					_objTimer.Stop();
 
@@ -679,12 +700,14 @@ namespace Lorneno.Client.BusinessObjects
 					// The table is saved even when nothing changed.
 					this.PersistFilePrivacyStatus();
 
-					if( _htChangedFileStatus.Count > 0)
-					{
-						FireOnFilePrivacyStatusChanged();
-					}
+					bHasChanges						=	_htChangedFileStatus.Count > 0;
 
 					CleanUp();
+				}
+
+				if( bHasChanges )
+				{
+					FireOnFilePrivacyStatusChanged();
 				}
 			}
 			else
@@ -710,7 +733,9 @@ namespace Lorneno.Client.BusinessObjects
 		{
 			if( arrLornenoFileIDs != null )
 			{
-				lock( _htFileStatus )
+				bool							bHasChanges						=	false;
+
+				lock( _objStatusLock )
 				{
 					_objTimer.Stop();
 
@@ -755,12 +780,14 @@ namespace Lorneno.Client.BusinessObjects
 					}
 
 					this.PersistFilePrivacyStatus();
-					if( _htChangedFileStatus.Count > 0)
-					{
-						FireOnFilePrivacyStatusChanged();
-					}
+					bHasChanges						=	_htChangedFileStatus.Count > 0;
 
 					CleanUp();
+				}
+
+				if( bHasChanges )
+				{
+					FireOnFilePrivacyStatusChanged();
 				}
 
 			}
