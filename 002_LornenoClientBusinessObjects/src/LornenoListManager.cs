@@ -392,7 +392,7 @@ namespace Lorneno.Client.BusinessObjects
 						}
 						else
 						{
-							objAf.ClientLocation = System.IO.Path.Combine(NewPath, objAf.ClientLocation.Substring(OldPath.Length));
+							objAf.ClientLocation = System.IO.Path.Combine(NewPath, objAf.ClientLocation.Substring(OldPath.Length).TrimStart(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar));
 						}
 						
 						try
@@ -569,6 +569,7 @@ namespace Lorneno.Client.BusinessObjects
 									objRealAF.Invalidate();
 									objOAFs.Add (objRealAF);
 									objTempAF = objRealAF;
+									continue;
 								}
 								else
 								{
@@ -582,6 +583,7 @@ namespace Lorneno.Client.BusinessObjects
 										objNAFs.Add(objRealAF);
 										this._objRecycleLornenoFiles.Remove(objRealAF);
 										objTempAF = objRealAF;
+										continue;
 									}
 								}
 							}
@@ -640,6 +642,10 @@ namespace Lorneno.Client.BusinessObjects
 			LornenoFile				newLornenoFile = new LornenoFile();
 			newLornenoFile.ClientLocation = filePath;
 			newLornenoFile = this.CreateLornenoFile(newLornenoFile);
+			if (newLornenoFile == null)
+			{
+				return;
+			}
 			this._objActiveLornenoFiles.Add(newLornenoFile);
 			this.StoreInActiveList(newLornenoFile);
 			if (this._objRecycleLornenoFiles[newLornenoFile.LornenoFileID] != null)
@@ -710,6 +716,10 @@ namespace Lorneno.Client.BusinessObjects
 						else
 						{
 							LornenoFile				newLornenoFile = this.CreateLornenoFile (objTempAF);
+							if (newLornenoFile == null)
+							{
+								return;
+							}
 							this._objActiveLornenoFiles.Add(newLornenoFile);
 							
 							try
@@ -1226,8 +1236,8 @@ namespace Lorneno.Client.BusinessObjects
 		}
 
 		/// <summary>
-		/// IsDeep is not used here. A separator is added to FolderName, and a folder match is any
-		/// substring match that ignores case, so subfolders always match.
+		/// A separator is added to FolderName. With IsDeep, a folder match is any substring match
+		/// that ignores case, so subfolders match; without it, only files directly in the folder match.
 		/// </summary>
 		private bool IsPresent(LornenoFile objAF, string FolderName, bool IsDeep)
 		{
@@ -1236,7 +1246,8 @@ namespace Lorneno.Client.BusinessObjects
 				FolderName = FolderName + System.IO.Path.DirectorySeparatorChar;
 			}
 
-			if(objAF.ClientLocation.ToLower().IndexOf(FolderName.ToLower()) > -1)
+			string		sLocation = objAF.ClientLocation.ToLower();
+			if(IsDeep ? sLocation.IndexOf(FolderName.ToLower()) > -1 : (sLocation.StartsWith(FolderName.ToLower()) && sLocation.IndexOf(System.IO.Path.DirectorySeparatorChar, FolderName.Length) == -1))
 			{
 				return true;
 			}
