@@ -256,6 +256,7 @@ namespace  Lorneno.Client.BusinessObjects
 				// every catalogue record with a non-default LastArbussed is deleted as defunct.
 				UpdateClientImage(objNewServerImage);
 			}
+			dtLastParkingRefresh = DateTime.Now;
 			
 			status = Status.Success;			
 			
@@ -373,6 +374,7 @@ namespace  Lorneno.Client.BusinessObjects
 				}
  
 				UpdateClientImage(objNewServerImage);
+				dtLastParkingRefresh = DateTime.Now;
 			}
 			catch (Exception exp)
 			{
