@@ -142,10 +142,15 @@ namespace Lorneno.Client.BusinessObjects
                 // With no watch locations configured, Reserved0 becomes "<length of destination
                 // folder>;true", so the whole download folder is watched with subfolders.
                 if(objConfigWLs==null || objConfigWLs.Length == 0)
+                {
                     objAFcopy.Reserved0=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) ,sDestination).Length + ";true";
-                else				
-                SetWatchLocation(objAFcopy);
-                SetTag(objAFcopy);
+                    objAFcopy.Tag = null;
+                }
+                else
+                {
+                    SetWatchLocation(objAFcopy);
+                    SetTag(objAFcopy);
+                }
                 
                 objAFcopy.LastArbussed = objAFcopy.LastArbussed;
 
