@@ -127,7 +127,7 @@ namespace Lorneno.Client.BusinessObjects
             }
             else
             {
-                 SQLQuery.Append(param + "=" + GetValueString(conditionvalue));
+                 SQLQuery.Append(param + (conditionvalue is DBNull ? " is null" : "=" + GetValueString(conditionvalue)));
             }
             return SQLQuery.ToString();
         }
@@ -164,7 +164,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    SQLQuery.Append(property + "=" + GetValueString(paramvalue));
+                    SQLQuery.Append(property + (paramvalue is DBNull ? " is null" : "=" + GetValueString(paramvalue)));
                 }
                 // if its not the last condition, add ' and '
                 if (i < parameters.Length - 1)
@@ -233,6 +233,10 @@ namespace Lorneno.Client.BusinessObjects
                 {
                     SetValues.Append(GetValueString(value));
                 }
+                else
+                {
+                    SetValues.Append("NULL");
+                }
                 if (i != Parameters.Length)
                 {
                     SetValues.Append(',');
@@ -262,7 +266,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    SQLQuery.Append(columnName + "=" + GetValueString(condvalue));                    
+                    SQLQuery.Append(columnName + (condvalue is DBNull ? " is null" : "=" + GetValueString(condvalue)));                    
                 }
                 if (j < NOP.Count - 1)
                 {
@@ -300,7 +304,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    SetValues.Append(ToAppos(DBNull.Value.ToString()));
+                    SetValues.Append("NULL");
                 }
                 if (i != nop.Count - 1)
                 {
@@ -362,7 +366,7 @@ namespace Lorneno.Client.BusinessObjects
                 return ToAppos(obj.ToString().Replace("'", "''"));
             }
 
-            return obj.ToString();
+            return System.Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture);
         }
         #endregion
 
@@ -391,7 +395,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    SQLQuery.Append(param + "=" + GetValueString(value));                    
+                    SQLQuery.Append(param + (value is DBNull ? " is null" : "=" + GetValueString(value)));                    
                 }
                
                 // if its not the last condition, add ' and '
@@ -436,7 +440,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    SQLQuery.Append(param + "=" + GetValueString(value));
+                    SQLQuery.Append(param + (value is DBNull ? " is null" : "=" + GetValueString(value)));
                 }
                 // if its not the last condition, add ' and '
                 if (i < parameters.Length - 1)
@@ -481,7 +485,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    SQLQuery.Append(param + "=" + GetValueString(value));
+                    SQLQuery.Append(param + (value is DBNull ? " is null" : "=" + GetValueString(value)));
                 }
 
                 // if its not the last condition, add ' and '
@@ -553,7 +557,7 @@ namespace Lorneno.Client.BusinessObjects
                 }
                 else
                 {
-                    ColumnValues.Append(ToAppos(DBNull.Value.ToString()));
+                    ColumnValues.Append("NULL");
                 }
 
                 if (i != nop.Count - 1)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -123,6 +124,24 @@ namespace Lorneno.Tests.BusinessObjects
 			objKey = new Filter();
 			objKey.FilterID = "F1";
 			Assert.Null(objDB.Read(objKey));
+
+			// a fraction is written the same under a culture whose decimal separator is a comma
+			CultureInfo objCulture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Rank objRank = new Rank();
+				objRank.RankID = "R1";
+				objRank.RankValue = 2.5f;
+				objDB.Create(objRank);
+				Rank objRankKey = new Rank();
+				objRankKey.RankID = "R1";
+				Assert.Equal(2.5f, ((Rank)objDB.Read(objRankKey)).RankValue);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = objCulture;
+			}
 			DBManager.ResetDbManager();
 		}
 
