@@ -98,7 +98,16 @@ namespace Lorneno.Client.BusinessObjects
 			DirectoryInfo objDirInfo = new DirectoryInfo( objLocation.Path);
 
 			//get all the files info to list.
-			FileInfo[] selectedFilesInfo = objDirInfo.GetFiles();
+			FileInfo[] selectedFilesInfo;
+			try
+			{
+				selectedFilesInfo = objDirInfo.GetFiles();
+			}
+			catch(UnauthorizedAccessException ex)
+			{
+				ExceptionPublisher.Publish(ex);
+				return;
+			}
 
 			//enumerate through the files.
 			for(int i = 0; i < selectedFilesInfo.Length; i++)
