@@ -684,7 +684,8 @@ namespace Lorneno.Client.BusinessObjects
 						// Prefix match on lower-cased paths: deleting a folder also removes every
 						// watch below it. For example, deleting "c:\data" also removes the watch
 						// on "c:\data\reports".
-						if(w.WatchInfo.WatchLocation.Path.ToLower().StartsWith(e.Path.ToLower()))
+						string sWatchPath = w.WatchInfo.WatchLocation.Path.ToLower();
+						if(sWatchPath == e.Path.ToLower() || sWatchPath.StartsWith(e.Path.ToLower().TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar.ToString()))
 						{
 							arrrWatchers.Add(w);
 						}
@@ -819,10 +820,10 @@ namespace Lorneno.Client.BusinessObjects
 						}
 						if (OnWatcherRename != null)
 						{
-							// The new WatchInfo is cloned from the sending drive watcher and given
+							// The new WatchInfo is cloned from the renamed watcher and given
 							// the renamed path; subscribers receive the old info (wicl) and the
 							// new one together.
-							WatchInfo oWI = (WatchInfo) ((Watcher) sender).WatchInfo.Clone();
+							WatchInfo oWI = (WatchInfo) watcher.WatchInfo.Clone();
 							oWI.WatchLocation = new WatchLocation(e.NewPath);
 							oWI.WatchLocation.IncludeSubDirectories = wicl.WatchLocation.IncludeSubDirectories;
 							OnWatcherRename(this, new WatcherRenameEventArgs(wicl, oWI));
