@@ -176,9 +176,18 @@ namespace Lorneno.Client.BusinessObjects
 		public void ChangeWatchLocation(WatchLocation wl)
 		{
 			_WatchInfo.WatchLocation = wl;
-			// Only Path is replaced. Filter and IncludeSubdirectories keep the values set for the
-			// previous location.
-			_fsWatcher.Path = wl.Path;
+			// Path and Filter follow the new location. IncludeSubdirectories keeps the value set for
+			// the previous location.
+			if (File.Exists(wl.Path))
+			{
+				_fsWatcher.Path = wl.Parent;
+				_fsWatcher.Filter = wl.Name;
+			}
+			else
+			{
+				_fsWatcher.Filter = "*.*";
+				_fsWatcher.Path = wl.Path;
+			}
 		}
 		#endregion
 		
@@ -406,6 +415,8 @@ namespace Lorneno.Client.BusinessObjects
 				Console.WriteLine("File watcher rename event occured : General Exception");
 				return;
 			}
+			try
+			{
 			if(this.IsFile(e.FullPath))
 			{
 				if (FileRenameEvent != null)
@@ -436,6 +447,11 @@ namespace Lorneno.Client.BusinessObjects
 					}
 
 				}
+			}
+			}
+			catch(Exception ex)
+			{
+				ExceptionPublisher.Publish(ex);
 			}
 		}
 		#endregion 
@@ -659,9 +675,11 @@ namespace Lorneno.Client.BusinessObjects
 				{
 					WatchLocation wlLocation = new WatchLocation(Location);
 
-					// This is a case-insensitive prefix match on the path text, so an exclusion of
-					// C:\Data also covers C:\Database.
-					if (wlLocation.Path.ToLower().StartsWith(wl.Path.ToLower()))
+					// This is a case-insensitive match on the excluded folder itself or anything
+					// beneath it, so an exclusion of C:\Data does not cover C:\Database.
+					string excludedPath = wl.Path.ToLower().TrimEnd(System.IO.Path.DirectorySeparatorChar);
+					string currentPath = wlLocation.Path.ToLower();
+					if (currentPath == excludedPath || currentPath.StartsWith(excludedPath + System.IO.Path.DirectorySeparatorChar))
 					{
 						return true;
 					}
