@@ -401,7 +401,6 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				}
 
 				RecycleArchivalFile objRAF = (RecycleArchivalFile)_RecycleArchivalFiles["ClientLocation",objActiveAF.ClientLocation];
-				objRAF = null;
 				bool bShouldUpdated = true;
 				if(objRAF!=null)
 				{
@@ -597,8 +596,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			// A path without a dot is treated as a file and any other as a folder; the folder case
 			// drops one extra character, the separator after OldPath. For example, with bDir true,
-			// OldPath C:\A.b and C:\A.b\x.txt give x.txt. With bDir false, the separator is kept
-			// in the relative part.
+			// OldPath C:\A.b and C:\A.b\x.txt give x.txt. With bDir false, any leading separator
+			// is trimmed from the relative part.
 			if (OldPath.IndexOf('.') == -1)
 				bDir = false;
 			try
@@ -620,7 +619,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					if(bDir)
 						sFilePath = objArFile.ClientLocation.Substring(OldPath.Length + 1);
 					else
-						sFilePath = objArFile.ClientLocation.Substring(OldPath.Length);
+						sFilePath = objArFile.ClientLocation.Substring(OldPath.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 
 					((ArchivalFile) arrData[iArrData]).ClientLocation = Path.Combine(NewPath,sFilePath);
 					SetTag(objArFile);
@@ -1969,6 +1968,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					if(oRAF==null)
 					{
 						objAF = CreateArchivalFile(objArchivalFile);
+						if(objAF == null)
+							return ;
 						objAF.ArchivalJobID = sArchivalJObID;
 						objAF = SetApproxDateTime(objAF);
 						_DBMgr.Create(objAF);
