@@ -2468,6 +2468,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 							lnRetValue                             =   0;
 							break;
 						}
+						continue;
 					}
 					else
 					{
