@@ -93,6 +93,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                             GC.SuppressFinalize(fsTarget);
                             intptr = IntPtr.Zero;
                         }
+                        throw;
                     }
                     fsTarget = null;
                 }
