@@ -171,7 +171,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 				ctx.nSmallFileSize = 10;
 				ctx.nSpeed = devOperationsDeviceForDisk.MaxWriteSpeed;
 				ctx.operation = operation;
-				// nMode 2 with bRaw false selects PK_SIMULATE_PLAY in BurnOnTheFly.
+				// nMode 2 with bRaw false selects PK_CREATE_ON_THE_FLY in BurnOnTheFly.
 				ctx.nMode = 2;
 				// The disc stays open so later sessions can still be appended.
 				ctx.bCloseDisk = false;
@@ -279,7 +279,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 			}
 			else if ( ctx.nMode == 2 )
 			{
-				dataCD.WriteMethod =  WriteMethod.PK_SIMULATE_PLAY;
+				dataCD.WriteMethod =  WriteMethod.PK_CREATE_ON_THE_FLY;
 			}
 			else
 			{
@@ -616,7 +616,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 			// Only a file that is 100 percent written is reported, once per file.
 			if (e.PercentWritten == 100)
 			{				
-				string sArchivalLocation  = Path.Combine(Convert.ToString(_driveLetter) + Path.VolumeSeparatorChar, _archivalSet.ArchivalSetName);
+				string sArchivalLocation  = Path.Combine(Convert.ToString(_driveLetter) + Path.VolumeSeparatorChar + Path.DirectorySeparatorChar, _archivalSet.ArchivalSetName);
 				if (OnFileWritten!=null)
 				{					
 					OnFileWritten(this,new FileWrittenEventArgs(e.FileName, sArchivalLocation));
@@ -652,6 +652,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 		public void BeginWrite(object State)
 		{
 			bool bEraseMedia = (bool)State;
+			bContinue = true;
 			RunOperation(Operations.BurnOnTheFly, bEraseMedia);
 		}
 
