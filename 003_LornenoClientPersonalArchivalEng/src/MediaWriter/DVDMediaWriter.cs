@@ -378,17 +378,19 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 				}
 				catch (System.Exception)
 				{
+					burnResult = false;
 				}
 				
 
 				// NoFilesFound with a previous layout loaded means nothing new fit or remained.
 				// The write is retried once with LoadTrackLayout at 0, since a second NoFilesFound
 				// at 0 leaves the loop.
-				if (burnResult || dataCD.LastError != DataDiscError.NoFilesFound)
+				if (burnResult || dataCD.LastError != DataDiscError.NoFilesFound || prevTrackNumber == 0)
 					break;
 
 				// no additional files found , maybe all additional files is too big
 				dataCD.LoadTrackLayout = 0;
+				prevTrackNumber = 0;
 			}		
 			
 			if (!burnResult)
@@ -662,7 +664,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
                 {
                     // The reported target is the drive root joined with the set name, the same for
                     // every file.
-                    string argFilePath = Path.Combine(Convert.ToString(_driveLetter) + System.IO.Path.VolumeSeparatorChar, _archivalSet.ArchivalSetName);
+                    string argFilePath = Path.Combine(Convert.ToString(_driveLetter) + System.IO.Path.VolumeSeparatorChar + System.IO.Path.DirectorySeparatorChar, _archivalSet.ArchivalSetName);
                     this.OnFileWritten(this, new FileWrittenEventArgs(e.FileName, argFilePath));
                 }
             }
@@ -787,6 +789,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 			{
 			
 				bool bEraseMedia = (bool)State;
+				bContinue = true;
 				this.RunOperation(Operations.BurnOnTheFly, bEraseMedia);
 			}
 		}		
@@ -839,9 +842,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 				}
 			}
 
-			// Runs even when no drive matched, in which case nDevice keeps its earlier value (0 on
-			// a new instance).
-			CheckIsCDorDVD(strDestLocation);
+			// Runs only when a drive matched.
+			if (bRet)
+				CheckIsCDorDVD(strDestLocation);
 			return bRet;
 		}
 	}
