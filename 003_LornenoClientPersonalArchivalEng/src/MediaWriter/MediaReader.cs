@@ -17,6 +17,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 		private long _fileSize;
 		private FileStream _fileStream;
 		private byte[] buffer;
+		private IAsyncResult _pendingRead;
 		
 		public MediaReader(int chunkSize)
 		{
@@ -36,6 +37,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 				{
 					ReadError(this,new ReadErrorEventArgs(ex.Message) );
 				}
+				return null;
 			}
 			_fileSize = this._fileStream.Length;
 			this._chunkNumber = 0;
@@ -51,11 +53,16 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 			if(_fileStream != null)
 			{
 
-				if(fileOffSet > this._fileSize)
+				if(fileOffSet >= this._fileSize)
 				{
 					_fileStream.Close();
 					_fileStream = null;
 					return false;
+				}
+				if(this._pendingRead != null)
+				{
+					this._pendingRead.AsyncWaitHandle.WaitOne();
+					this._pendingRead = null;
 				}
 				chunk = this.buffer;
 				BufferNextChunk();
@@ -73,7 +80,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 			{
 				buffer = new byte[this._chunkSize];
 				AsyncCallback asyncRead = new AsyncCallback(this.ReadCallBack);
-				this._fileStream.BeginRead(buffer,0,this._chunkSize,asyncRead,null);
+				this._pendingRead = this._fileStream.BeginRead(buffer,0,this._chunkSize,asyncRead,null);
 			}
 		}
 
