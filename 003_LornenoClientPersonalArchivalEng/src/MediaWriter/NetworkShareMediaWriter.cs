@@ -131,9 +131,16 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 					WriteArchivalSetInfo( strArchivalDirectoryPath
 						, objArchivalSetInfo[(string)enumArchivalDirectories.Current]);
 				}
-				catch(PathTooLongException)
+				catch(PathTooLongException ex)
 				{
 					// Need to handle it to make , dynamic contained archive and actual writing as different flows
+					System.Diagnostics.Trace.WriteLine (ex.Message);
+					if(OnFileWriteError != null)
+					{
+						OnFileWriteError(this 
+							,new ArchivalFileWriteErrorEventArg(Path.Combine(strArchivalDirectoryPath
+							,(string)enumArchivalDirectories.Current),ex));
+					}
 				}
 			}
 
