@@ -240,7 +240,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					if(File.Exists(Location))
 					{
 						Location objLocation = new Location(Location);
-						if(objLocation.Path.ToLower().StartsWith(objExcludedLocation.Path.ToLower()))																														
+						string strExcludedPath = objExcludedLocation.Path.ToLower().TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+						string strFilePath = objLocation.Path.ToLower();
+						if(strFilePath == strExcludedPath || strFilePath.StartsWith(strExcludedPath + Path.DirectorySeparatorChar))
 							return true;														
 					}
 				}
