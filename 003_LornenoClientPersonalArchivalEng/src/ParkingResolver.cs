@@ -478,7 +478,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			// Empty or null locations throw rather than returning false, which aborts resolution
 			// of this file.
 			if(watchLocation == null || watchLocation == string.Empty || watchLocation.Length==0)			
-				throw new ArgumentException(ERR_ARCHIVEFILE_INVALIDCLIENTLOCATION) ;
+				throw new InvalidArchivalFileException(ERR_ARCHIVEFILE_INVALIDCLIENTLOCATION) ;
 
 			// Check if the client File System is valid for enlisting the 
 			// file for archival purpose and the client location is underwritten
