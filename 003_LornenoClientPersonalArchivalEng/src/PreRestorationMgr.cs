@@ -200,8 +200,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					// objAH is null and the whole call fails.
 					ArchivalJobHistoryInfo objAH = (ArchivalJobHistoryInfo)htArchivalJobHistory[objArchivalFile.ServerLocation];
 					objAH.ArchivalSetWriteTime = GetDateTimeUptoSeconds(objArchivalFile.ArchivalSetWriteTime);
-					// Files are grouped by archival set: normal sets are keyed by write time
-					// truncated to whole seconds, compressed sets by server location. The index
+					// Files are grouped by archival set: normal sets are keyed by write time,
+					// compressed sets by server location. The index
 					// file is read only the first time a set is seen. Later files of the same set
 					// reuse the entry found below.
 					if(_htNormalArchivalHistoryInfo[objArchivalFile.ArchivalSetWriteTime] ==null && _htCompressedArchivalHistoryInfo[objArchivalFile.ServerLocation]==null)
@@ -233,7 +233,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 								}
 								else
 								{
-									_htNormalArchivalHistoryInfo[objAH.ArchivalSetWriteTime] = objAHI;
+									_htNormalArchivalHistoryInfo[objArchivalFile.ArchivalSetWriteTime] = objAHI;
 								}
 							}
 						}
