@@ -581,9 +581,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					dblTimeToChange = this.GetTimeForNextIncrementalArchival(strArchivalJobID,objIncrementalRecurrencePattern);
 					//change the timers duration
 					dtArchivalTime = DateTime.Now.AddMilliseconds(dblTimeToChange+5000);
-					// The due time is cast to int milliseconds, so the timer overload taking an
-					// int is used here.
-					objTimer.Change((int)dblTimeToChange,-1);
+					// The due time is cast to long milliseconds, so the timer overload taking a
+					// long is used here.
+					objTimer.Change((long)dblTimeToChange,-1);
 					htJobRecurrenceInfo[NEXTINCREMENTALARCHIVALTIME] = dtArchivalTime;
 					FireOnIncrementalArchivalScheduleDecided(this,strArchivalJobID,dtArchivalTime);
 				}
@@ -600,7 +600,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			if(htJobRecurrenceInfo != null)
 			{
 				//find timer
-				Timer objTimer = (Timer)htJobRecurrenceInfo[INCREMENTALARCHIVALTIMER];
+				Timer objTimer = (Timer)htJobRecurrenceInfo[FULLARCHIVALTIMER];
 				if(objTimer != null)
 				{
 					//calculate duration for this timer to tick again
@@ -611,7 +611,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					dblTimeToChange = this.GetTimeForNextFullArchival(objRecurrencePattern);
 					//change the timers duration
 					dtArchivalTime = DateTime.Now.AddMilliseconds(dblTimeToChange+5000);
-					objTimer.Change((int)dblTimeToChange,-1);
+					objTimer.Change((long)dblTimeToChange,-1);
 					htJobRecurrenceInfo[NEXTFULLARCHIVALTIME] = dtArchivalTime;
 					FireOnFullArchivalScheduleDecided(this,strArchivalJobID,dtArchivalTime);
 				}
