@@ -78,7 +78,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Utility
 			string password)
 		{
 			// Runs NET USE to open a connection to the remote share root; the call blocks until
-			// the command exits and never checks its exit code, so a failed logon goes unreported.
+			// the command exits and throws if its exit code reports a failed logon.
 			Process process = new Process();
 			process.StartInfo.FileName = "NET";
 			// Quotes are stripped from each value before it is wrapped in quotes, so a value
@@ -89,6 +89,10 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Utility
 			process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 			process.Start();
 			process.WaitForExit();
+			if (process.ExitCode != 0)
+			{
+				throw new InvalidOperationException("NET USE failed with exit code " + process.ExitCode + ".");
+			}
 		}
 
 		/// <summary>
