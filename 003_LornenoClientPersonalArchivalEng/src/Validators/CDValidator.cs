@@ -100,7 +100,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators
 						nDevice = i;
 					                    
 						// Returns false when no listed writer has a matching drive letter.
-						return device.MediaIsBlank;
+						return device.MediaIsBlank || device.MediaCapacity > 0;
 					}
 				}
 				finally
