@@ -100,12 +100,14 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				{
 					BroadcastHeader LBroadcastHeader = (BroadcastHeader) 
 						Marshal.PtrToStructure(aMessage.LParam, typeof(BroadcastHeader));
-					// The header's device type is not checked before reading Volume fields; this
-					// is only meaningful when the header type is Volume.
-					Volume LVolume = (Volume) 
-						Marshal.PtrToStructure(aMessage.LParam, typeof(Volume));
-					//Mask is in fact the Drive Unit number
-					fMonitor.TriggerEvents(MetricName == DeviceEvent.Arrival, LVolume.Mask);
+					// Volume fields are read only when the header type is Volume.
+					if (LBroadcastHeader.Type == DeviceType.Volume)
+					{
+						Volume LVolume = (Volume) 
+							Marshal.PtrToStructure(aMessage.LParam, typeof(Volume));
+						//Mask is in fact the Drive Unit number
+						fMonitor.TriggerEvents(MetricName == DeviceEvent.Arrival, LVolume.Mask);
+					}
 				}
 			}
 		}
