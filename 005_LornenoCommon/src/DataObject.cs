@@ -162,9 +162,9 @@ namespace Lorneno.Common
             if (pi != null &&
                 (pi.CanWrite))
             {
-                // Enums are parsed from text, case-insensitive, before the null check, so a null
-                // Value throws here and DBNull is parsed as text.
-                if (pi.PropertyType.BaseType == typeof(System.Enum))
+                // Enums are parsed from text, case-insensitive; null and DBNull values are
+                // skipped.
+                if (pi.PropertyType.BaseType == typeof(System.Enum) && Value != DBNull.Value && Value != null)
                 {
                     pi.SetValue(this, Enum.Parse(pi.PropertyType, Value.ToString(), true), null);
                 }
@@ -275,7 +275,7 @@ namespace Lorneno.Common
                     {
                         // The same conversion rules as SetValue apply: enums parsed as text, null
                         // and DBNull skipped.
-                        if (pi[i].PropertyType.BaseType == typeof(System.Enum))
+                        if (pi[i].PropertyType.BaseType == typeof(System.Enum) && objNOP[strMappedName] != DBNull.Value && objNOP[strMappedName] != null)
                         {
                             pi[i].SetValue(this, Enum.Parse(pi[i].PropertyType, objNOP[strMappedName].ToString(), true), null);
                         }
