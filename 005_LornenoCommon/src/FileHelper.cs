@@ -105,6 +105,7 @@ namespace Lorneno.Common
             {
 		        // File.Delete throws on a read-only file, so clear the attribute with
 		        // ChangeFileAttributesToWritable first.
+		        ChangeFileAttributesToWritable(FilePath);
 		        File.Delete(FilePath);
 			}	        
 	    }
