@@ -232,7 +232,7 @@ namespace Lorneno.Common
 		public LornenoServerException(string errorCodeName, string errorCode, string errorMessage, string details, Exception ex) : this(errorMessage, new Exception(details, ex), errorCode, null, false, null)
 		{
 			this._errorCodeName = errorCodeName;
-			this._errorMessage = details;
+			this._errorMessage = errorMessage;
 			this._exception = ex;
 			this._details = details;
 		}
