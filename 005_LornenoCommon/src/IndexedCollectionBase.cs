@@ -64,7 +64,20 @@ namespace Lorneno.Common
 			if(Indexers[UniquePropertyName] == null)
 			{
 				//Create entry
-				Indexers[UniquePropertyName] = new Hashtable();
+				Hashtable htNewIndexer = new Hashtable();
+				foreach (DictionaryEntry de in InnerHashtable)
+				{
+					Object PropertyValue = de.Value.GetType().GetProperty(UniquePropertyName).GetValue(de.Value, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
+					if(PropertyValue is String)
+					{
+						PropertyValue = PropertyValue.ToString().ToLower();
+					}
+					if(PropertyValue != null)
+					{
+						htNewIndexer[PropertyValue] = de.Key;
+					}
+				}
+				Indexers[UniquePropertyName] = htNewIndexer;
 			}
 			else
 			{
@@ -187,17 +200,20 @@ namespace Lorneno.Common
 					//Get the hashtable
 					Hashtable htIndexer = (Hashtable) Indexers[IndexName];
 					
-					//Get the old property value
-					Object tempOldPropertyValue = OldValue.GetType().GetProperty(IndexName).GetValue(OldValue, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
-
-					//A massage to fool the Hashtable. Lowercase only for strings.
-					Object OldPropertyValue = tempOldPropertyValue;
-					if(OldPropertyValue is String)
+					if(OldValue != null)
 					{
-						OldPropertyValue = tempOldPropertyValue.ToString().ToLower();
+						//Get the old property value
+						Object tempOldPropertyValue = OldValue.GetType().GetProperty(IndexName).GetValue(OldValue, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
+
+						//A massage to fool the Hashtable. Lowercase only for strings.
+						Object OldPropertyValue = tempOldPropertyValue;
+						if(OldPropertyValue is String)
+						{
+							OldPropertyValue = tempOldPropertyValue.ToString().ToLower();
+						}
+						//Remote the old property value
+						htIndexer.Remove(OldPropertyValue);
 					}
-					//Remote the old property value
-					htIndexer.Remove(OldPropertyValue);
 
 					//Get the new property value
 					Object tempNewPropertyValue = value.GetType().GetProperty(IndexName).GetValue(value, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
@@ -334,6 +350,10 @@ namespace Lorneno.Common
 		{
 			OnClear();
 			InnerHashtable.Clear();
+			foreach (string s in Indexers.Keys)
+			{
+				((Hashtable)Indexers[s]).Clear();
+			}
 			OnClearComplete();
 		}
 
@@ -492,6 +512,15 @@ namespace Lorneno.Common
 				//Now for the indexes
 				foreach (string IndexName in Indexers.Keys)
 				{
+					if(oldValue != null)
+					{
+						Object OldPropertyValue = oldValue.GetType().GetProperty(IndexName).GetValue(oldValue, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
+						if(OldPropertyValue is String)
+						{
+							OldPropertyValue = OldPropertyValue.ToString().ToLower();
+						}
+						((Hashtable)Indexers[IndexName]).Remove(OldPropertyValue);
+					}
 					//Get the property value: again for strings: make a lower-string (case-insensitivity)
 					Object tempPropertyValue = o.GetType().GetProperty(IndexName).GetValue(o, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
 					Object PropertyValue = tempPropertyValue;
@@ -547,6 +576,7 @@ namespace Lorneno.Common
 					{
 						//We found a match...store the primary key
 						PKValue = InnerHashtable[htIndexer[tempKey]];
+						key = htIndexer[tempKey];
 						isIndexPresent = true;
 						break; //Just in case we have already found the value
 					}
