@@ -484,14 +484,14 @@ namespace Lorneno.Server
 
 		#region Content methods interface
 		/// <summary>
-		/// Only the share's moderator ID is stamped. objMember is sent with the ID the caller gave
-		/// it.
+		/// Both the share's moderator ID and objMember's ID are stamped with this agent's member ID.
 		/// </summary>
 		public void AddContent(LornenoShare objShare, LornenoShareContent[] arrContents, LornenoShareMember objMember)
 		{
 			try 
 			{
 				objShare.ModeratorID = _strMemberID;
+				objMember.LornenoShareMemberID = _strMemberID;
 				_proxy.AddContent(objShare, arrContents, objMember);
 			}
 			catch (Exception ex)
@@ -504,8 +504,8 @@ namespace Lorneno.Server
 			try
 			{
 				objShare.ModeratorID = _strMemberID;
-				// The asynchronous form also stamps objMember with the agent's member ID, so the
-				// two forms can send different member IDs.
+				// The asynchronous form also stamps objMember with the agent's member ID, as the
+				// blocking form does.
 				objMember.LornenoShareMemberID = _strMemberID;
 				return _proxy.BeginAddContent(objShare, arrContents, objMember, new AsyncCallback(AddContentCallback), dlg);
 			}
