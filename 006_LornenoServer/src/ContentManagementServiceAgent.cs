@@ -595,6 +595,7 @@ namespace Lorneno.Server
 				compressionAgent.DeCompressBytes(attachment, ref decompressedAttachment);
 
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter deserializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				deserializer.Binder = new DataSetBinder();
 				System.IO.MemoryStream stream = new System.IO.MemoryStream(decompressedAttachment);
 				System.Data.DataSet dataSet = (System.Data.DataSet)deserializer.Deserialize(stream); 
 
@@ -607,6 +608,22 @@ namespace Lorneno.Server
 				AsyncResult res = ExceptionHelper.GetRelevantAsyncResult(ex);
 				GetLornenoFilesDSCallbackDelegate dlg = (GetLornenoFilesDSCallbackDelegate)ar.AsyncState;
 				InvokeAutoCallback(dlg, null, res);
+			}
+		}
+
+		private sealed class DataSetBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				if (typeName == "System.Data.DataSet" || typeName == "System.Data.SerializationFormat")
+				{
+					return typeof(System.Data.DataSet).Assembly.GetType(typeName, true);
+				}
+				if (typeName == "System.Version")
+				{
+					return typeof(Version);
+				}
+				throw new System.Runtime.Serialization.SerializationException(typeName);
 			}
 		}
 
