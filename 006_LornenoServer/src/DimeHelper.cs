@@ -30,7 +30,15 @@ namespace Lorneno.Server
 			// The buffer is sized from the stream length. Convert.ToInt32 throws OverflowException
 			// for a stream longer than Int32.MaxValue bytes.
 			byte[] buffer = new byte[Convert.ToInt32(att.Stream.Length)];
-			att.Stream.Read(buffer, 0, Convert.ToInt32(att.Stream.Length));
+			att.Stream.Position = 0;
+			int offset = 0;
+			while(offset < buffer.Length)
+			{
+				int read = att.Stream.Read(buffer, offset, buffer.Length - offset);
+				if(read <= 0)
+					break;
+				offset += read;
+			}
 			return buffer;
 		}
 		public static void SetAttachment(SoapContext ctxt, byte[] data, string name, string type)
