@@ -175,7 +175,14 @@ namespace Lorneno.Utility.Encryption
 			{
 				throw new FileCryptographyException(SR.ExceptionCryptographerNotCreated,FileCryptographyExceptionCode.CryptographerNotCreated);
 			}
-			this.EncryptFile(this._objCryptographer,strFileToEncrypt,strEncryptedFile,this._strCryptoProviderName,this.IsSyncEvents);
+			try
+			{
+				this.EncryptFile(this._objCryptographer,strFileToEncrypt,strEncryptedFile,this._strCryptoProviderName,this.IsSyncEvents);
+			}
+			finally
+			{
+				this._IsEncryptionStop=false;
+			}
 		}
 		
 		/// <summary>
@@ -349,8 +356,8 @@ namespace Lorneno.Utility.Encryption
 	                    objProgress.OutBytes=fsEncryptedFile.Length;
 						ThrowOnChunkEncryptEvent(this,objProgress,IsSync);						
 						// A stop counts as a failure, so the finally block deletes the partial
-						// output file. The flag is only cleared by the batch methods, so it stays
-						// set until one of them runs.
+						// output file. The flag is cleared when the single-file call or the batch
+						// method that is running ends.
 						if(this._IsEncryptionStop)
 						{
 							IsExceptionOccured=true;
@@ -759,7 +766,14 @@ namespace Lorneno.Utility.Encryption
 			{
 				throw new FileCryptographyException(SR.ExceptionCryptographerNotCreated,FileCryptographyExceptionCode.DecryptionCryptographerNotCreated);
 			}
-			this.DecryptFile(this._objCryptographer,strFileToDecrypt,strDecryptedFile,this.IsSyncEvents);
+			try
+			{
+				this.DecryptFile(this._objCryptographer,strFileToDecrypt,strDecryptedFile,this.IsSyncEvents);
+			}
+			finally
+			{
+				this._IsDecryptionStop=false;
+			}
 		}
 		
 		public IAsyncResult BeginDecryptFile(string strFileToDecrypt,string strDecryptedFile,AsyncCallback dlgCallBack,Delegate dlgExceptionCallBack)
@@ -903,7 +917,7 @@ namespace Lorneno.Utility.Encryption
 				strEncryptedFile=(string)htFilesList[strFileName];
 				try
 				{
-					this.EncryptFile(strFileName,strEncryptedFile);
+					this.EncryptFile(this._objCryptographer,strFileName,strEncryptedFile,this._strCryptoProviderName,this.IsSyncEvents);
 				}
 				catch(ArgumentNullException ex)
 				{
@@ -1106,7 +1120,7 @@ namespace Lorneno.Utility.Encryption
 				strDestFile=(string)htFileList[enm.Current];
 				try
 				{
-					this.DecryptFile(strFileToDecrypt,strDestFile);
+					this.DecryptFile(this._objCryptographer,strFileToDecrypt,strDestFile,this.IsSyncEvents);
 				}
 				catch(ArgumentNullException anEx)
 				{
