@@ -218,9 +218,15 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 					WriteArchivalSetInfo( strArchivalDirectoryPath
 						, objArchivalSetInfo[(string)enumArchivalDirectories.Current]);
 				}
-				catch(PathTooLongException)
+				catch(PathTooLongException ex)
 				{
 					// Need to handle it here, otherwise dynamic containing archive set and actually writing as different flows
+					if(OnFileWriteError != null)
+					{
+						OnFileWriteError(this 
+							,new ArchivalFileWriteErrorEventArg(Path.Combine(strArchivalDirectoryPath
+							,(string)enumArchivalDirectories.Current),ex));
+					}
 				}
 			}
 
