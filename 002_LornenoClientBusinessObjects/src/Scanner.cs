@@ -273,9 +273,11 @@ namespace Lorneno.Client.BusinessObjects
 						if(File.Exists(Location))
 						{
 							Location cmpLocation = new Location(Location);						
-							// The match is a lower-cased prefix test, so an excluded "C:\Data"
-							// also excludes "C:\Data2\a.txt".
-							if(cmpLocation.Path.ToLower().StartsWith(objLocation.Path.ToLower())) 
+							// The match is a lower-cased test on the excluded folder itself or anything
+							// beneath it, so an excluded "C:\Data" does not exclude "C:\Data2\a.txt".
+							string strExcludedPath = objLocation.Path.ToLower().TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
+							string strFilePath = cmpLocation.Path.ToLower();
+							if(strFilePath == strExcludedPath || strFilePath.StartsWith(strExcludedPath + System.IO.Path.DirectorySeparatorChar)) 
 							{														
 								return true;
 							}
