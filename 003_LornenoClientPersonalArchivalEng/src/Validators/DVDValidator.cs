@@ -90,7 +90,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators
 						_driveLetter = device.DriveLetter;
 						nDevice = i;
 						
-						return device.MediaIsBlank;
+						return device.MediaIsBlank || device.MediaCapacity > 0;
 					}
 				}
 				finally
