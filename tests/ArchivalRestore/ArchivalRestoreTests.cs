@@ -151,7 +151,7 @@ namespace Lorneno.Tests.ArchivalRestore
 		[Fact]
 		public void ACompressedSetOnADiscIsFoundAndRestored()
 		{
-			// S12: the compressed sets of a disc were kept under another key than the one they are looked up by
+			// the compressed sets of a disc were kept under another key than the one they are looked up by
 			ArchivalRestoreFixture.EmptyDisc('S');
 			string strSource = _Fixture.NewSource("dvd-src");
 			AssertArchiveAndRestoreGiveBackTheBytes(DefineJob(MediaType.MBACKARCHIVEDVDDRIVE, @"S:\", strSource, true), strSource);
@@ -207,7 +207,7 @@ namespace Lorneno.Tests.ArchivalRestore
 		[Fact]
 		public void AnExcludedExtensionIsNotOfferedAsAFilterToAdd()
 		{
-			// S13: ParkingResolver never loaded the job's exclusion filters
+			// ParkingResolver never loaded the job's exclusion filters
 			string strSource = _Fixture.NewSource("filter-src");
 			string strJobID = DefineJob(MediaType.Hard, Path.Combine(_Fixture.Root, "filter-dest"), strSource, false);
 			ExclusionFilter objExcluded = new ExclusionFilter("bak");
