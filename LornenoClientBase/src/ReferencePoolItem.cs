@@ -18,7 +18,7 @@ namespace Lorneno.Client.Base
 		private string _sReferencePoolID;
 
 		private Rank _Rank;
-		private Type _BaseType;
+		private Type _ActualType;
 		private RankDetails _RankDetails;
 		private DateTime _LastWriteTime;
 		private string _sRankID;
@@ -38,7 +38,7 @@ namespace Lorneno.Client.Base
 		/// </summary>
 		public ReferencePoolItem(Type ActualType) 
 		{
-			_BaseType = ActualType;
+			_ActualType = ActualType;
 			_RankDetails = new RankDetails();
 			_Rank = new Rank();
 			_sRankID = Guid.NewGuid().ToString();
@@ -130,7 +130,7 @@ namespace Lorneno.Client.Base
 		{
 			get 
 			{
-				return _BaseType;
+				return _ActualType;
 			}
 		}
 

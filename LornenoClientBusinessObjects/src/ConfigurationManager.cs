@@ -199,10 +199,10 @@ namespace Lorneno.Client.BusinessObjects
 				// StreamWriter on this path overwrites the whole file.
 				// FileHelper.ChangeFileAttributesToWritable runs first so a read-only attribute
 				// does not turn this into UnauthorizedAccessException.
-				StreamWriter  strReader = new StreamWriter(ConfigFilePath);
-				strReader.Write(strToWrite);
-				strReader.Flush();
-				strReader.Close();
+				StreamWriter  objWriter = new StreamWriter(ConfigFilePath);
+				objWriter.Write(strToWrite);
+				objWriter.Flush();
+				objWriter.Close();
 				
 			}
 			//Check for Unauthorized access for Folder.
@@ -285,10 +285,10 @@ namespace Lorneno.Client.BusinessObjects
 				CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 				CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
 				string strToWrite = RijndaelCryptoHelper.Encrypt(strRead,objCryptoSettings);
-				StreamWriter  strReader = new StreamWriter(ConfigFilePath);
-				strReader.Write(strToWrite);
-				strReader.Flush();
-				strReader.Close();
+				StreamWriter  objWriter = new StreamWriter(ConfigFilePath);
+				objWriter.Write(strToWrite);
+				objWriter.Flush();
+				objWriter.Close();
 
                 //Converting back the config object with UTC time
                 // save it in config object
@@ -1022,10 +1022,10 @@ namespace Lorneno.Client.BusinessObjects
 				CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 				CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
 				string strToWrite = RijndaelCryptoHelper.Encrypt(strRead,objCryptoSettings);
-				StreamWriter  strReader = new StreamWriter(strConfigFilePath);
-				strReader.Write(strToWrite);
-				strReader.Flush();
-				strReader.Close();
+				StreamWriter  objWriter = new StreamWriter(strConfigFilePath);
+				objWriter.Write(strToWrite);
+				objWriter.Flush();
+				objWriter.Close();
 				
 				XmlStream.Close();
 			}
@@ -1108,10 +1108,10 @@ namespace Lorneno.Client.BusinessObjects
 				CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
 				CryptoSettings objCryptoSettings = objCryptoGenerator.GetConfigurationCryptoSettings();
 				string strToWrite = RijndaelCryptoHelper.Encrypt(strRead,objCryptoSettings);
-				StreamWriter  strReader = new StreamWriter(strConfigFilePath);
-				strReader.Write(strToWrite);
-				strReader.Flush();
-				strReader.Close();
+				StreamWriter  objWriter = new StreamWriter(strConfigFilePath);
+				objWriter.Write(strToWrite);
+				objWriter.Flush();
+				objWriter.Close();
 				
 			}
 				//Check for Unauthorized access for Folder.

@@ -203,12 +203,12 @@ namespace Lorneno.Client.BusinessObjects
 		private void Scavenge(object obj)
 		{
 			ArrayList arrTemp = new ArrayList();
-			string sFileName = Path.GetDirectoryName(_FileName);
+			string sDirectory = Path.GetDirectoryName(_FileName);
 			string sName = Path.GetFileName(_FileName);
 			string sInsert = "_".ToLower();
 			string sBulkInsert = ".Bulk".ToLower();
 			string sHeadBulkInsert = Path.GetFileName(_FileName).ToLower();
-			DirectoryInfo di = new DirectoryInfo(sFileName);
+			DirectoryInfo di = new DirectoryInfo(sDirectory);
 			
 			FileInfo[] fis = di.GetFiles(sName + "*");
 			Array.Sort(fis, new DateComparer(DateComparer.SortOrder.Ascending) );

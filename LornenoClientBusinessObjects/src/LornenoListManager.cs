@@ -1526,8 +1526,7 @@ namespace Lorneno.Client.BusinessObjects
 						{
 							if (tmpAF.Created == fInfo.CreationTime.ToUniversalTime())
 							{
-								LornenoFile					oClone = tmpAF;
-								return oClone;
+								return tmpAF;
 							}
 						}
 					}
@@ -1589,8 +1588,7 @@ namespace Lorneno.Client.BusinessObjects
 							{
 								if (tmpAF.Created == fInfo.CreationTime.ToUniversalTime())
 								{
-									LornenoFile						oClone = tmpAF;
-									return oClone;
+									return tmpAF;
 								}
 							}
 						}

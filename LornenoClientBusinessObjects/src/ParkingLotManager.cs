@@ -471,7 +471,7 @@ namespace  Lorneno.Client.BusinessObjects
 			// The pool budget is Size percent of the catalogue total. For example, Size 20 with
 			// 5,000,000 in total gives 1,000,000. The int is widened to long before the multiply,
 			// so the product does not overflow int.
-			long lDataToBeAdded = iRefPoolSize * lTotalData / 100;
+			long lMaxRefPoolSize = iRefPoolSize * lTotalData / 100;
 			
 			string strRefPoolLocn  = Lorneno.Common.Helper.GetReferencePoolDefaultPath();
 			
@@ -479,7 +479,7 @@ namespace  Lorneno.Client.BusinessObjects
 			
 			try
 			{
-				objARP = ArbussingReferencePool.CreateArbussingReferencePool(strRefPoolLocn, lDataToBeAdded);
+				objARP = ArbussingReferencePool.CreateArbussingReferencePool(strRefPoolLocn, lMaxRefPoolSize);
 				objARP.Load();
 			}
 			catch (Exception )

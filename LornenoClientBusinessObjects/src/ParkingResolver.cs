@@ -468,17 +468,17 @@ namespace Lorneno.Client.BusinessObjects
 				throw new ConfigWLNotFoundException("Error: Watch location not initialized in the configuration file.");
 			}
 
-			bool bItIsAPath=false;
+			bool bIsFile=false;
 
 			if(Path.HasExtension(path))
 			{
-				bItIsAPath=true;
+				bIsFile=true;
 			}
 
 			for(int i=0;i<objConfigWatchLocations.Length;i++)
 			{
 				// Check whether path is a watchlocation or a physical path
-				if(bItIsAPath)
+				if(bIsFile)
 				{
 					if(MendYourWays(path)==MendYourWays(objConfigWatchLocations[i].Path))
 						return true;

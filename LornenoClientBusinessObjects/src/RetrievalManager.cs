@@ -573,7 +573,7 @@ namespace Lorneno.Client.BusinessObjects
                     FireOnStop();
                     return;
                 }
-                byte[] retVal = objChunk.Data;
+                byte[] arrChunkData = objChunk.Data;
                 ConfigRetrieval objConfigRetrieval = objConfigMgr.GetRetrievalConfiguration();
                 // Restores the configured chunk size, which Retrieve may have reduced for the
                 // previous chunk.
@@ -599,7 +599,7 @@ namespace Lorneno.Client.BusinessObjects
                 {
                     // The chunk is appended at the current position, which advances the offset
                     // used by the next request.
-                    fs.Write(retVal, 0, retVal.Length);
+                    fs.Write(arrChunkData, 0, arrChunkData.Length);
                     if (OnRetrieveProgress != null)
                         FireOnRetrieveProgress(objAF);
                     Retrieve(objAF);
@@ -775,10 +775,10 @@ namespace Lorneno.Client.BusinessObjects
             #region File Restoration
             try
             {
-                string strUserLocation = Path.GetExtension(objAF.ClientLocation);
+                string strExtension = Path.GetExtension(objAF.ClientLocation);
                 // Only files whose extension is in the configured filter list are added to or
                 // updated in the local file list; other files are only copied back.
-                bool IsFilteredFile = IsPersistedFilter(strUserLocation);
+                bool IsFilteredFile = IsPersistedFilter(strExtension);
                 objAF.FileState = LornenoFileState.Active;
                 if (IsFilteredFile)
                 {

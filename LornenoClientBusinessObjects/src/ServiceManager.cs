@@ -358,10 +358,10 @@ namespace Lorneno.Client.BusinessObjects
 
 		#region Fire methods
 
-		private void FireOnGetMemberShip(MemberShipStatus enMemberShipHandler)
+		private void FireOnGetMemberShip(MemberShipStatus enMemberShipStatus)
 		{						
 			MemberShipStatusHandler _OnGetMemberShip = ServiceManager.OnGetMemberShipStatus;
-			this.ProcessDelegate( _OnGetMemberShip, enMemberShipHandler);			
+			this.ProcessDelegate( _OnGetMemberShip, enMemberShipStatus);			
 		}		
 
 		private void FireOnRetrieveCourieredFiles(Lorneno.Client.Base.LornenoFile[] arrLornenoFiles)

@@ -655,11 +655,11 @@ namespace Lorneno.Client.BusinessObjects
 		
 		#region filter related
 
-		private bool HasValidExtension(string fltr)
+		private bool HasValidExtension(string strPath)
 		{
 			// The extension is matched lower-case and without its dot, so "Report.TXT" is looked
 			// up as "txt". A name without an extension is looked up as an empty string.
-			return _WatchInfo.ContainFilter(System.IO.Path.GetExtension(fltr).ToLower().Trim('.'));
+			return _WatchInfo.ContainFilter(System.IO.Path.GetExtension(strPath).ToLower().Trim('.'));
 		}
 		#endregion
 		

@@ -154,11 +154,11 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 oCredential.ArchivalMediaID = sArchivalMediaID;
 
                 // The query filters on ArchivalMediaID alone, not on the credential's own id.
-                string[] arrArchivalMediaCredentialsID = new string[] { "ArchivalMediaID" };
+                string[] arrArchivalMediaID = new string[] { "ArchivalMediaID" };
 
                 // The first matching credential is returned. If a media has several credential
                 // rows, the rest are ignored.
-                DataObject[] ds = _DBMgr.ReadRange(oCredential, arrArchivalMediaCredentialsID, QueryType.Unknown, false);
+                DataObject[] ds = _DBMgr.ReadRange(oCredential, arrArchivalMediaID, QueryType.Unknown, false);
                 if (ds != null && ds.Length != 0)
                     return ds[0] as ArchivalMediaCredential;
             }
@@ -658,9 +658,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                 ArchivalJobHistory oArchivalJobHistory = new ArchivalJobHistory();
                 oArchivalJobHistory.ArchivalJobID = sArchivalJobID;
 
-                string[] arrArchivalJobHistoryID = new string[] { "ArchivalJobID" };
+                string[] arrArchivalJobID = new string[] { "ArchivalJobID" };
 
-                DataObject[] ds = _DBMgr.ReadRange(oArchivalJobHistory, arrArchivalJobHistoryID, QueryType.Unknown, false);
+                DataObject[] ds = _DBMgr.ReadRange(oArchivalJobHistory, arrArchivalJobID, QueryType.Unknown, false);
                 if (ds != null && ds.Length != 0)
                 {
                     for (int i = 0; i < ds.Length; i++)
@@ -690,11 +690,11 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             // returned wins.
             oArchivalJobHistory.ArchivalSetWriteTime = dtArchivalSetTime;
 
-            string[] arrArchivalJobHistoryID = new string[] { "ArchivalSetWriteTime" };
+            string[] arrArchivalSetWriteTime = new string[] { "ArchivalSetWriteTime" };
 
             try
             {
-                DataObject[] ds = _DBMgr.ReadRange(oArchivalJobHistory, arrArchivalJobHistoryID, QueryType.Unknown, false);
+                DataObject[] ds = _DBMgr.ReadRange(oArchivalJobHistory, arrArchivalSetWriteTime, QueryType.Unknown, false);
                 if (ds != null && ds.Length != 0)
                     return ds[0] as ArchivalJobHistory;
             }
@@ -1478,13 +1478,13 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
             // This is not cached, unlike the source locations. Every call reads the database.
             ExclusionLocations objExeclution = new ExclusionLocations();
-            ExclusionLocation oSLSearch = new ExclusionLocation();
-            oSLSearch.ArchivalJobID = sArchivalJobID;
+            ExclusionLocation oELSearch = new ExclusionLocation();
+            oELSearch.ArchivalJobID = sArchivalJobID;
             string[] arrArchivalJobID = new string[] { "ArchivalJobID" };
 
             try
             {
-                DataObject[] ds = _DBMgr.ReadRange(oSLSearch, arrArchivalJobID, QueryType.Unknown, false);
+                DataObject[] ds = _DBMgr.ReadRange(oELSearch, arrArchivalJobID, QueryType.Unknown, false);
                 if (ds != null && ds.Length != 0)
                 {
                     for (int i = 0; i < ds.Length; i++)

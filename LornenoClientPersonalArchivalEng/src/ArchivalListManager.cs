@@ -897,16 +897,15 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			return oRAFs;
 		}
 		/// <summary>
-		/// Despite the parameter name, the filter is on ArchivalJobID. Returns null when nothing
-		/// matches.
+		/// The filter is on ArchivalJobID. Returns null when nothing matches.
 		/// </summary>
-		public RecycleArchivalFiles GetRecycleArchivalFiles(string  sArchivalFileID)
+		public RecycleArchivalFiles GetRecycleArchivalFiles(string  sArchivalJobID)
 		{
 			
 			try
 			{
 				RecycleArchivalFile objRA = new RecycleArchivalFile();
-				objRA.ArchivalJobID = sArchivalFileID;
+				objRA.ArchivalJobID = sArchivalJobID;
 				string[] Parameters = new string[]{"ArchivalJobID"};
 				DataObject[] arrData = _DBMgr.ReadRange(objRA, Parameters, QueryType.AND, false);
 
@@ -2277,13 +2276,13 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		/// <param name="sender"></param>
 		public void FireOnDataChanged(object sender)
 		{
-			// Despite its name, this value is the unarchived size: total minus archived. The
+			// This value is the unarchived size: total minus archived. The
 			// modified size is always sent as 0.
-			long lnArchived = _TotalSize - _ArchivedSize;
+			long lnUnArchived = _TotalSize - _ArchivedSize;
 			long lnModified = 0;
 			if(OnDataChange!=null)
 			{
-				ProcessDelegate(OnDataChange,this,_TotalSize,_ArchivedSize,lnArchived,lnModified, _TotalNumberOfFiles);
+				ProcessDelegate(OnDataChange,this,_TotalSize,_ArchivedSize,lnUnArchived,lnModified, _TotalNumberOfFiles);
 			}
 		}
 

@@ -2766,7 +2766,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			}
 			else
 			{	
-				objTempSetInfo                             =    CreateArchivalSetInfo2 (htFiles, strArchivalLocation, strParentDirName, strMasterFileDirectoryName, out lnSize, dtArchivalSetWriteTime, isEncryptionRequired);
+				objTempSetInfo                             =    CreateArchivalSetInfo (htFiles, strArchivalLocation, strParentDirName, strMasterFileDirectoryName, out lnSize, dtArchivalSetWriteTime, isEncryptionRequired);
 			}
 
 			if((objArchivalMedia.ArchivalMediaType == MediaType.MBACKARCHIVEDRIVE) || (objArchivalMedia.ArchivalMediaType == MediaType.MBACKARCHIVEDVDDRIVE))
@@ -2896,7 +2896,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			return objRetValueString.ToString();
 		}
 
-		private ArchivalSetInfo CreateArchivalSetInfo2(Hashtable htFiles, string strArchivalLocation,
+		private ArchivalSetInfo CreateArchivalSetInfo(Hashtable htFiles, string strArchivalLocation,
 			string strParentDirectory, string strMasterFileDirectoryName,
 			out long lnTotalSize, DateTime dtArchivalSetWriteTime, bool isEncryptionRequired)
 		{

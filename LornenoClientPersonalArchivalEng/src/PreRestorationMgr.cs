@@ -11,7 +11,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 	{
 		#region [EventRegion]
 
-		private static RestorationProcessStateChangedHandler ch;
+		private static RestorationProcessStateChangedHandler _dlgPreRestorationStateChanged;
 		public static   event RestorationProcessStateChangedHandler onPreRestorationStateChanged
 		{
 			// Synchronized on a static accessor locks on the type, so adding and removing handlers
@@ -19,12 +19,12 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				ch += value;
+				_dlgPreRestorationStateChanged += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				ch -= value;
+				_dlgPreRestorationStateChanged -= value;
 			}
 		}
 
@@ -451,7 +451,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 		private static void FireOnPreRestorationStateChanged(Object sender, RestorationState oRestorationState)
 		{
 			RestorationProcessStateEventArgs objRestorationProcessStateEventArgs = new RestorationProcessStateEventArgs(oRestorationState);
-			ProcessDelegate(ch, sender, objRestorationProcessStateEventArgs);
+			ProcessDelegate(_dlgPreRestorationStateChanged, sender, objRestorationProcessStateEventArgs);
 		}
 		
 		private static void InvokeDelegate(Delegate del, object[] args)

@@ -79,11 +79,11 @@ namespace Lorneno.Server
 
 			//Setting the returning address 
 			string strAddress = ConfigurationSettings.AppSettings["CollaborationServiceReturningAddress"];
-			CryptoSettingsGenerator objectgt = new CryptoSettingsGenerator();
-			CryptoSettings objeditedText = objectgt.GetGeneralCryptoSettings();
+			CryptoSettingsGenerator objCryptoGenerator = new CryptoSettingsGenerator();
+			CryptoSettings objCryptoSettings = objCryptoGenerator.GetGeneralCryptoSettings();
 			// The stored setting is kept encrypted. It is decrypted with the general crypto
 			// settings before use, so the config value must be produced with the same settings.
-			string strActualAddress = RijndaelCryptoHelper.Decrypt(strAddress,objeditedText);
+			string strActualAddress = RijndaelCryptoHelper.Decrypt(strAddress,objCryptoSettings);
 			// The reply address is the decrypted config value, while the destination stays the
 			// service URL. A config value that is not a valid absolute URI makes the Uri
 			// constructor throw, so construction fails.

@@ -55,8 +55,8 @@ namespace Lorneno.Server
 			
 			CryptoSettingsGenerator cryptoSettingsGenerator = new CryptoSettingsGenerator();
 			CryptoSettings generalCryptoSettings = cryptoSettingsGenerator.GetGeneralCryptoSettings();
-			string basebackAddress = RijndaelCryptoHelper.Decrypt(serverReturningAddress, generalCryptoSettings);
-			_proxy.Destination = new EndpointReference(new Uri(url), new Uri(basebackAddress));
+			string returningAddress = RijndaelCryptoHelper.Decrypt(serverReturningAddress, generalCryptoSettings);
+			_proxy.Destination = new EndpointReference(new Uri(url), new Uri(returningAddress));
 		}
 
 		public Lorneno.Server.ContentManagementService.LornenoFile ContentLorneno(Lorneno.Server.ContentManagementService.LornenoFile objAF, Lorneno.Server.ContentManagementService.Content objContent, byte[] data)

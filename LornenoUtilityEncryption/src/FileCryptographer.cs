@@ -619,10 +619,10 @@ namespace Lorneno.Utility.Encryption
 						{
 							arrDecryptedData=objCryptographer.DecryptSymmetricWithState(arrFileDataInBytes);
 						}
-						catch(CryptographicException cexEncryptionException)
+						catch(CryptographicException cexDecryptionException)
 						{
 							IsExceptionOccured=true;
-							throw cexEncryptionException;
+							throw cexDecryptionException;
 						}
 						try
 						{
@@ -783,16 +783,16 @@ namespace Lorneno.Utility.Encryption
 
 		public void EndDecryptFile(IAsyncResult asc)
 		{
-			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncDecrypt objAsyncEncrypt=null;
+			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncDecrypt objAsyncDecrypt=null;
 			try
 			{
-				objAsyncEncrypt=(AsyncDecrypt)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
+				objAsyncDecrypt=(AsyncDecrypt)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
 			}
 			catch(InvalidCastException ex)
 			{
 				throw new FileCryptographyException(SR.ExceptionInvalidCast,ex,FileCryptographyExceptionCode.InvalidCastException);
 			}
-			if(objAsyncEncrypt!=null)
+			if(objAsyncDecrypt!=null)
 			{
 				if(asc.IsCompleted==false)
 				{
@@ -800,13 +800,13 @@ namespace Lorneno.Utility.Encryption
 				}
 				if(this.ExceptionCallback==null)
 				{
-					objAsyncEncrypt.EndInvoke(asc);
+					objAsyncDecrypt.EndInvoke(asc);
 				}
 				else
 				{					
 					try
 					{
-						objAsyncEncrypt.EndInvoke(asc);
+						objAsyncDecrypt.EndInvoke(asc);
 					}
 					catch(Exception ex)
 					{
@@ -830,15 +830,15 @@ namespace Lorneno.Utility.Encryption
 			byte[] arrBytes=new byte[4];
 			int j=0;
 			byte byModulus=0;
-			byte byMinus=0;
+			byte byBitWeight=0;
 			byte i=0;
 			int iDecrement=3;
 			while(iSize!=0)
 			{
 				byModulus=(byte)(iSize%2);
 				iSize/=2;
-				byMinus=(byte)Math.Pow(2,j);
-				i += ((byte)(byMinus*byModulus));		
+				byBitWeight=(byte)Math.Pow(2,j);
+				i += ((byte)(byBitWeight*byModulus));		
 				j += 1 ;
 				if(j==8)
 				{
@@ -868,7 +868,7 @@ namespace Lorneno.Utility.Encryption
 			int iSize=0;
 			int j=0;
 			int iBitPosition=0;
-			int Minus=0;
+			int iBitWeight=0;
 			byte i=0;
 			for(int k=arrBytes.Length-1;k>=0;k--)
 			{
@@ -877,8 +877,8 @@ namespace Lorneno.Utility.Encryption
 				{
 					i=(byte)(j%2);
 					j /=2;
-					Minus=(int)Math.Pow(2,iBitPosition);			
-					iSize += ((Minus*i));
+					iBitWeight=(int)Math.Pow(2,iBitPosition);			
+					iSize += ((iBitWeight*i));
 					iBitPosition += 1 ;
 				}
 				// Resets the bit weight to the next byte boundary, since the inner loop stops at
@@ -1237,16 +1237,16 @@ namespace Lorneno.Utility.Encryption
 
 		public Hashtable EndDecryptFiles(IAsyncResult asc)
 		{
-			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncMultipleFiles objAsyncEncrypt=null;Hashtable htEncryptedFiles=null;
+			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncMultipleFiles objAsyncDecrypt=null;Hashtable htNotDecryptedFiles=null;
 			try
 			{
-				objAsyncEncrypt=(AsyncMultipleFiles)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
+				objAsyncDecrypt=(AsyncMultipleFiles)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
 			}
 			catch(InvalidCastException ex)
 			{
 				throw new FileCryptographyException(SR.ExceptionInvalidCast,ex,FileCryptographyExceptionCode.InvalidCastException);
 			}
-			if(objAsyncEncrypt!=null)
+			if(objAsyncDecrypt!=null)
 			{
 				if(asc.IsCompleted==false)
 				{
@@ -1254,13 +1254,13 @@ namespace Lorneno.Utility.Encryption
 				}
 				if(this.ExceptionCallback==null)
 				{
-					htEncryptedFiles=objAsyncEncrypt.EndInvoke(asc);
+					htNotDecryptedFiles=objAsyncDecrypt.EndInvoke(asc);
 				}
 				else
 				{					
 					try
 					{
-						htEncryptedFiles=objAsyncEncrypt.EndInvoke(asc);
+						htNotDecryptedFiles=objAsyncDecrypt.EndInvoke(asc);
 					}
 					catch(Exception ex)
 					{
@@ -1272,7 +1272,7 @@ namespace Lorneno.Utility.Encryption
 			{
 				throw new FileCryptographyException(SR.ExceptionInvalidCast,FileCryptographyExceptionCode.InvalidCastException);
 			}
-			return htEncryptedFiles;
+			return htNotDecryptedFiles;
 		}		
 		#endregion
 

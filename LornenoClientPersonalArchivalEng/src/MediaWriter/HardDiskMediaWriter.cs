@@ -50,9 +50,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 		#endregion
 
 		#region IMediaWriter Members
-		public void AddLocation(ArchivalSet archivalFiles)
+		public void AddLocation(ArchivalSet archivalSet)
 		{
-			_objArchivalSet = archivalFiles;
+			_objArchivalSet = archivalSet;
 		}
 
 		/// <summary>

@@ -273,9 +273,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 
 		#region IMediaWriter Members
 
-		public void AddLocation(ArchivalSet archivalFiles)
+		public void AddLocation(ArchivalSet archivalSet)
 		{
-			objArchivalSet = archivalFiles;
+			objArchivalSet = archivalSet;
 		}
 
 		public void BeginWrite(object State)

@@ -72,20 +72,20 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.Validators
 		{
 			this.strDestinationPath = destPath;
 
-			int Description = 0;
-			bool Value;
+			int iConnectionFlags = 0;
+			bool bIsConnected;
 			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
 			{
-				Value = Win32Interop.InternetGetConnectedState(ref Description, 0);
+				bIsConnected = Win32Interop.InternetGetConnectedState(ref iConnectionFlags, 0);
 				//to retry the connection if not connected
-				Value = Win32Interop.InternetGetConnectedState(ref Description, 0);
+				bIsConnected = Win32Interop.InternetGetConnectedState(ref iConnectionFlags, 0);
 			}
 			else
 			{
 				// wininet is Windows only; elsewhere the share is a mounted folder
-				Value = NetworkInterface.GetIsNetworkAvailable();
+				bIsConnected = NetworkInterface.GetIsNetworkAvailable();
 			}
-			if(!Value)
+			if(!bIsConnected)
 			{
 				throw new NetworkDisconnectionException("Connection was disabled to Local Network");
 			}
