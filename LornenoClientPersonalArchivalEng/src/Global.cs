@@ -3,7 +3,7 @@ using Lorneno.Client.PersonalArchivalEngine.Base;
 
 namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 {
-    #region "Temporarily Workaround : CR000172 Import/Archive status should be correct when Personal Archival Engine is down"
+    #region "Temporarily Workaround : Import/Archive status should be correct when Personal Archival Engine is down"
 
     /// <summary>
     /// Passes one recycled file to listeners; the reference is stored as given, not copied.
