@@ -1233,7 +1233,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				catch (FileCryptographyException fcrex)
 				{
 					LogError (fcrex, "ArchivalManager, EncryptionCallBack", objArchivalJobManager);
-					if (fcrex.ErrorCode == 2032)
+					if (fcrex.ErrorCode == FileCryptographyExceptionCode.DiskSpaceFull)
 					{
 						CleanUpTemporaryFiles (htFilesToEncrypt, false);
 						if (objArchivalFileTemp == null)

@@ -186,9 +186,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if (objTimer != null)
 			{			
-				// Change(-1,-1) stops the timer before Dispose so it cannot be rearmed. -1 is
-				// Timeout.Infinite.
-				objTimer.Change(-1,-1);
+				// Change(Timeout.Infinite,Timeout.Infinite) stops the timer before Dispose so it cannot
+				// be rearmed.
+				objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 				objTimer.Dispose();
 				objTimer=null;
 			}		
@@ -198,9 +198,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			DateTime dtArchivalTime = DateTime.Now.AddMilliseconds(lReminderTime + 5000);
 			htJobRecurrenceInfo[NEXTFULLARCHIVALTIME]=dtArchivalTime;					
 			System.Threading.TimerCallback timerDelegate = new TimerCallback(this.OnFullArchivalReminder);            
-			// A period of -1 makes the timer one-shot. A new timer has to be created or changed
+			// A period of Timeout.Infinite makes the timer one-shot. A new timer has to be created or changed
 			// for every later run.
-			objTimer = new Timer(timerDelegate,strArchivalJobID,lReminderTime,-1);
+			objTimer = new Timer(timerDelegate,strArchivalJobID,lReminderTime,Timeout.Infinite);
 			htJobRecurrenceInfo[FULLARCHIVALTIMER]=objTimer;					
 			FireOnFullArchivalScheduleDecided(this,strArchivalJobID,dtArchivalTime);
 		}
@@ -220,14 +220,14 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if (objTimer != null)
 			{			
-				objTimer.Change(-1,-1);
+				objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 				objTimer.Dispose();
 				objTimer=null;
 			}
 			DateTime dtArchivalTime = DateTime.Now.AddMilliseconds(lReminderTime + 5000);
 			htJobRecurrenceInfo[NEXTINCREMENTALARCHIVALTIME]=dtArchivalTime;						
 			System.Threading.TimerCallback timerDelegate = new TimerCallback(this.OnIncrementArchivalReminder);            
-			objTimer = new Timer(timerDelegate,strArchivalJobID,lReminderTime,-1);
+			objTimer = new Timer(timerDelegate,strArchivalJobID,lReminderTime,Timeout.Infinite);
 			htJobRecurrenceInfo[INCREMENTALARCHIVALTIMER]=objTimer;		
 			FireOnIncrementalArchivalScheduleDecided(this,strArchivalJobID,dtArchivalTime);
 		}
@@ -247,7 +247,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				htJobRecurrenceInfo[FULLARCHIVALTIMER] = null;
 				if (objTimer != null)				
 				{			
-					objTimer.Change(-1,-1);
+					objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 					objTimer.Dispose();
 					objTimer=null;
 				}		
@@ -265,7 +265,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				
 				if (objTimer != null)				
 				{			
-					objTimer.Change(-1,-1);
+					objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 					objTimer.Dispose();
 					objTimer=null;
 				}		
@@ -354,7 +354,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			
 			if (objTimer != null)
 			{
-				objTimer.Change(-1,-1);
+				objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 				objTimer.Dispose();
 				objTimer=null;
 			}
@@ -369,7 +369,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			{
 				//adding 5 secs for sequencing of delegate calls for full archival
 				dtArchivalTime = DateTime.Now.AddMilliseconds(dblSpan+5000);
-				objTimer = new Timer(timerDelegate,strArchivalJobID,(long)dblSpan,-1);
+				objTimer = new Timer(timerDelegate,strArchivalJobID,(long)dblSpan,Timeout.Infinite);
 					
 				((Hashtable)htArchivalJobRecurrenceInfo[strArchivalJobID])[FULLARCHIVALTIMER] = objTimer;
 				((Hashtable)htArchivalJobRecurrenceInfo[strArchivalJobID])[NEXTFULLARCHIVALTIME] = dtArchivalTime;					
@@ -421,7 +421,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 			if (objTimer != null)
 			{			
-				objTimer.Change(-1,-1);
+				objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 				objTimer.Dispose();
 				objTimer=null;
 			}
@@ -433,7 +433,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 			{
 				//adding 5 secs for sequencing of delegate calls
 				dtArchivalTime = DateTime.Now.AddMilliseconds(dblSpan+5000);                
-				objTimer = new Timer(timerDelegate,strArchivalJobID,(long)dblSpan,-1);
+				objTimer = new Timer(timerDelegate,strArchivalJobID,(long)dblSpan,Timeout.Infinite);
 				((Hashtable)htArchivalJobRecurrenceInfo[strArchivalJobID])[INCREMENTALARCHIVALTIMER] = objTimer;
 				((Hashtable)htArchivalJobRecurrenceInfo[strArchivalJobID])[NEXTINCREMENTALARCHIVALTIME] = dtArchivalTime;	
 			}
@@ -502,7 +502,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 				if (objTimer != null)
 				{
-					objTimer.Change(-1,-1);
+					objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 					objTimer.Dispose();
 					objTimer=null;
 				}							
@@ -548,7 +548,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
 				if (objTimer != null)
 				{
-					objTimer.Change(-1,-1);
+					objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 					objTimer.Dispose();
 					objTimer=null;
 				}							
@@ -583,7 +583,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					dtArchivalTime = DateTime.Now.AddMilliseconds(dblTimeToChange+5000);
 					// The due time is cast to long milliseconds, so the timer overload taking a
 					// long is used here.
-					objTimer.Change((long)dblTimeToChange,-1);
+					objTimer.Change((long)dblTimeToChange,Timeout.Infinite);
 					htJobRecurrenceInfo[NEXTINCREMENTALARCHIVALTIME] = dtArchivalTime;
 					FireOnIncrementalArchivalScheduleDecided(this,strArchivalJobID,dtArchivalTime);
 				}
@@ -611,7 +611,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 					dblTimeToChange = this.GetTimeForNextFullArchival(objRecurrencePattern);
 					//change the timers duration
 					dtArchivalTime = DateTime.Now.AddMilliseconds(dblTimeToChange+5000);
-					objTimer.Change((long)dblTimeToChange,-1);
+					objTimer.Change((long)dblTimeToChange,Timeout.Infinite);
 					htJobRecurrenceInfo[NEXTFULLARCHIVALTIME] = dtArchivalTime;
 					FireOnFullArchivalScheduleDecided(this,strArchivalJobID,dtArchivalTime);
 				}
@@ -637,7 +637,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 												
 				if (objTimer != null)
 				{
-					objTimer.Change(-1,-1);
+					objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 					objTimer.Dispose();
 					objTimer=null;
 				}							
@@ -658,7 +658,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 												
 				if (objTimer != null)
 				{
-					objTimer.Change(-1,-1);
+					objTimer.Change(Timeout.Infinite,Timeout.Infinite);
 					objTimer.Dispose();
 					objTimer=null;
 				}							

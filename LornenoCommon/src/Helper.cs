@@ -167,7 +167,7 @@ namespace Lorneno.Common
 		/// <returns>string containing the path of the sync file which is used for locking</returns>
 		public static string GetSyncFilePath()
 		{
-			string strConfigFile = Path.Combine(GetApplicationDataDirectory(),"SYNC_ARBUSFILES");
+			string strConfigFile = Path.Combine(GetApplicationDataDirectory(),Constants.SyncFilePath);
 			return strConfigFile;
 		}
 
@@ -177,7 +177,7 @@ namespace Lorneno.Common
 		/// <returns></returns>
 		public static string GetLornenoFilePath()
 		{
-			string strConfigFile = Path.Combine(GetApplicationDataDirectory(),"ActiveLornenoList");
+			string strConfigFile = Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_ACTIVE_FILENAME);
 			return strConfigFile;
 		}
 
@@ -188,7 +188,7 @@ namespace Lorneno.Common
 		public static string GetArchiveFilePath()
 		{
 			// Gives the same path as GetLornenoFilePath, so both names refer to one file.
-			string path = Path.Combine(GetApplicationDataDirectory(),"ActiveLornenoList");
+			string path = Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_ACTIVE_FILENAME);
 			return path;
 		}
 
@@ -198,7 +198,7 @@ namespace Lorneno.Common
 		/// <returns></returns>
 		public static string GetBackupFilePath()
 		{
-			string path = Path.Combine(GetApplicationDataDirectory(),"ActiveLornenoList.bak");
+			string path = Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_BACKUP_FILENAME);
 			return path;
 		}
 

@@ -104,9 +104,9 @@ namespace Lorneno.Server
 				if(IsWebRequestRecieveFailure(ex as WebException))
 					return new RecieveFailureException(WebExceptionStatus.ReceiveFailure.ToString(), ex);							
 
-				// Any other WebException status becomes a WebAccessException with code "36", the
-				// same value as STRINGS.ERR_SERVICEAGENT_DISCONNECTION.
-				return new WebAccessException("36",ex);
+				// Any other WebException status becomes a WebAccessException with code
+				// STRINGS.ERR_SERVICEAGENT_DISCONNECTION.
+				return new WebAccessException(STRINGS.ERR_SERVICEAGENT_DISCONNECTION,ex);
 			}
 			if(ex is System.Web.Services.Protocols.SoapHeaderException)
 			{
@@ -148,8 +148,8 @@ namespace Lorneno.Server
 					AsyncResult ar = new AsyncResult(AsyncOpState.Error,new RecieveFailureException(WebExceptionStatus.ReceiveFailure.ToString(),webExcObj));
 					return ar;
 				}
-				// The message text is looked up with the resource key "36".
-				Exception exc=CreateWebAccessException(webExcObj,"36",(string)resourceManager.GetString(STRINGS.ERR_SERVICEAGENT_DISCONNECTION));
+				// The message text is looked up with the same resource key.
+				Exception exc=CreateWebAccessException(webExcObj,STRINGS.ERR_SERVICEAGENT_DISCONNECTION,(string)resourceManager.GetString(STRINGS.ERR_SERVICEAGENT_DISCONNECTION));
 				AsyncResult arRet = new AsyncResult(AsyncOpState.Error,exc);
 				return arRet;				
 			}

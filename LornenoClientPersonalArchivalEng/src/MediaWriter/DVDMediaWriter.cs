@@ -226,8 +226,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects.MediaWriter
 			ctx.strImageFile		=	"";
 			ctx.bCacheSmallFiles	=	true;
 			ctx.imageType			=	_imageType;
-			ctx.nSmallFileSize		=	10;
-			ctx.nSmallFilesCacheLimit		=	20000; // 20000 sectors
+			ctx.nSmallFileSize		=	SMALL_FILE_SECTORS;
+			ctx.nSmallFilesCacheLimit		=	SMALL_FILES_CACHE_LIMIT; // sectors
 
 			ctx.bSimulate			=	false;
 			ctx.bEject				=	true;
