@@ -651,7 +651,7 @@ namespace Lorneno.Client.Base
         {
             if(this == null)
             {
-                return (object)null;
+                return null;
             }
             
             LornenoFile objAF = new LornenoFile();

@@ -492,13 +492,13 @@ namespace Lorneno.Client.Base
         private void FireOnUpdate(LornenoFile objOldLornenoFile, LornenoFile objNewLornenoFile)
         {
             if(OnUpdate != null)
-                ProcessDelegate((Delegate) OnUpdate, new object[]{this, new LornenoFilesUpdateEventArgs(objOldLornenoFile, objNewLornenoFile)});
+                ProcessDelegate(OnUpdate, new object[]{this, new LornenoFilesUpdateEventArgs(objOldLornenoFile, objNewLornenoFile)});
         }
 
         private void FireOnSizeChange()
         {
             if(OnSizeChange != null)
-                ProcessDelegate((Delegate) OnSizeChange, new object[]{this, _TotalData,_ArbussedData, _UnarbussedData, _ModifiedData});
+                ProcessDelegate(OnSizeChange, new object[]{this, _TotalData,_ArbussedData, _UnarbussedData, _ModifiedData});
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace Lorneno.Client.BusinessObjects
 				// reverse: XML text, then ASCII bytes, then Rijndael with the configuration crypto
 				// settings. Changing any step here means changing all three readers and writers.
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(objConfig.GetType(),objConfig);
-				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(0,SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
 				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				// Bytes go through ASCII both here and in Load, so only characters in the range 0
@@ -278,7 +278,7 @@ namespace Lorneno.Client.BusinessObjects
 				}
 				
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(_objConfig.GetType(),_objConfig);
-				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(0,SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
 				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);
@@ -363,8 +363,8 @@ namespace Lorneno.Client.BusinessObjects
 						
 					byte [] arrbuffToWrite = System.Text.Encoding.ASCII.GetBytes(strToRead);
 					fileStream = new MemoryStream();
-					fileStream.Write(arrbuffToWrite,0,System.Convert.ToInt32(arrbuffToWrite.Length));
-					fileStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
+					fileStream.Write(arrbuffToWrite,0,arrbuffToWrite.Length);
+					fileStream.Seek(0,SeekOrigin.Begin);
 					// Deserialization uses the type of the current _objConfig. This relies on
 					// InitConfigMgr or SetConfiguration having set it to a non-null Configuration.
 					_objConfig = (Configuration)XMLSerializationHelper.Deserialize(_objConfig.GetType(),fileStream);
@@ -489,8 +489,8 @@ namespace Lorneno.Client.BusinessObjects
 						
 					byte [] arrbuffToWrite = System.Text.Encoding.ASCII.GetBytes(strToRead);
 					MemoryStream fileStream = new MemoryStream();
-					fileStream.Write(arrbuffToWrite,0,System.Convert.ToInt32(arrbuffToWrite.Length));
-					fileStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
+					fileStream.Write(arrbuffToWrite,0,arrbuffToWrite.Length);
+					fileStream.Seek(0,SeekOrigin.Begin);
 					
 					// The XML is decoded the same way as in Load: ASCII, then Rijndael, then XML.
 					// UTC normalisation and interval defaults are not applied to a configuration
@@ -1014,7 +1014,7 @@ namespace Lorneno.Client.BusinessObjects
 			try
 			{
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(objConfig.GetType(),objConfig);
-				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(0,SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
 				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				
@@ -1101,7 +1101,7 @@ namespace Lorneno.Client.BusinessObjects
 			try
 			{
 				MemoryStream XmlStream = XMLSerializationHelper.Serialize(objConfig.GetType(),objConfig);
-				XmlStream.Seek(System.Convert.ToInt32(0),SeekOrigin.Begin);
+				XmlStream.Seek(0,SeekOrigin.Begin);
 				byte[] arrbuff = new byte[XmlStream.Length];
 				XmlStream.Read(arrbuff,0,System.Convert.ToInt32(XmlStream.Length));	
 				string strRead = System.Text.Encoding.ASCII.GetString(arrbuff);

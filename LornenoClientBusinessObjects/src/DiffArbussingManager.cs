@@ -529,7 +529,7 @@ namespace Lorneno.Client.BusinessObjects
 
                     try
                     {
-                        br.BaseStream.Read(data, 0, System.Convert.ToInt32(data.Length));
+                        br.BaseStream.Read(data, 0, data.Length);
                     }
                     catch (IOException ex)
                     {
@@ -801,7 +801,7 @@ namespace Lorneno.Client.BusinessObjects
                 {
                     // Assumes the read fills the whole array. The Position advance from this read
                     // is what moves the next call forward.
-                    br.BaseStream.Read(data, 0, System.Convert.ToInt32(data.Length));
+                    br.BaseStream.Read(data, 0, data.Length);
                 }
                 catch (IOException ex)
                 {

@@ -751,7 +751,7 @@ namespace Lorneno.Client.BusinessObjects
 				// for the last chunk it is not restored for later chunks.
 				if (br.BaseStream.Length < buffer_len)
 				{
-					buffer_len	= (long)br.BaseStream.Length;
+					buffer_len	= br.BaseStream.Length;
 				}
 
 				// When the bytes left fit in one buffer, this is the last chunk and it goes to
@@ -770,7 +770,7 @@ namespace Lorneno.Client.BusinessObjects
 				try
 				{
 
-					br.BaseStream.Read(buffer,0, System.Convert.ToInt32(buffer.Length));										
+					br.BaseStream.Read(buffer,0, buffer.Length);										
 
 				}
 				catch(System.IO.IOException ex)
@@ -2033,7 +2033,7 @@ namespace Lorneno.Client.BusinessObjects
 			// sent in one request.
 			if (br.BaseStream.Length < buffer_len)
 			{
-				buffer_len	= (long)br.BaseStream.Length;
+				buffer_len	= br.BaseStream.Length;
 				EndLornenoRequest = true;
 			}
 
@@ -2054,7 +2054,7 @@ namespace Lorneno.Client.BusinessObjects
 
 					// Stream.Read may return fewer bytes than requested. The return value is
 					// ignored, so the buffer is assumed to be filled.
-					br.BaseStream.Read(buffer,0, System.Convert.ToInt32(buffer.Length));										
+					br.BaseStream.Read(buffer,0, buffer.Length);										
 
 				}
 				catch(System.IO.IOException ex)

@@ -409,7 +409,7 @@ namespace Lorneno.Client.BusinessObjects
 			LornenoFile objAFcopy = (LornenoFile)objAF.Clone();			
 
 			string sTag = objAF.Tag;
-			string[] arrTags = sTag.Split((System.Convert.ToChar(";")));			
+			string[] arrTags = sTag.Split(';');			
 			
 			if(arrTags.Length == 1)
 			{
@@ -431,7 +431,7 @@ namespace Lorneno.Client.BusinessObjects
 				objAFcopy.ClientLocation=strRenderedLocation;
 				objAFcopy.Tag=sf.ToString() + @";" + Environment.GetFolderPath(sf).Length;
 				
-				string[] arrReserve=objAF.Reserved0.ToString().Split((System.Convert.ToChar(";")));
+				string[] arrReserve=objAF.Reserved0.ToString().Split(';');
 				if(arrReserve.Length==1)
 				{
 					throw new InvalidLornenoFileException("Error: Not valid tag as this location is not the special location of system.");
@@ -516,7 +516,7 @@ namespace Lorneno.Client.BusinessObjects
 			{
 				throw new InvalidLornenoFileException("Invalid lorneno file as its watach location is not being set.");
 			}
-			string[] arrReserve=objAF.Reserved0.ToString().Split((System.Convert.ToChar(";")));
+			string[] arrReserve=objAF.Reserved0.ToString().Split(';');
 			if(arrReserve.Length==1)
 			{
 				throw new InvalidLornenoFileException("Error: Not valid tag as this location is not the special location of system.");
@@ -537,7 +537,7 @@ namespace Lorneno.Client.BusinessObjects
 		/// </summary>
 		private bool GetWatchType(LornenoFile objAF)
 		{
-			string[] arrReserve=objAF.Reserved0.ToString().Split((System.Convert.ToChar(";")));
+			string[] arrReserve=objAF.Reserved0.ToString().Split(';');
 			if(arrReserve.Length==0)
 			{
 				throw new InvalidLornenoFileException("Error: Not valid tag as this location is not the special location of system.");

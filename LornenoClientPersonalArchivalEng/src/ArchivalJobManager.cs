@@ -3035,7 +3035,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
         {
             for (int i = 0; i < arrFilters.Length; i++)
             {
-                AddFilter(arrFilters[i] as Filter);
+                AddFilter(arrFilters[i]);
             }
         }
 

@@ -2943,10 +2943,10 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 				string strFileNameWithExt             =    objArchivalFile.Name.ToLower();
 				
 				// get path of directory relative to watch location for directory hashing - (rootdir\otherdirs\...)
-				strDirActualPath                      =    GetRelativePathFromWatchLocation (objArchivalFile.ClientLocation, (string) (objArchivalFile.Reserved0));
+				strDirActualPath                      =    GetRelativePathFromWatchLocation (objArchivalFile.ClientLocation, objArchivalFile.Reserved0);
 				// get actual watch location to find which directory hahs to choose (not the entire relative path
 				// does not take - root.
-				strSourceLocationPath                 =    GetSourceLocationPath (objArchivalFile.ClientLocation, (string) (objArchivalFile.Reserved0));
+				strSourceLocationPath                 =    GetSourceLocationPath (objArchivalFile.ClientLocation, objArchivalFile.Reserved0);
 
 				string directoryname;
 				// if need to recompress files only for incremental backup - check whether archive 

@@ -701,7 +701,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
             for (int J = 0; J < arrExLocations.Length; J++)
             {
-                Location objExLocation = arrExLocations[J] as Location;
+                Location objExLocation = arrExLocations[J];
 
                 // This is a case-sensitive prefix match. A file under an excluded location is
                 // never put in the success list.
@@ -1119,7 +1119,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
         private void objICompressionArchive_OnArchiveFileDeCompressed(ICompressionArchive sender, ArchiveFile objArchiveFile)
         {
             // Look up the archive entry by its FileName through the default indexer.
-            ArchivalFile oArchivalFile = _objArchivalFiles[objArchiveFile.FileName] as ArchivalFile;
+            ArchivalFile oArchivalFile = _objArchivalFiles[objArchiveFile.FileName];
             if (oArchivalFile != null)
             {
                 FireOnFileCompressed(this, oArchivalFile);
@@ -1137,7 +1137,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             Trace.WriteLine(innerException.ToString());
             // If the entry name is not found, oArchivalFile stays null. The disk-full branch below
             // then dereferences it.
-            oArchivalFile =   _objArchivalFiles[output] as ArchivalFile;
+            oArchivalFile =   _objArchivalFiles[output];
 
             // This accepts an IOException either directly or one level down. Anything else is a
             // plain per-file error.
@@ -1236,7 +1236,7 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             if (objArchivalFile == null)
             {
                 string strFileName = System.IO.Path.GetFileName(strFilePath);
-                objArchivalFile = _objArchivalFiles[strFileName] as ArchivalFile;
+                objArchivalFile = _objArchivalFiles[strFileName];
             }
 
             if (objArchivalFile != null)

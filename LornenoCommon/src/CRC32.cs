@@ -68,7 +68,7 @@ namespace Lorneno.Common
 
             for (uint ix = 0; ix < 256; ix++)
             {
-                UInt32 reg = (UInt32)ix;
+                UInt32 reg = ix;
 
                 // Eight shift steps, one per bit, give the remainder for this byte value.
                 for (UInt32 jx = 8; jx > 0; jx--)

@@ -59,7 +59,7 @@ namespace Lorneno.Common
             StringDictionary sdObjectAttribs = htCustomAttributes[tyObjectName] as StringDictionary;
             if (sdObjectAttribs.ContainsKey(strPropertyName))
             {
-                strMappedName = sdObjectAttribs[strPropertyName] as string;
+                strMappedName = sdObjectAttribs[strPropertyName];
             }
             else
             {

@@ -170,7 +170,7 @@ namespace Lorneno.Common
 				Object PrimaryKeyValue = value.GetType().GetProperty(_sPrimaryKey).GetValue(value, BindingFlags.Public | BindingFlags.GetProperty, null, null, null);
 
 				//Get the old value
-				Object OldValue = (Object) InnerHashtable[PrimaryKeyValue];
+				Object OldValue = InnerHashtable[PrimaryKeyValue];
 
 				//Perform the on-set operation
 				OnSet(OldValue, value);

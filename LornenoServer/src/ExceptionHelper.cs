@@ -149,13 +149,13 @@ namespace Lorneno.Server
 					return ar;
 				}
 				// The message text is looked up with the same resource key.
-				Exception exc=CreateWebAccessException(webExcObj,STRINGS.ERR_SERVICEAGENT_DISCONNECTION,(string)resourceManager.GetString(STRINGS.ERR_SERVICEAGENT_DISCONNECTION));
+				Exception exc=CreateWebAccessException(webExcObj,STRINGS.ERR_SERVICEAGENT_DISCONNECTION,resourceManager.GetString(STRINGS.ERR_SERVICEAGENT_DISCONNECTION));
 				AsyncResult arRet = new AsyncResult(AsyncOpState.Error,exc);
 				return arRet;				
 			}
 			if(ex is System.Web.Services.Protocols.SoapHeaderException)
 			{
-				AsyncResult ar = new AsyncResult(AsyncOpState.Error,new InvalidSoapHeaderException(((System.Web.Services.Protocols.SoapHeaderException)ex).Message, ex));
+				AsyncResult ar = new AsyncResult(AsyncOpState.Error,new InvalidSoapHeaderException(ex.Message, ex));
 				return ar;	
 			}
 			if( ex is WebServiceCallTimeout)

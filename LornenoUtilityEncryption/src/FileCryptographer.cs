@@ -107,7 +107,7 @@ namespace Lorneno.Utility.Encryption
 		
 		public void CreateCryptographer(string strEncryptedProvider)
 		{
-			ArgumentValidation.CheckForNullReference((object)strEncryptedProvider,"Encryption Provider Name");
+			ArgumentValidation.CheckForNullReference(strEncryptedProvider,"Encryption Provider Name");
 			// The provider name is kept because encryption reads the chunk size from that
 			// provider's configuration.
 			ArgumentValidation.CheckForEmptyString(strEncryptedProvider,"Encryption Provider Name");this._objCryptographer=new Cryptographer();this._objCryptographer.CreateCryptoProvider(strEncryptedProvider);this._strCryptoProviderName=strEncryptedProvider;
@@ -124,7 +124,7 @@ namespace Lorneno.Utility.Encryption
 
 		public void EndEncryptFile(IAsyncResult asc)
 		{
-			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncEncrypt objAsyncEncrypt=null;
+			ArgumentValidation.CheckForNullReference(asc,SR.AsyncResult);AsyncEncrypt objAsyncEncrypt=null;
 			try
 			{
 				objAsyncEncrypt=(AsyncEncrypt)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
@@ -191,8 +191,8 @@ namespace Lorneno.Utility.Encryption
 		/// </summary>
 		private void EncryptFile(Cryptographer objCryptographer,string strFileToEncrypt,string strEncryptedFile,string strEncryptedProvider,bool IsSync)
 		{
-			ArgumentValidation.CheckForNullReference((object)strFileToEncrypt,SR.FileToEncrypt);
-			ArgumentValidation.CheckForNullReference((object)strEncryptedFile,SR.EncryptedFile);
+			ArgumentValidation.CheckForNullReference(strFileToEncrypt,SR.FileToEncrypt);
+			ArgumentValidation.CheckForNullReference(strEncryptedFile,SR.EncryptedFile);
 			ArgumentValidation.CheckForEmptyString(strFileToEncrypt,SR.FileToEncrypt);
 			ArgumentValidation.CheckForEmptyString(strEncryptedFile,SR.EncryptedFile);
 			byte[] arrFileDataInBytes=null;
@@ -443,8 +443,8 @@ namespace Lorneno.Utility.Encryption
 			byte[] arrDecryptedData=null;
 			bool IsExceptionOccured=false;
 			int iBufferSize=-1;
-			ArgumentValidation.CheckForNullReference((object) strFileToDecrypt,SR.FileToDecrypt);
-			ArgumentValidation.CheckForNullReference((object) strDecryptedFile,SR.DecryptedFile);
+			ArgumentValidation.CheckForNullReference(strFileToDecrypt,SR.FileToDecrypt);
+			ArgumentValidation.CheckForNullReference(strDecryptedFile,SR.DecryptedFile);
 			ArgumentValidation.CheckForEmptyString(strFileToDecrypt,SR.FileToDecrypt);
 			ArgumentValidation.CheckForEmptyString(strDecryptedFile,SR.DecryptedFile);
 			Progress objProgress=new Progress();
@@ -783,7 +783,7 @@ namespace Lorneno.Utility.Encryption
 
 		public void EndDecryptFile(IAsyncResult asc)
 		{
-			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncDecrypt objAsyncDecrypt=null;
+			ArgumentValidation.CheckForNullReference(asc,SR.AsyncResult);AsyncDecrypt objAsyncDecrypt=null;
 			try
 			{
 				objAsyncDecrypt=(AsyncDecrypt)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
@@ -899,7 +899,7 @@ namespace Lorneno.Utility.Encryption
 		/// </summary>
 		public Hashtable EncryptFiles(Hashtable htFilesList)
 		{
-			ArgumentValidation.CheckForNullReference((object)htFilesList,SR.FileLists);
+			ArgumentValidation.CheckForNullReference(htFilesList,SR.FileLists);
 			FileError expFileError=null;
 			string strFileName=null;
 			string strEncryptedFile=null;
@@ -1052,7 +1052,7 @@ namespace Lorneno.Utility.Encryption
 		
 		public Hashtable EndEncryptFiles(IAsyncResult asc)
 		{
-			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncMultipleFiles objAsyncEncrypt=null;Hashtable htEncryptedFiles=null;
+			ArgumentValidation.CheckForNullReference(asc,SR.AsyncResult);AsyncMultipleFiles objAsyncEncrypt=null;Hashtable htEncryptedFiles=null;
 			try
 			{
 				objAsyncEncrypt=(AsyncMultipleFiles)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
@@ -1098,7 +1098,7 @@ namespace Lorneno.Utility.Encryption
 		/// </summary>
 		public Hashtable DecryptFiles(Hashtable htFileList)
 		{
-			ArgumentValidation.CheckForNullReference((object)htFileList,SR.FileLists);
+			ArgumentValidation.CheckForNullReference(htFileList,SR.FileLists);
 			Hashtable htDecryptDestinationFile=new Hashtable();
 			string strFileToDecrypt=null;
 			string strDestFile=null;
@@ -1237,7 +1237,7 @@ namespace Lorneno.Utility.Encryption
 
 		public Hashtable EndDecryptFiles(IAsyncResult asc)
 		{
-			ArgumentValidation.CheckForNullReference((object)asc,SR.AsyncResult);AsyncMultipleFiles objAsyncDecrypt=null;Hashtable htNotDecryptedFiles=null;
+			ArgumentValidation.CheckForNullReference(asc,SR.AsyncResult);AsyncMultipleFiles objAsyncDecrypt=null;Hashtable htNotDecryptedFiles=null;
 			try
 			{
 				objAsyncDecrypt=(AsyncMultipleFiles)((System.Runtime.Remoting.Messaging.AsyncResult)asc).AsyncDelegate;
