@@ -103,8 +103,7 @@ namespace Lorneno.Client.BusinessObjects
             builder.Password = password;
             builder.ServerType = FbServerType.Embedded;
 			SetPooling(builder);
-            string conStr = builder.ToString();
-            _ConnectionString = conStr;
+            _ConnectionString = builder.ToString();
             bInitialized = true;
 			CreateDatabase(dbFileName);
         }
@@ -155,8 +154,7 @@ namespace Lorneno.Client.BusinessObjects
             FbConnectionStringBuilder builder = new FbConnectionStringBuilder(conString);
             builder.ServerType = FbServerType.Embedded;
 			SetPooling(builder);
-            string x = builder.ToString();
-            _ConnectionString = x;
+            _ConnectionString = builder.ToString();
             bInitialized = true;
 			CreateDatabase(builder.Database);
         }

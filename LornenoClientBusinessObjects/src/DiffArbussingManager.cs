@@ -780,7 +780,6 @@ namespace Lorneno.Client.BusinessObjects
                 if (br.BaseStream.Length < buffer_len)
                     buffer_len = br.BaseStream.Length;
                 //When the remaining data fits into the buffer...
-                System.Convert.ToInt32(this.renderedRecipeSize);
                 // Uses "less than or equal", so a remainder exactly one chunk long is treated as
                 // the last chunk. Example: 131072 bytes with 65536-byte chunks gives one start
                 // chunk and then one finish chunk.

@@ -3191,39 +3191,32 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 	
 		public long GetTotalFilesCount()
 		{
-			long TotalFilesCount = GetArchivalFilesCount(ArchivalFileState.Empty);
-			return TotalFilesCount;
+			return GetArchivalFilesCount(ArchivalFileState.Empty);
 		}
 		public long GetArchivedFilesCount()
 		{
-			long TotalFilesCount = GetArchivalFilesCount(ArchivalFileState.Archived);
-			return TotalFilesCount;
+			return GetArchivalFilesCount(ArchivalFileState.Archived);
 		}
 		public long GetUnArchivedFilesCount()
 		{
-			long TotalFilesCount = GetArchivalFilesCount(ArchivalFileState.UnArchived);
-			return TotalFilesCount;
+			return GetArchivalFilesCount(ArchivalFileState.UnArchived);
 		}
 		public long GetTotalData()
 		{
-			long TotalFilesData = GetArchivalFilesData(ArchivalFileState.Empty);
-			return TotalFilesData;
+			return GetArchivalFilesData(ArchivalFileState.Empty);
 		}
 		public long GetArchivedData()
 		{
-			long TotalFilesData = GetArchivalFilesData(ArchivalFileState.Archived);
-			return TotalFilesData;
+			return GetArchivalFilesData(ArchivalFileState.Archived);
 		}
 		public long GetUnArchiveddData()
 		{
-			long TotalFilesData = GetArchivalFilesData(ArchivalFileState.UnArchived);
-			return TotalFilesData;
+			return GetArchivalFilesData(ArchivalFileState.UnArchived);
 		}
 		
 		public long GetModifiedData()
 		{
-			long TotalFilesData = GetArchivalFilesData(ArchivalFileState.Modified);
-			return TotalFilesData;
+			return GetArchivalFilesData(ArchivalFileState.Modified);
 		}
 		#endregion
 

@@ -167,8 +167,7 @@ namespace Lorneno.Common
 		/// <returns>string containing the path of the sync file which is used for locking</returns>
 		public static string GetSyncFilePath()
 		{
-			string strConfigFile = Path.Combine(GetApplicationDataDirectory(),Constants.SyncFilePath);
-			return strConfigFile;
+			return Path.Combine(GetApplicationDataDirectory(),Constants.SyncFilePath);
 		}
 
 		/// <summary>
@@ -177,8 +176,7 @@ namespace Lorneno.Common
 		/// <returns></returns>
 		public static string GetLornenoFilePath()
 		{
-			string strConfigFile = Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_ACTIVE_FILENAME);
-			return strConfigFile;
+			return Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_ACTIVE_FILENAME);
 		}
 
 		/// <summary>
@@ -188,8 +186,7 @@ namespace Lorneno.Common
 		public static string GetArchiveFilePath()
 		{
 			// Gives the same path as GetLornenoFilePath, so both names refer to one file.
-			string path = Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_ACTIVE_FILENAME);
-			return path;
+			return Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_ACTIVE_FILENAME);
 		}
 
 		/// <summary>
@@ -198,8 +195,7 @@ namespace Lorneno.Common
 		/// <returns></returns>
 		public static string GetBackupFilePath()
 		{
-			string path = Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_BACKUP_FILENAME);
-			return path;
+			return Path.Combine(GetApplicationDataDirectory(),Constants.FILEMGR_BACKUP_FILENAME);
 		}
 
 		/// <summary>
@@ -210,8 +206,7 @@ namespace Lorneno.Common
 		{
 			// Ends with a separator so callers can append a file name directly, e.g.
 			// "...\CYNENOR\Temp\" + "x".
-			string strTemporaryLocation =	GetApplicationTempDirectory()+Path.DirectorySeparatorChar;
-			return strTemporaryLocation;
+			return GetApplicationTempDirectory()+Path.DirectorySeparatorChar;
 		}
 
 		public static string GetTemporaryLocation(char chDriveLetter)
@@ -402,8 +397,7 @@ namespace Lorneno.Common
 
 		public static string GetMasterIndexFolderPath()
 		{
-			string path = Path.Combine(Helper.GetApplicationTempDirectory(), Helper.MASTERINDEXFILEPATH);
-			return path;
+			return Path.Combine(Helper.GetApplicationTempDirectory(), Helper.MASTERINDEXFILEPATH);
 		}
 
 		/// <summary>

@@ -140,43 +140,35 @@ namespace Lorneno.Server
 				WebException webExcObj = ex as WebException;
 				if(IsWebRequestProtocolViolation(webExcObj))
 				{
-					AsyncResult ar = new AsyncResult(AsyncOpState.Error, new LornenoProtocolViolationException(WebExceptionStatus.ServerProtocolViolation.ToString(), webExcObj));
-					return ar;
+					return new AsyncResult(AsyncOpState.Error, new LornenoProtocolViolationException(WebExceptionStatus.ServerProtocolViolation.ToString(), webExcObj));
 				}
 				if(IsWebRequestRecieveFailure(webExcObj))
 				{
-					AsyncResult ar = new AsyncResult(AsyncOpState.Error,new RecieveFailureException(WebExceptionStatus.ReceiveFailure.ToString(),webExcObj));
-					return ar;
+					return new AsyncResult(AsyncOpState.Error,new RecieveFailureException(WebExceptionStatus.ReceiveFailure.ToString(),webExcObj));
 				}
 				// The message text is looked up with the same resource key.
 				Exception exc=CreateWebAccessException(webExcObj,STRINGS.ERR_SERVICEAGENT_DISCONNECTION,resourceManager.GetString(STRINGS.ERR_SERVICEAGENT_DISCONNECTION));
-				AsyncResult arRet = new AsyncResult(AsyncOpState.Error,exc);
-				return arRet;				
+				return new AsyncResult(AsyncOpState.Error,exc);				
 			}
 			if(ex is System.Web.Services.Protocols.SoapHeaderException)
 			{
-				AsyncResult ar = new AsyncResult(AsyncOpState.Error,new InvalidSoapHeaderException(ex.Message, ex));
-				return ar;	
+				return new AsyncResult(AsyncOpState.Error,new InvalidSoapHeaderException(ex.Message, ex));	
 			}
 			if( ex is WebServiceCallTimeout)
 			{
-				AsyncResult ar = new AsyncResult(AsyncOpState.Error, ex);
-				return ar;
+				return new AsyncResult(AsyncOpState.Error, ex);
 			}
 			if(ex is Microsoft.Web.Services2.Security.SecurityFault)
 			{
-				AsyncResult ar = new AsyncResult(AsyncOpState.Error, new InvalidSoapHeaderException(ex.Message, ex));
-				return ar;
+				return new AsyncResult(AsyncOpState.Error, new InvalidSoapHeaderException(ex.Message, ex));
 			}
 
 			if(ex is System.Web.Services.Protocols.SoapException)
 			{
-				AsyncResult ar = new AsyncResult(AsyncOpState.Error, GetLornenoServerException((System.Web.Services.Protocols.SoapException)ex));
-				return ar;
+				return new AsyncResult(AsyncOpState.Error, GetLornenoServerException((System.Web.Services.Protocols.SoapException)ex));
 			}
 						
-			AsyncResult arGeneral = new AsyncResult(AsyncOpState.Error, ex);
-			return arGeneral;
+			return new AsyncResult(AsyncOpState.Error, ex);
 		}
 	}
 }
