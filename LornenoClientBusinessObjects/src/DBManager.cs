@@ -1304,6 +1304,7 @@ namespace Lorneno.Client.BusinessObjects
             catch (FbException ex)
             {
                 ExceptionPublisher.Publish(ex);
+                throw new DatabaseCreateException("Unable to create the objects", ex);
             }
             catch (DatabaseOpenException ex)
             {
@@ -1350,6 +1351,7 @@ namespace Lorneno.Client.BusinessObjects
                         }
                         catch (FbException ex)
                         {
+                            throw ex;
                         }
                         // Limit our checking to 500 rows at a time.
                         fbb.Statements.Clear();
@@ -1362,6 +1364,7 @@ namespace Lorneno.Client.BusinessObjects
             catch (FbException ex)
             {
                 ExceptionPublisher.Publish(ex);
+                throw new DatabaseUpdateException("Unable to update the objects", ex);
             }
             catch (DatabaseOpenException ex)
             {
@@ -1408,6 +1411,7 @@ namespace Lorneno.Client.BusinessObjects
                         }
                         catch (FbException ex)
                         {
+                            throw ex;
                         }
                         // Limit our checking to 500 rows at a time.
                         fbb.Statements.Clear();
@@ -1420,6 +1424,7 @@ namespace Lorneno.Client.BusinessObjects
             catch (FbException ex)
             {
                 ExceptionPublisher.Publish(ex);
+                throw new DatabaseUpdateException("Unable to update the objects", ex);
             }
             catch (DatabaseOpenException ex)
             {
@@ -1466,6 +1471,7 @@ namespace Lorneno.Client.BusinessObjects
                         }
                         catch (FbException ex)
                         {
+                            throw ex;
                         }
                         // Limit our checking to 500 rows at a time.
                         fbb.Statements.Clear();
@@ -1478,6 +1484,7 @@ namespace Lorneno.Client.BusinessObjects
             catch (FbException ex)
             {
                 ExceptionPublisher.Publish(ex);
+                throw new DatabaseDeleteException("Unable to delete the objects", ex);
             }
             catch (DatabaseOpenException ex)
             {

@@ -3016,13 +3016,12 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
             }
             catch (DatabaseCreateException ex)
             {
-                // On a failed bulk insert the whole filter cache is cleared, not just the new
+                // On a failed bulk insert the whole filter cache is dropped, not just the new
                 // items. The next read reloads from the database, which drops any items the insert
                 // added to the cache.
                 list.Clear();
                 list = null;
-                if (_objFilters != null)
-                    _objFilters.Clear();
+                _objFilters = null;
                 throw new ArchivalJobManagerException(ex.Message, ex);
             }
         }

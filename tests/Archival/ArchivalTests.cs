@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Threading;
 using Lorneno.Client;
+using Lorneno.Client.Base;
 using Lorneno.Client.BusinessObjects;
 using Lorneno.Client.PersonalArchivalEngine.Base;
 using Lorneno.Client.PersonalArchivalEngine.BusinessObjects;
@@ -97,6 +98,14 @@ namespace Lorneno.Tests.Archival
 			Assert.Single(arrSources);
 			Assert.Equal(strSource + Path.DirectorySeparatorChar, arrSources[0].Path);
 			Assert.True(arrSources[0].IncludeSubDirectories);
+
+			// filters that the database refuses fail the call and leave the job's filters as they are
+			Filter[] arrFilters = objAJM.GetFilters(strJobID);
+			Assert.NotEmpty(arrFilters);
+			Filters objAgain = new Filters();
+			objAgain.Add(arrFilters[0]);
+			Assert.Throws<ArchivalJobManagerException>(delegate { objAJM.AddFilters(objAgain); });
+			Assert.Equal(arrFilters.Length, objAJM.GetFilters(strJobID).Length);
 		}
 
 		[Fact]

@@ -101,6 +101,9 @@ namespace Lorneno.Tests.BusinessObjects
 			objDoc.Description = "";
 			objDoc.ArchivalJobID = "JOB2";
 			objDB.Create(objDoc);
+			// a batch the database refuses is reported to the caller
+			objDoc.Description = new string('x', 5000);
+			Assert.Throws<DatabaseUpdateException>(delegate { objDB.BulkUpdateDataObjects(new DataObject[] { objDoc }); });
 
 			Filter objKey = new Filter();
 			objKey.FilterID = "F1";
