@@ -397,10 +397,10 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                         }
 
                         // This runs after every catch that did not exit the loop. A failed
-                        // decryption arrives here with the temporary file already deleted.
-                        // AddRestoredArchivalFile's File.Exists checks and catch blocks handle
-                        // that case.
-                        AddRestoredArchivalFile(objArchivalFile, strTemporaryPath);
+                        // decryption arrives here with the temporary file already deleted, and
+                        // the user's file at the target is then left as it is.
+                        if (File.Exists(strTemporaryPath))
+                            AddRestoredArchivalFile(objArchivalFile, strTemporaryPath);
                     }
                     else
                     {

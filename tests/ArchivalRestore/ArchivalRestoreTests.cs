@@ -189,6 +189,29 @@ namespace Lorneno.Tests.ArchivalRestore
 		}
 
 		[Fact]
+		public void AFileWhoseEncryptedCopyWillNotDecryptLeavesTheUsersFileInPlace()
+		{
+			string strSource = _Fixture.NewSource("encrypted-src");
+			string strDestination = Path.Combine(_Fixture.Root, "encrypted-dest");
+			Directory.CreateDirectory(strDestination);
+			string strJobID = DefineJob(MediaType.Hard, strDestination, strSource, false);
+			ArchivalJobManager objAJM = new ArchivalJobManager();
+			ArchivalJob objJob = objAJM.GetArchivalJob(strJobID);
+			objJob.IsEncryptionRequired = true;
+			objAJM.UpdateArchivalJob(objJob);
+			Archive(strJobID);
+			string strFile = Path.Combine(strSource, "a.txt");
+			File.WriteAllText(strFile, "changed");
+			foreach (string strArchived in Directory.GetFiles(new ArchivalJobManager().GetLastFullArchivalLocation(strJobID), "*", SearchOption.AllDirectories))
+				if (!strArchived.EndsWith(".arb"))
+					File.WriteAllText(strArchived, "not a cipher text of any file");
+
+			Program.ArchiveRestore(objJob.Name, null);
+
+			Assert.Equal("changed", File.ReadAllText(strFile));
+		}
+
+		[Fact]
 		public void ARewritableDiscThatIsNotBlankIsErasedWhenTheUserAgrees()
 		{
 			string strDisc = ArchivalRestoreFixture.EmptyDisc('R');
