@@ -297,7 +297,7 @@ namespace Lorneno.Client.Base
                             _ArbussedData += objNewAFCopy.Size; 
                             _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
                         }
-                        if( objOldAFSnap.FileState == LornenoFileState.Arbussing)
+                        if( objOldAFSnap.FileState == LornenoFileState.Arbussing || objOldAFSnap.FileState == LornenoFileState.IsDirty)
                         {
                             if(objNewAFCopy.FileState == LornenoFileState.Arbussed)
                             {
@@ -321,13 +321,16 @@ namespace Lorneno.Client.Base
                             _ArbussedData -= objOldAFSnap.Size; 
                             _UnarbussedData += objNewAFCopy.Size; 
                         }
-                        // A file that turns IsDirty after being Arbussed is counted as UnArbussed
-                        // here, unlike a directly inserted IsDirty file, which is counted nowhere.
-                        if( objOldAFSnap.FileState == LornenoFileState.Arbussed && 
-                            objNewAFCopy.FileState == LornenoFileState.IsDirty)
+                        // A file that turns IsDirty leaves its bucket and, like a directly inserted
+                        // IsDirty file, is counted nowhere until it takes another state.
+                        if( objNewAFCopy.FileState == LornenoFileState.IsDirty)
                         {
-                            _ArbussedData -= objOldAFSnap.Size; 
-                            _UnarbussedData += objNewAFCopy.Size; 
+                            if(objOldAFSnap.FileState == LornenoFileState.Arbussed)
+                                _ArbussedData -= objOldAFSnap.Size; 
+                            if(objOldAFSnap.FileState == LornenoFileState.UnArbussed)
+                                _UnarbussedData -= objOldAFSnap.Size; 
+                            if(objOldAFSnap.FileState == LornenoFileState.Modified)
+                                _ModifiedData -= objOldAFSnap.Size; 
                         }
                         if( objOldAFSnap.FileState == LornenoFileState.UnArbussed && 
                             objNewAFCopy.FileState == LornenoFileState.Modified)
@@ -415,7 +418,7 @@ namespace Lorneno.Client.Base
                     _ArbussedData += objNewAFCopy.Size; 
                     _dtFileArbussedTime = objNewAFCopy.LastArbussed; 
                 }
-                if( objOldAFSnap.FileState == LornenoFileState.Arbussing)
+                if( objOldAFSnap.FileState == LornenoFileState.Arbussing || objOldAFSnap.FileState == LornenoFileState.IsDirty)
                 {
                     if(objNewAFCopy.FileState == LornenoFileState.Arbussed)
                     {
@@ -439,11 +442,14 @@ namespace Lorneno.Client.Base
                     _ArbussedData -= objOldAFSnap.Size; 
                     _UnarbussedData += objNewAFCopy.Size; 
                 }
-                if( objOldAFSnap.FileState == LornenoFileState.Arbussed && 
-                    objNewAFCopy.FileState == LornenoFileState.IsDirty)
+                if( objNewAFCopy.FileState == LornenoFileState.IsDirty)
                 {
-                    _ArbussedData -= objOldAFSnap.Size; 
-                    _UnarbussedData += objNewAFCopy.Size; 
+                    if(objOldAFSnap.FileState == LornenoFileState.Arbussed)
+                        _ArbussedData -= objOldAFSnap.Size; 
+                    if(objOldAFSnap.FileState == LornenoFileState.UnArbussed)
+                        _UnarbussedData -= objOldAFSnap.Size; 
+                    if(objOldAFSnap.FileState == LornenoFileState.Modified)
+                        _ModifiedData -= objOldAFSnap.Size; 
                 }
                 if( objOldAFSnap.FileState == LornenoFileState.UnArbussed && 
                     objNewAFCopy.FileState == LornenoFileState.Modified)

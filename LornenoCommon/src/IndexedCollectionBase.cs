@@ -293,8 +293,8 @@ namespace Lorneno.Common
 		}
 
 		/// <summary>
-		/// Every exception, including a failed insert-complete hook, is published and swallowed, so
-		/// callers never see a failure.
+		/// Every exception, including a failed insert-complete hook, is published and thrown again
+		/// to the caller.
 		/// </summary>
 		public void Add(object key, object value)
 		{
@@ -343,6 +343,7 @@ namespace Lorneno.Common
 				//Handle the exception
 				ExceptionPublisher.Publish(Ex);
 				System.Console.WriteLine(Ex.Message);
+				throw;
 			}
 		}
 

@@ -50,6 +50,16 @@ namespace Lorneno.Tests.ClientBase
 			objFiles["c"] = NewFile("c", 9, LornenoFileState.Arbussed);
 			Assert.Equal(0, objFiles.ModifiedData);
 			Assert.Equal(129, objFiles.ArbussedData);
+
+			// a backed-up file gone from disk is counted nowhere, so its removal changes no total
+			objFiles["c"] = NewFile("c", 9, LornenoFileState.IsDirty);
+			objFiles.Remove(objFiles["c"]);
+			Assert.Equal(0, objFiles.UnArbussedData);
+			Assert.Equal(120, objFiles.TotalData);
+
+			// a file without an ID is refused, and the caller hears of it
+			Assert.Throws<ArgumentNullException>(() => objFiles.Add(NewFile(null, 5, LornenoFileState.UnArbussed)));
+			Assert.Single(objFiles);
 		}
 
 		[Fact]
