@@ -194,6 +194,12 @@ namespace Lorneno.Client.BusinessObjects
 			// The fresh space and expiry figures from the server are copied into local
 			// configuration and saved before listeners hear of success, so handlers read the new
 			// values.
+			// A call that returns no membership is reported as Failure.
+			if (objwebMemberShip == null)
+			{
+				if(OnGetMemberShipStatus != null) FireOnGetMemberShip(MemberShipStatus.Failure);
+				return;
+			}
 			ConfigMemberShip cng = objConfigMgr.GetMemberShipConfiguration();		
 			cng.SpaceLeft = objwebMemberShip.Balance;
 			cng.SpaceOccupied = objwebMemberShip.SpaceOccupied;
@@ -260,6 +266,9 @@ namespace Lorneno.Client.BusinessObjects
 
                         return;
                     }
+
+                    // Any other error apart from a refused login is reported to OnLogin as Error.
+                    if (!(ar.Exception is LornenoServerException) && OnLogin != null) FireOnLogin(objLoginStatus);
                 }                
             }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Lorneno.Client;
@@ -210,8 +212,10 @@ namespace Lorneno.Tests.Backup
 			Assert.Empty(Directory.GetFiles(_Fixture.ServerFolder, "*" + objAF.LornenoFileID + "*", SearchOption.AllDirectories));
 		}
 
-		[Fact]
-		public void SigningInWithAWrongPasswordReportsFailure()
+		/// <summary>
+		/// The status that OnLogin reports for signing in as the tester with this password.
+		/// </summary>
+		private static LoginStatus SignInStatus(string strPassword)
 		{
 			LoginStatus enStatus = LoginStatus.Success;
 			ManualResetEvent evtDone = new ManualResetEvent(false);
@@ -221,7 +225,7 @@ namespace Lorneno.Tests.Backup
 			{
 				Member objLogin = new Member();
 				objLogin.LoginID = "tester";
-				objLogin.Password = "wrong";
+				objLogin.Password = strPassword;
 				new ServiceManager().Login(objLogin);
 				Wait(evtDone);
 			}
@@ -229,8 +233,42 @@ namespace Lorneno.Tests.Backup
 			{
 				ServiceManager.OnLogin -= dlgLogin;
 			}
+			return enStatus;
+		}
 
-			Assert.Equal(LoginStatus.Failure, enStatus);
+		[Fact]
+		public void SigningInReportsAWrongPasswordAsFailureAndAnyOtherErrorAsError()
+		{
+			Assert.Equal(LoginStatus.Failure, SignInStatus("wrong"));
+
+			// an answer that is no SOAP message reports Error
+			TcpListener objListener = new TcpListener(IPAddress.Loopback, 0);
+			objListener.Start();
+			new Thread(delegate()
+			{
+				using (Socket objSocket = objListener.AcceptSocket())
+				{
+					objSocket.Receive(new byte[65536]);
+					objSocket.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nContent-Length: 6\r\nConnection: close\r\n\r\nno xml"));
+				}
+			}).Start();
+			ConfigurationManager objCM = ConfigurationManager.CreateConfiguration();
+			ConfigWebConnection[] arrConnections = objCM.GetWebConnectionConfiguration();
+			string strAddress = arrConnections[1].ServiceAddress;
+			UriBuilder objUri = new UriBuilder(strAddress);
+			objUri.Port = ((IPEndPoint)objListener.LocalEndpoint).Port;
+			arrConnections[1].ServiceAddress = objUri.Uri.ToString();
+			objCM.SetWebConnectionConfiguration(arrConnections);
+			try
+			{
+				Assert.Equal(LoginStatus.Error, SignInStatus("secret"));
+			}
+			finally
+			{
+				arrConnections[1].ServiceAddress = strAddress;
+				objCM.SetWebConnectionConfiguration(arrConnections);
+				objListener.Stop();
+			}
 		}
 	}
 }
