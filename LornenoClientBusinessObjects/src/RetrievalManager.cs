@@ -490,11 +490,12 @@ namespace Lorneno.Client.BusinessObjects
             {
 
                 LornenoFile objAF = null;
-                // A null chunk means the request failed; the partial download is deleted before
-                // the failure is handled.
+                // A null chunk means the request failed; the partial download is closed and
+                // deleted before the failure is handled.
                 if (objChunk == null)
                 {
                     objAF = (LornenoFile)_ToBeRetrievedFiles[_CurrentRetrieveCount];
+                    CloseFileStream();
                     DeleteRetrievedFile(Helper.GetRetrievedFilePath(objAF.LornenoFileID));
                     // A lost connection or a receive failure stops the batch; the remaining files
                     // are left in the list.
@@ -616,10 +617,15 @@ namespace Lorneno.Client.BusinessObjects
             }
             catch (Exception ex)
             {
-                 // Any exception is published and swallowed here, because no caller waits on this
-                 // callback to receive it.
+                 // No caller waits on this callback, so any exception is published and reported
+                 // here, and it stops the batch.
                  ExceptionPublisher.Publish(ex);
                Console.WriteLine(ex.Message);
+                CloseFileStream();
+                FireOnError(ex);
+                RetrievalOperationState = RetrievalState.Stopped;
+                if (OnStop != null)
+                    FireOnStop();
             }
                 
         }
