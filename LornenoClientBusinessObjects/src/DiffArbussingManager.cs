@@ -84,8 +84,7 @@ namespace Lorneno.Client.BusinessObjects
         private long buffer_len;
         /// <summary>
         /// Length of the compressed and encrypted recipe. It drives every chunk calculation and
-        /// progress report, and it must fit in an Int32 because the chunk code converts it with
-        /// System.Convert.ToInt32.
+        /// progress report.
         /// </summary>
         private long renderedRecipeSize;
         /// <summary>
@@ -185,6 +184,9 @@ namespace Lorneno.Client.BusinessObjects
         {
             ArgumentValidation.CheckForNullReference( objAF, "LornenoFile" );
 
+            // Set to Started before encoding, so a Stop requested during encoding is kept.
+            this.ArbussingOperationState = ArbussingState.Started;
+
             // The encoder needs the plain reference copy on disk. If decompression fails, nothing
             // is encoded, OnRecipeError is raised and the method returns.
             try
@@ -258,10 +260,6 @@ namespace Lorneno.Client.BusinessObjects
                 DeleteFile(Helper.GetDeCompressedFilePath(objAF.LornenoFileID));
 
             }
-            // Set to Started only after a successful encode, so a Stop requested during encoding
-            // is overwritten here.
-            this.ArbussingOperationState = ArbussingState.Started;
-
             if (OnBeginArbussingRecipe != null)
                 FireOnBeginArbussing();
             BeginLornenoRecipe(objAF);
@@ -516,12 +514,11 @@ namespace Lorneno.Client.BusinessObjects
                 // the finish call with no data.
                 if (br.BaseStream.Position < this.renderedRecipeSize)
                 {
-                    // Clamps the first chunk to what remains. Lengths beyond Int32 range throw
-                    // OverflowException here.
-                    if (System.Convert.ToInt32(this.renderedRecipeSize) -
+                    // Clamps the first chunk to what remains.
+                    if (this.renderedRecipeSize -
                         br.BaseStream.Position <= buffer_len)
                     {
-                        buffer_len = System.Convert.ToInt32(this.renderedRecipeSize) -
+                        buffer_len = this.renderedRecipeSize -
                             br.BaseStream.Position;
                     }
 
@@ -783,12 +780,12 @@ namespace Lorneno.Client.BusinessObjects
                 // Uses "less than or equal", so a remainder exactly one chunk long is treated as
                 // the last chunk. Example: 131072 bytes with 65536-byte chunks gives one start
                 // chunk and then one finish chunk.
-                if (System.Convert.ToInt32(this.renderedRecipeSize) -
+                if (this.renderedRecipeSize -
                      
                     br.BaseStream.Position <= buffer_len)
                 {
                     //Truncate the buffer size...
-                    buffer_len = System.Convert.ToInt32(this.renderedRecipeSize) -
+                    buffer_len = this.renderedRecipeSize -
                         br.BaseStream.Position;
                         is_last_buffer = true;
                 }

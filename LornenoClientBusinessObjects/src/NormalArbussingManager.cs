@@ -758,10 +758,10 @@ namespace Lorneno.Client.BusinessObjects
 				// BeginFinishContentArbussing. For example, with RenderedSize 150,000, Position
 				// 131,072 and a 65,536-byte buffer, 18,928 bytes remain, so the final buffer is
 				// 18,928 bytes.
-				if ((System.Convert.ToInt32(objWebAF.RenderedSize) - br.BaseStream.Position)   <= buffer_len)
+				if ((objWebAF.RenderedSize - br.BaseStream.Position)   <= buffer_len)
 				{
 				
-					buffer_len = System.Convert.ToInt32(objWebAF.RenderedSize) - br.BaseStream.Position ;
+					buffer_len = objWebAF.RenderedSize - br.BaseStream.Position ;
 					EndLornenoRequest = true;
 				}
 
@@ -2041,11 +2041,10 @@ namespace Lorneno.Client.BusinessObjects
 			// RenderedSize is zero, and an empty file goes straight to EndLorneno with null data.
 			if (br.BaseStream.Position < objAF.RenderedSize)
 			{
-				// Caps the first chunk at the bytes that remain. Convert.ToInt32 throws
-				// OverflowException when RenderedSize exceeds Int32.MaxValue, which is about 2 GB.
-				if( (System.Convert.ToInt32(objAF.RenderedSize) - br.BaseStream.Position) <= buffer_len )
+				// Caps the first chunk at the bytes that remain.
+				if( (objAF.RenderedSize - br.BaseStream.Position) <= buffer_len )
 				{
-					buffer_len = System.Convert.ToInt32(objAF.RenderedSize) - br.BaseStream.Position ;
+					buffer_len = objAF.RenderedSize - br.BaseStream.Position ;
 				}
 				byte[]	buffer = new byte[buffer_len];
 
