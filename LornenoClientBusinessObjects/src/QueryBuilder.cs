@@ -342,7 +342,8 @@ namespace Lorneno.Client.BusinessObjects
             }
             else if (obj is byte[])
             {
-                 return ToAppos(System.Text.Encoding.ASCII.GetString((byte[])obj).Replace("'", "''"));
+                 // A binary string literal keeps every byte as it is.
+                 return "X'" + BitConverter.ToString((byte[])obj).Replace("-", string.Empty) + "'";
             }
             else if (obj is TimeZone)
             {
@@ -359,7 +360,7 @@ namespace Lorneno.Client.BusinessObjects
                 ms.Flush();
                 ms.Close();
 
-                return ToAppos(System.Text.Encoding.ASCII.GetString(bytearray).Replace("'", "''"));
+                return "X'" + BitConverter.ToString(bytearray).Replace("-", string.Empty) + "'";
             }
             else if (obj.GetType().Equals(typeof(bool)))
             {

@@ -311,7 +311,7 @@ namespace Lorneno.Common
                         }
                     }
                     else
-                        pi[i].SetValue(this, objNOP[pi[i].Name], null);
+                        SetValue(pi[i].Name, objNOP[pi[i].Name]);
                 }
             }
         }

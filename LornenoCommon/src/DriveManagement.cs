@@ -63,11 +63,11 @@ namespace Lorneno.Common
             ref UInt32 pFileSystemFlags,StringBuilder FileSystemNameBuffer, UInt32 FileSystemNameSize);
 
         /// <summary>
-        /// Maps GetDiskFreeSpaceExW under another name. This overload receives its three sizes as
-        /// double.
+        /// Maps GetDiskFreeSpaceExW under another name. Its three sizes are 64-bit integers, which
+        /// GetDiskFreeSpace hands on as double.
         /// </summary>
         [DllImport("KERNEL32.DLL", EntryPoint = "GetDiskFreeSpaceExW", CharSet = CharSet.Unicode)]        
-        private static extern bool GetDiskFreeSpaceW(String drive,out double freeBytes, out double totalBytes, out double totalFreeBytes);
+        private static extern bool GetDiskFreeSpaceW(String drive,out Int64 freeBytes, out Int64 totalBytes, out Int64 totalFreeBytes);
         
         [DllImport("Kernel32.dll", EntryPoint = "GetDiskFreeSpaceEx")]
         private static extern bool GetDiskFreeSpaceExW(
@@ -76,7 +76,14 @@ namespace Lorneno.Common
         public static bool GetDiskFreeSpace(String drive,out double freeBytes, out double totalBytes, out double totalFreeBytes)
         {
             if (IsWindows)
-                return GetDiskFreeSpaceW(drive, out freeBytes, out totalBytes, out totalFreeBytes);
+            {
+                Int64 lFreeBytes, lTotalBytes, lTotalFreeBytes;
+                bool bResult = GetDiskFreeSpaceW(drive, out lFreeBytes, out lTotalBytes, out lTotalFreeBytes);
+                freeBytes = lFreeBytes;
+                totalBytes = lTotalBytes;
+                totalFreeBytes = lTotalFreeBytes;
+                return bResult;
+            }
             DriveInfo objDrive = GetDriveInfo(drive);
             freeBytes = objDrive.AvailableFreeSpace;
             totalBytes = objDrive.TotalSize;
@@ -262,7 +269,9 @@ namespace Lorneno.Common
             {
                 // Codes 0 (unknown), 1 (no root) and 6 (RAM drive) all fall through to
                 // DriveType.Unknown.
-                int nType = GetDriveTypeCode(lDriveLetter);
+                // The type query gets the root with its trailing separator back, as
+                // GetDriveTypeW needs it.
+                int nType = GetDriveTypeCode(lDriveLetter + System.IO.Path.DirectorySeparatorChar);
                 if (Network == nType)
                 {
                     return DriveType.Network;
