@@ -360,7 +360,7 @@ namespace Lorneno.Client.BusinessObjects
                 ms.Flush();
                 ms.Close();
 
-                return "X'" + BitConverter.ToString(bytearray).Replace("-", string.Empty) + "'";
+                return GetValueString(bytearray);
             }
             else if (obj.GetType().Equals(typeof(bool)))
             {

@@ -191,15 +191,16 @@ namespace Lorneno.Client.BusinessObjects
 				return;
 			}
 
-			// The fresh space and expiry figures from the server are copied into local
-			// configuration and saved before listeners hear of success, so handlers read the new
-			// values.
 			// A call that returns no membership is reported as Failure.
 			if (objwebMemberShip == null)
 			{
 				if(OnGetMemberShipStatus != null) FireOnGetMemberShip(MemberShipStatus.Failure);
 				return;
 			}
+
+			// The fresh space and expiry figures from the server are copied into local
+			// configuration and saved before listeners hear of success, so handlers read the new
+			// values.
 			ConfigMemberShip cng = objConfigMgr.GetMemberShipConfiguration();		
 			cng.SpaceLeft = objwebMemberShip.Balance;
 			cng.SpaceOccupied = objwebMemberShip.SpaceOccupied;
