@@ -1716,10 +1716,9 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                     }
                 }
             }
-            // The test is a case-insensitive prefix match of sPath against each cached path, and
-            // the first hit in cache order wins. For example, with cached "C:\Data", both
-            // "c:\data\x.txt" and "C:\DataOld" match, because no separator is required after the
-            // prefix.
+            // The test is a case-insensitive match of sPath against each cached path or anything
+            // beneath it, and the first hit in cache order wins. For example, with cached "C:\Data",
+            // "c:\data\x.txt" matches and "C:\DataOld" does not.
             if (_objSourceLocations.Count != 0)
             {
                 for (int i = 0; i < _objSourceLocations.Count; i++)
@@ -1727,7 +1726,8 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
                     // Upper-casing uses the current culture, so the comparison follows the
                     // machine's culture rules for letters outside plain ASCII.
                     string temp = sPath.ToUpper();
-                    if (temp.StartsWith(_objSourceLocations[i].Path.ToUpper()))
+                    string strSourcePath = _objSourceLocations[i].Path.ToUpper().TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
+                    if (temp == strSourcePath || temp.StartsWith(strSourcePath + System.IO.Path.DirectorySeparatorChar))
                     {
                         return _objSourceLocations[i];
                     }

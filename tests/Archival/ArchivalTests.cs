@@ -180,8 +180,13 @@ namespace Lorneno.Tests.Archival
 			SourceLocation objGone = new SourceLocation();
 			objGone.SourceLocationID = Guid.NewGuid().ToString();
 			objGone.ArchivalJobID = strJobID;
-			objGone.Path = _Fixture.NewFolder("valid-gone");
+			objGone.Path = _Fixture.NewFolder("valid-gone.2");
 			new ArchivalJobManager().AddSourceLocation(objGone);
+			// a folder beside a source whose name begins with the source's is not inside it (a name with a
+			// dot is kept without a trailing separator)
+			ArchivalJobManager.ResetCache();
+			Assert.NotNull(new ArchivalJobManager().ContainsSourceLocations(Path.Combine(objGone.Path, "a.txt")));
+			Assert.Null(new ArchivalJobManager().ContainsSourceLocations(objGone.Path + "-sibling"));
 			Directory.Delete(objGone.Path);
 
 			ArchivalJobManager.ResetCache();
