@@ -425,7 +425,17 @@ namespace Lorneno.Client
 			foreach (ArchivalJobHistory objHistory in arrHistories)
 			{
 				string strLocation = DiscFolder(objHistory.ArchivalLocation);
-				IndexFile objIndex = (IndexFile)BinarySerializationHelper.Deserialize(Path.Combine(strLocation, objHistory.IndexFilePath));
+				IndexFile objIndex;
+				try
+				{
+					objIndex = (IndexFile)BinarySerializationHelper.Deserialize(Path.Combine(strLocation, objHistory.IndexFilePath));
+				}
+				catch (IOException ex)
+				{
+					// the set's media is gone: the whole restore fails, as Restorer fails it
+					Console.WriteLine("restoring failed: " + ex.Message);
+					return 1;
+				}
 				foreach (ArchivalFile objAF in objIndex.ArchivalFiles)
 				{
 					Console.WriteLine("archived " + objAF.ClientLocation + " in " + objHistory.ArchivalSetName);

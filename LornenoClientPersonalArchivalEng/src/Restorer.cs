@@ -226,23 +226,28 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
         public void RestoreNowCallBack(IAsyncResult objIAsyncResult)
         {
-
-            // Completion is raised with the accumulated lists before they are cleared, so handlers
-            // read them within the call. _saveAsFiles is not cleared here.
-            FireOnCompleteRestoration(_objSuccessfullRestoredFiles, _objDeletedFiles, _saveAsFiles);
-            _objSuccessfullRestoredFiles.Clear();
-            _objDeletedFiles.Clear();
-
-            if (RestorationOperationState == RestorationState.Stopped)
-            {
-                FireOnCancelRestoration();
-            }
-
             ArgumentValidation.CheckForNullReference(objIAsyncResult, "IAsyncResult ");
             RestoreNowHandler objRestorerNowHandler = (RestoreNowHandler)objIAsyncResult.AsyncState;
-            // EndInvoke rethrows any exception from RestoreNow here, on the callback thread, after
-            // the completion and cancel events have already fired.
-            objRestorerNowHandler.EndInvoke(objIAsyncResult);
+            try
+            {
+                // EndInvoke rethrows any exception from RestoreNow here, to the caller of the
+                // callback, before completion is raised, so a failed run is not reported complete.
+                objRestorerNowHandler.EndInvoke(objIAsyncResult);
+
+                // Completion is raised with the accumulated lists before they are cleared, so handlers
+                // read them within the call. _saveAsFiles is not cleared here.
+                FireOnCompleteRestoration(_objSuccessfullRestoredFiles, _objDeletedFiles, _saveAsFiles);
+            }
+            finally
+            {
+                _objSuccessfullRestoredFiles.Clear();
+                _objDeletedFiles.Clear();
+
+                if (RestorationOperationState == RestorationState.Stopped)
+                {
+                    FireOnCancelRestoration();
+                }
+            }
         }
 
         public void RestoreNow(ArchivalFiles objArchivalFiles, Hashtable htArchivalJobHistories)
@@ -502,20 +507,25 @@ namespace Lorneno.Client.PersonalArchivalEngine.BusinessObjects
 
         public void RestoreArchiveCallBack(IAsyncResult objIAsyncResult)
         {
-            FireOnCompleteRestoration(_objSuccessfullRestoredFiles, _objDeletedFiles, _saveAsFiles);
-            //remove all the elements from collection
-            _objSuccessfullRestoredFiles.Clear();
-            _objDeletedFiles.Clear();
-
-            if (RestorationOperationState == RestorationState.Stopped)
-            {
-                FireOnCancelRestoration();
-            }
-
             RestoreArchiveHandler objRestoreArchive = (RestoreArchiveHandler)objIAsyncResult.AsyncState;
-            // EndInvoke rethrows here any exception RestoreArchive threw, after the completion
-            // events.
-            objRestoreArchive.EndInvoke(objIAsyncResult);
+            try
+            {
+                // EndInvoke rethrows here any exception RestoreArchive threw, before the completion
+                // event, so a failed run is not reported complete.
+                objRestoreArchive.EndInvoke(objIAsyncResult);
+                FireOnCompleteRestoration(_objSuccessfullRestoredFiles, _objDeletedFiles, _saveAsFiles);
+            }
+            finally
+            {
+                //remove all the elements from collection
+                _objSuccessfullRestoredFiles.Clear();
+                _objDeletedFiles.Clear();
+
+                if (RestorationOperationState == RestorationState.Stopped)
+                {
+                    FireOnCancelRestoration();
+                }
+            }
         }
 
 

@@ -186,6 +186,22 @@ namespace Lorneno.Tests.ArchivalRestore
 			objInfo.CompressionProviderName = "unknown";
 			Assert.Throws<RestorationException>(delegate { new Restorer().RestoreArchive(htBags, htInfos); });
 			Assert.True(File.Exists(strArchive));
+
+			// with the media gone a restore fails without being reported complete, and the start's fails too
+			Directory.Move(strDestination, strDestination + "-gone");
+			Hashtable htHistories = new Hashtable();
+			foreach (ArchivalFile objAF in (ArchivalFiles)htBags[strArchive])
+				htHistories[objAF.ArchivalSetWriteTime] = objInfo;
+			int iCompleted = 0;
+			CompleteRestorationHandler dlgCompleted = delegate { iCompleted++; };
+			Restorer.OnCompleteRestoration += dlgCompleted;
+			Restorer objRestorer = new Restorer();
+			IAsyncResult objResult = objRestorer.BeginRestoreNow((ArchivalFiles)htBags[strArchive], htHistories, null);
+			objResult.AsyncWaitHandle.WaitOne();
+			Assert.Throws<MediaNotFoundException>(delegate { objRestorer.RestoreNowCallBack(objResult); });
+			Restorer.OnCompleteRestoration -= dlgCompleted;
+			Assert.Equal(0, iCompleted);
+			Assert.Equal(1, Program.ArchiveRestore(new ArchivalJobManager().GetArchivalJob(strJobID).Name, null));
 		}
 
 		[Fact]
