@@ -169,9 +169,9 @@ namespace Lorneno.Client.BusinessObjects
 		}
 
 		/// <summary>
-		/// When both locations and filters are given, an entry matches if it passes either test. An
-		/// entry that passes both tests, or lies under more than one location, is added more than
-		/// once. The extension check here does not lowercase the extension.
+		/// When both locations and filters are given, an entry matches if it passes both tests. An
+		/// entry that lies under more than one location is added more than once. The extension
+		/// check here does not lowercase the extension.
 		/// </summary>
 		public void DeleteLornenoFileByOptions(WatchLocations oWatchLocations, Filters oFilters)
 		{
@@ -210,14 +210,10 @@ namespace Lorneno.Client.BusinessObjects
 					{
 						foreach (LornenoFile objAf in _objActiveLornenoFiles)
 						{
-							if(objAf.ClientLocation.StartsWith(tmpOWatchLocation.Path))
-							{
-							  objAFs.Add(objAf);
-							}
 							strExt = Path.GetExtension(objAf.ClientLocation);
 							strExt = strExt.Trim(new char[]{'.'});
 
-							if(oFilters.Contains(strExt))
+							if(objAf.ClientLocation.StartsWith(tmpOWatchLocation.Path) && oFilters.Contains(strExt))
 							{
 								objAFs.Add(objAf);
 							}
